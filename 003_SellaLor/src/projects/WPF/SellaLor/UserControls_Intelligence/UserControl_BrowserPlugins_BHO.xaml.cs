@@ -1,0 +1,57 @@
+namespace SellaLor.UserControls
+{
+    using RepackageAppV.IAPP;
+    using System;
+    using System.Collections.Generic;
+    using System.Windows;
+    using System.Windows.Controls;
+    using SellaLor;
+    using SellaLor.UserControls;
+
+    public partial class UserControl_BrowserPlugins_BHO : System.Windows.Controls.UserControl
+    {
+        private List<IAPP_BrowserPlugin> _Items = new List<IAPP_BrowserPlugin>();
+
+        public UserControl_BrowserPlugins_BHO()
+        {
+            this.InitializeComponent();
+        }
+
+        public void SetBhoList(List<IAPP_BrowserPlugin> iaitems)
+        {
+            this._Items = iaitems;
+            this.T_BroswerIAPP_SxSAssembly_BHOsList.ItemsSource = this._Items;
+            this.T_BroswerIAPP_SxSAssembly_BHOsList.InvalidateVisual();
+            if ((this._Items == null) || (this._Items.Count == 0))
+            {
+                this.T_NoBroswerIAPP_SxSAssembly_BHOs.Visibility = System.Windows.Visibility.Visible;
+                this.T_BroswerIAPP_SxSAssembly_BHOsList.Visibility = System.Windows.Visibility.Hidden;
+            }
+            else
+            {
+                this.T_NoBroswerIAPP_SxSAssembly_BHOs.Visibility = System.Windows.Visibility.Hidden;
+                this.T_BroswerIAPP_SxSAssembly_BHOsList.Visibility = System.Windows.Visibility.Visible;
+            }
+        }
+
+        public void SetBhoList(IAPP_BrowserPlugin item)
+        {
+            List<IAPP_BrowserPlugin> iaitems = new List<IAPP_BrowserPlugin>();
+            iaitems.Add(item);
+            this.SetBhoList(iaitems);
+        }
+
+        private void T_BroswerIAPP_SxSAssembly_BHOsList_SizeChanged(object sender, System.Windows.SizeChangedEventArgs e)
+        {
+            try
+            {
+                this.T_NoBroswerIAPP_SxSAssembly_BHOs.Width = e.NewSize.Width - 20.0;
+                this.T_BroswerIAPP_SxSAssembly_BHOsList.Height = e.NewSize.Height;
+            }
+            catch (Exception exception)
+            {
+                MainWindow.DumpToEventlog(3, "T_BroswerIAPP_SxSAssembly_BHOsList_SizeChanged: " + exception.Message, 3);
+            }
+        }
+    }
+}
