@@ -8,7 +8,7 @@ using System.Security.Principal;
 using System.Threading;
 using System.Windows;
 using System.Xml.Linq;
-using static RepackageAppV.IAPP;
+using RepackageAppV.IAPP;
 using static RepackageAppV.RepackageAppv;
 using Depends4Net.ContextDefinition;
 using static RepackageAppV.DotNetCollect;
