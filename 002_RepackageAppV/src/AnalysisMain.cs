@@ -8,10 +8,8 @@ using System.Security.Principal;
 using System.Threading;
 using System.Windows;
 using System.Xml.Linq;
-using static RepackageAppV.IAPP;
+using RepackageAppV.IAPP;
 using static RepackageAppV.RepackageAppv;
-using Depends4Net.ContextDefinition;
-using static RepackageAppV.DotNetCollect;
 using static RepackageAppV.VRegClass;
 using AppVManifestClasses;
 
@@ -1415,7 +1413,7 @@ namespace RepackageAppV
             // from Manifest
             foreach (CT_Extension extn in _repackageAppV.appxmanifest.MemoryManifest.Extensions.ExtensionList)
             {
-                if (extn.Category == ST_ExtensionCategory.AppVShortcuts)
+                if (extn.Category == ST_ExtensionCategory.AppVShortcut)
                 {
                     _Analyzed_shortcuts.CountShortcuts++;
                     CT_Shortcut ctShortcut = extn.Item as CT_Shortcut;

@@ -8,8 +8,6 @@ using System.Windows;
 
 using AppVManifestClasses;
 using System.Windows.Controls;
-using CustomForms;
-using Status;
 
 namespace RepackageAppV
 {

@@ -1,4 +1,3 @@
-using Depends4Net;
 using RepackageAppV;
 using System;
 using System.CodeDom.Compiler;
@@ -13,7 +12,6 @@ using System.Xml.Serialization;
 using static System.Net.Mime.MediaTypeNames;
 using System.Drawing.Imaging;
 using static System.Net.WebRequestMethods;
-using cybeVo.Globals_and_Statics;
 
 namespace AppVManifestClasses
 {

@@ -11,13 +11,9 @@ using System.Drawing;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using System.ComponentModel;
-using Depends4Net;
 using System.Globalization;
 using System.Windows.Media.Media3D;
-using static AppVManifestClasses.AppvManifest;
-using static RepackageAppV.Repackage_Strings;
 using AppVManifestClasses;
-using static RepackageAppV.BuildSteps;
 
 namespace RepackageAppV {
     public partial class RepackageAppv {

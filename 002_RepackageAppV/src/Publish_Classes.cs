@@ -8,7 +8,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using static System.Net.Mime.MediaTypeNames;
 using System.Runtime.CompilerServices;
-using Depends4Net;
 using RepackageAppV;
 using AppVManifestClasses;
 

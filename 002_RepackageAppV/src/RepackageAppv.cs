@@ -1,25 +1,15 @@
 using System;
 using System.IO.Compression;
-using S.Core.Logging;
-using System.ServiceProcess;
 using Microsoft.Win32;
-using Microsoft.AppV.Build;
 using System.Management;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
-using Declarations;
-using App.Common;
 using System.Xml;
 using AppVManifestClasses;
-using AppVPkgClasses;
-using static AppVManifestClasses.CT_CodeIntegrity;
-using static AppVManifestClasses.CT_ActiveXControlTypeLib;
 using System.Runtime.ConstrainedExecution;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
-using static Depends4Net.NativeMethods;
-using ICSharpCode.SharpZipLib.Zip;
 
 
 namespace RepackageAppV

@@ -3,10 +3,8 @@ using System.Diagnostics;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
-using Depends4Net;
 using RepackageAppV;
-using APPVPackageVersion = RepackageAppV.RepackageAppv.APPVPackageVersion;
-using static RepackageAppV.Added_Package;
+using static AppVManifestClasses.Added_Package;
 
 namespace AppVManifestClasses
 {

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Xml;
 using System.Xml.Serialization;
 using static System.Net.Mime.MediaTypeNames;
-using cybeVo.Globals_and_Statics;
 using RepackageAppV;
 using ValidationResult = System.Windows.Controls.ValidationResult;
 

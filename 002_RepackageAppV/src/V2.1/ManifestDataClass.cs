@@ -1,4 +1,3 @@
-using Depends4Net;
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using AppVManifestClasses;
 using System.Windows;
 using System.Windows.Controls;
-using Encapsulations.Main;
 
 namespace RepackageAppV
 {

@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using AppVManifestClasses;
 using System.ComponentModel;
-using Encapsulations.Main;
 using RepackageAppV.IAPP;
 using System.Windows;
 using System.Windows.Controls;
-using CustomForms;
-using Status;
 
 namespace RepackageAppV
 {

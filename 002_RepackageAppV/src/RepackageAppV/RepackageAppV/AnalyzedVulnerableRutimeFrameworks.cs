@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using AppVManifestClasses;
 using System.Windows;
 using System.Windows.Controls;
-using Encapsulations.Main;
-using Status;
 
 namespace RepackageAppV
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Controls;
-using Encapsulations.Main;
 
 namespace RepackageAppV
 {

@@ -7,7 +7,6 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Security;
-using Depends4Net;
 
 using System.IO;
 using System.Windows.Media.Effects;

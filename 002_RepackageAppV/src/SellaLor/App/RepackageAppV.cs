@@ -4,12 +4,8 @@ using System.Reflection;
 using System.Xml;
 using System.Xml.Serialization;
 using System.ComponentModel;
-using System.Windows.Forms;
 using RepackageAppV.IAPP;
-using RepackageAppV.URLProtocols;
-using RepackageAppV.FileTypeAssociations;
 
-using Depends4Net;
 using System.Xml.Linq;
 
 

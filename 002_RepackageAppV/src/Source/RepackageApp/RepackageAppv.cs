@@ -10,7 +10,6 @@ using System.Security.AccessControl;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography;
 using RepackageAppV.IAPP;
-using RepackageAppV.Properties;
 
 namespace RepackageAppV
 {

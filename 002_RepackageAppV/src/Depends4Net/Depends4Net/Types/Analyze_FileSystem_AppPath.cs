@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Depends4Net.Types;
 using System.Windows;
 
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Depends4Net.Types;
 using System.Windows;
 
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Depends4Net.Types;
 using System.Windows;
 
 

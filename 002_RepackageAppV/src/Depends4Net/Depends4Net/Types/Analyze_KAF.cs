@@ -1,4 +1,3 @@
-using Depends4Net.Types;
 
 
 namespace RepackageAppV
