@@ -421,7 +421,7 @@ namespace RepackageAppV
 					XmlWriteWhiteSpace(xW, true, level + 1);
 					xW.WriteEndElement();
 				}
-				if (item.EnableFullPage)
+				if (item.EnableFullPage != null)
 				{
 					// Not Supported
 				}

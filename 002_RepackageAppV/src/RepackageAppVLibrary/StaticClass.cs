@@ -13,6 +13,11 @@ namespace RepackageAppV
 {
     public static class StaticClass
     {
+        // Registry value types (winnt.h)
+        public const UInt32 REG_NONE = 0;
+        public const UInt32 REG_SZ = 1;
+        public const UInt32 REG_EXPAND_SZ = 2;
+
         [DllImport("Kernel32.dll", CharSet = CharSet.Auto)]
         public static extern uint GetShortPathName(
             [MarshalAs(UnmanagedType.LPTStr)] string lpszLongPath,
