@@ -231,13 +231,13 @@ namespace AutoUpdatePackage
 										switch (attribute34.Value.ToUpper())
 										{
 										case "NONE":
-											Tests.ComState = AppVManifestClasses.ST_ComIntegrationState.COMINTEGRATION_NONE;
+											Tests.ComState = AppVManifestClasses.ST_ComIntegrationState.Off;
 											break;
 										case "ISOLATED":
-											Tests.ComState = AppVManifestClasses.ST_ComIntegrationState.COMINTEGRATION_ISOLATE;
+											Tests.ComState = AppVManifestClasses.ST_ComIntegrationState.Isolated;
 											break;
 										case "INTEGRATED":
-											Tests.ComState = AppVManifestClasses.ST_ComIntegrationState.COMINTEGRATION_INTEGRATE;
+											Tests.ComState = AppVManifestClasses.ST_ComIntegrationState.Integrated;
 											break;
 										}
 									}
