@@ -345,7 +345,8 @@ namespace RepackageAppV.IAPP
         }
       }
 
-    // images given by the viewer, in the order: unvalidated, automatic, manual, disabled (, overlay for the 12 size)
+    // images given by the viewer, in the order: unvalidated, automatic, manual, disabled (, overlay for the 12 size);
+    // kept as object so that the class still loads where WPF's PresentationCore is missing (the library runs without the window)
     private object _Images12;
     private object _Images48;
 
