@@ -31,7 +31,7 @@ namespace RepackageAppV
         private int level = 0;
         
         [DllImport("kernel32.dll", CharSet = CharSet.Auto, SetLastError = true)]
-        private static extern UInt32 GetShortPathName(string lpszLongPath, char[] lpszShortPath, int cchBuffer);
+        private static extern UInt32 GetShortPathName(string lpszLongPath, [Out] char[] lpszShortPath, int cchBuffer);
 
         private string GetShortFileNameFromLong(string long_name)
         {
