@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Depends4Net.Types;
+using Depends4Net;
 using System.Windows;
 
 
