@@ -20,7 +20,7 @@ namespace RepackageAppV
         {
             foreach (Ingredient ingr in ingredients.IngredientList)
             {
-                if (ingr.PackageName.Contains(@"VFS\LocalAppData"))
+                if (ingr.PackageName.Contains(@"VFS\Local AppData"))
                 {
                     this.CommonData.Detected = true;
                     break;

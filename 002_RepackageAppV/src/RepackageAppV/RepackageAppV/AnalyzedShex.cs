@@ -36,7 +36,7 @@ namespace RepackageAppV
         public void DoAnalyze(VRegClass vreg, IAPP.IAPP_ShellExtensions shexs)
         {
             Clear();
-            List<string> roots = new List<string> { "Registry\\MACHINE\\Software\\Classes", "Registry\\User\\Software\\Classes" };
+            List<string> roots = new List<string> { "Registry\\MACHINE\\Software\\Classes", "Registry\\USER\\[{AppVCurrentUserSID}]_Classes" };
             foreach (string item in roots)
             {
                 VRegKey foundroot = vreg.FindKey(item);

@@ -122,6 +122,8 @@ namespace AppVManifestClasses
         {
             get
             {
+                if (this.argumentsField == null)
+                    return false;
                 foreach (string arg in this.argumentsField.Split(new char[] { ' ' }))
                 {
                     if ((arg.StartsWith(@"\") && !arg.StartsWith(@"\\")) || (arg.StartsWith("\"\\") && !arg.StartsWith("\"\\\\")))
