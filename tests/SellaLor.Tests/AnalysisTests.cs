@@ -114,6 +114,9 @@ namespace SellaLor.Tests
             vreg.M_AddOrUpdateItem(vreg.M_AddOrReturnKey(@"REGISTRY\MACHINE\SOFTWARE\Policies\Contoso\Widget", false, false), "DisableUpdates", "1");
             vreg.M_AddOrUpdateItem(vreg.M_AddOrReturnKey(@"REGISTRY\USER\[{AppVCurrentUserSID}]_Classes\txtfile\shell\Widget", false, false), "ExplorerCommandHandler", "{5E2E3F1A-7B6C-4D8E-9F0A-1B2C3D4E5F60}");
             vreg.M_AddOrUpdateItem(vreg.M_AddOrReturnKey(@"REGISTRY\USER\[{AppVCurrentUserSID}]_Classes\CLSID\{5E2E3F1A-7B6C-4D8E-9F0A-1B2C3D4E5F60}", false, false), "@", "Widget command");
+            string user = @"REGISTRY\USER\[{AppVCurrentUserSID}]\Software\Microsoft\Windows\CurrentVersion\";
+            vreg.M_AddOrUpdateItem(vreg.M_AddOrReturnKey(user + "Run", false, false), "Widget", "Widget.exe /tray");
+            vreg.M_AddOrUpdateItem(vreg.M_AddOrReturnKey(user + "RunOnce", false, false), "WidgetSetup", "Setup.cmd");
             string saved = Path.Combine(_dir, "dirty-saved.appv");
             pkg.Pack(saved, 0, false);
             return Open(saved);
@@ -140,6 +143,7 @@ namespace SellaLor.Tests
             Analyzed_ShexInShellClothing shex = Assert.Single(a.AnalyzedShexInShellClothings.Keys_ShexContextMenuMissingList);
             Assert.Equal("txtfile", shex.fta);
             Assert.Equal("Widget", shex.Name);
+            Assert.Equal(new[] { UnsupportedAPITypes.RunTask, UnsupportedAPITypes.RunOnceTask }, a.AnalyzedUnsupportedAPIs.UnsupportedAPis.Select(u => u.UnsupportedAPIType));
         }
 
         [Fact]
@@ -168,8 +172,8 @@ namespace SellaLor.Tests
             List<string> listed = typeof(Analyzed4MSIX).GetFields()
                 .Select(f => (MSIX_AnalCommonData)f.FieldType.GetField("CommonData").GetValue(f.GetValue(msix)))
                 .Where(c => c.Detected).Select(c => c.IssueID).ToList();
-            // .cmd shortcut target, the hive's deletion marker, a file under Local AppData
-            Assert.Equal(new[] { "SHC_008", "DEL_002", "APD_001" }, listed);
+            // .cmd shortcut target, the user's Run and RunOnce values, the hive's deletion marker, a file under Local AppData
+            Assert.Equal(new[] { "SHC_008", "RUN_001", "RUN_002", "DEL_002", "APD_001" }, listed);
             Assert.Equal(listed.Count, msix.CountIssues);
         }
     }
