@@ -1112,8 +1112,8 @@ namespace RepackageAppV
             #region Run
             string HKLM_Run = "Registry\\MACHINE\\Software\\Microsoft\\Windows\\CurrentVersion\\Run";
             string HKLM64_Run = "Registry\\MACHINE\\Software\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\Run";
-            string HKU_Run = "Registry\\USER\\Software\\Microsoft\\Windows\\CurrentVersion\\Run";
-            string HKU64_Run = "Registry\\USER\\Software\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\Run";
+            string HKU_Run = "Registry\\USER\\[{AppVCurrentUserSID}]\\Software\\Microsoft\\Windows\\CurrentVersion\\Run";
+            string HKU64_Run = "Registry\\USER\\[{AppVCurrentUserSID}]\\Software\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\Run";
             Check4Run(vreg, HKLM_Run);
             Check4Run(vreg, HKLM64_Run);
             Check4Run(vreg, HKU_Run);
@@ -1123,8 +1123,8 @@ namespace RepackageAppV
             #region RunOnce
             string HKLM_RunOnce = "Registry\\MACHINE\\Software\\Microsoft\\Windows\\CurrentVersion\\RunOnce";
             string HKLM64_RunOnce = "Registry\\MACHINE\\Software\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\RunOnce";
-            string HKU_RunOnce = "Registry\\USER\\Software\\Microsoft\\Windows\\CurrentVersion\\RunOnce";
-            string HKU64_RunOnce = "Registry\\USER\\Software\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\RunOnce"; 
+            string HKU_RunOnce = "Registry\\USER\\[{AppVCurrentUserSID}]\\Software\\Microsoft\\Windows\\CurrentVersion\\RunOnce";
+            string HKU64_RunOnce = "Registry\\USER\\[{AppVCurrentUserSID}]\\Software\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\RunOnce"; 
             Check4RunOnce(vreg, HKLM_RunOnce);
             Check4RunOnce(vreg, HKLM64_RunOnce);
             Check4RunOnce(vreg, HKU_RunOnce);

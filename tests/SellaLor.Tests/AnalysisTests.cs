@@ -143,7 +143,7 @@ namespace SellaLor.Tests
             Analyzed_ShexInShellClothing shex = Assert.Single(a.AnalyzedShexInShellClothings.Keys_ShexContextMenuMissingList);
             Assert.Equal("txtfile", shex.fta);
             Assert.Equal("Widget", shex.Name);
-            Assert.Equal(new[] { UnsupportedAPITypes.RunTask, UnsupportedAPITypes.RunOnceTask }, a.AnalyzedUnsupportedAPIs.UnsupportedAPis.Select(u => u.UnsupportedAPIType));
+            Assert.Equal(new[] { UnsupportedAPITypes.RunTask, UnsupportedAPITypes.RunOnceTask }, a.AnalyzedUnsupportedAPIs.UnsupportedAPis.Select(u => u.UnsupportedAPIType).ToArray());
         }
 
         [Fact]

@@ -88,8 +88,8 @@ namespace RepackageAppV
         {
             string strKeyname_Mach_Run1 = "Registry\\MACHINE\\Software\\Microsoft\\Windows\\CurrentVersion\\Run";
             string strKeyname_Mach_Run2 = "Registry\\MACHINE\\Software\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\Run";
-            string strKeyname_User_Run1 = "Registry\\USER\\Software\\Microsoft\\Windows\\CurrentVersion\\Run";
-            string strKeyname_User_Run2 = "Registry\\USER\\Software\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\Run";
+            string strKeyname_User_Run1 = "Registry\\USER\\[{AppVCurrentUserSID}]\\Software\\Microsoft\\Windows\\CurrentVersion\\Run";
+            string strKeyname_User_Run2 = "Registry\\USER\\[{AppVCurrentUserSID}]\\Software\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\Run";
 
             Check4Run(vreg, strKeyname_Mach_Run1);
             Check4Run(vreg, strKeyname_Mach_Run2);
@@ -147,8 +147,8 @@ namespace RepackageAppV
         {
             string strKeyname_Mach_Run1 = "Registry\\MACHINE\\Software\\Microsoft\\Windows\\CurrentVersion\\RunOnce";
             string strKeyname_Mach_Run2 = "Registry\\MACHINE\\Software\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\RunOnce";
-            string strKeyname_User_Run1 = "Registry\\USER\\Software\\Microsoft\\Windows\\CurrentVersion\\RunOnce";
-            string strKeyname_User_Run2 = "Registry\\USER\\Software\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\RunOnce";
+            string strKeyname_User_Run1 = "Registry\\USER\\[{AppVCurrentUserSID}]\\Software\\Microsoft\\Windows\\CurrentVersion\\RunOnce";
+            string strKeyname_User_Run2 = "Registry\\USER\\[{AppVCurrentUserSID}]\\Software\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\RunOnce";
 
             Check4RunOnce(vreg, strKeyname_Mach_Run1);
             Check4RunOnce(vreg, strKeyname_Mach_Run2);
