@@ -160,6 +160,7 @@ namespace SellaLor.Tests
             Assert.False(a.Analyzed_shortcuts.HasABadShortcut_CmdBat || a.Analyzed_shortcuts.HasABadShortcut_Pct || a.Analyzed_shortcuts.HasABadShortcut_Reg ||
                          a.Analyzed_shortcuts.HasABadShortcut_Space || a.Analyzed_shortcuts.HasABadShortcut_SingleSlash);
             Assert.Empty(a.AnalyzedShexInShellClothings.Keys_ShexContextMenuMissingList);
+            Assert.Empty(a.AnalyzedUnsupportedAPIs.UnsupportedAPis);
             Assert.Equal(0, a.Analyzed_FileSystemFlotsam.CountTotalItems);
         }
 
