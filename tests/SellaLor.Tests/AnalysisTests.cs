@@ -15,7 +15,7 @@ namespace SellaLor.Tests
     // the way the window does it (PackageAnalysis, then Analyze_DoWork on a BackgroundWorker).
     public class AnalysisTests : IDisposable
     {
-        const string Widget = @"[{ProgramFilesX86}]\Contoso\Widget.exe";
+        internal const string Widget = @"[{ProgramFilesX86}]\Contoso\Widget.exe";
         readonly string _dir = Path.Combine(Path.GetTempPath(), "sellalor-analysis-" + Guid.NewGuid().ToString("N"));
         readonly List<RepackageAppv> _opened = new List<RepackageAppv>();
 
@@ -28,13 +28,13 @@ namespace SellaLor.Tests
             try { Directory.Delete(_dir, true); } catch { }
         }
 
-        static string ShortcutXml(string file, string target) =>
+        internal static string ShortcutXml(string file, string target) =>
             "<appv:Extension Category=\"AppV.Shortcut\"><appv:Shortcut>" +
             "<appv:File>" + file + "</appv:File><appv:Target>" + target + "</appv:Target>" +
             "<appv:Icon>" + Widget + ".0.ico</appv:Icon><appv:ShowCommand>1</appv:ShowCommand>" +
             "<appv:ApplicationId>" + Widget + "</appv:ApplicationId></appv:Shortcut></appv:Extension>";
 
-        static string Manifest(string extensions) =>
+        static string Manifest(string extensions, string configuration) =>
             "<?xml version=\"1.0\" encoding=\"utf-8\"?>" +
             "<Package xmlns=\"http://schemas.microsoft.com/appx/2010/manifest\" xmlns:appv=\"http://schemas.microsoft.com/appv/2010/manifest\" IgnorableNamespaces=\"appv\">" +
             "<Identity Name=\"reserved\" Publisher=\"CN=Reserved\" Version=\"0.0.0.1\" appv:PackageId=\"0b4c5b1e-2a51-4c1e-9a1c-3f0f4f6a1b01\" appv:VersionId=\"6f1d7c2e-8b3a-4d5e-9f10-2a3b4c5d6e7f\" />" +
@@ -44,23 +44,25 @@ namespace SellaLor.Tests
             "<appv:Extensions>" + extensions + "</appv:Extensions>" +
             "<Applications><Application Id=\"" + Widget + "\" appv:Origin=\"Application\" appv:TargetInPackage=\"true\">" +
             "<appv:Target>" + Widget + "</appv:Target><appv:VisualElements><appv:Name>Widget</appv:Name><appv:Version>1.0</appv:Version></appv:VisualElements>" +
-            "</Application></Applications></Package>";
+            "</Application></Applications>" + configuration + "</Package>";
 
         const string Metadata =
             "<?xml version=\"1.0\" encoding=\"utf-8\"?><Metadata xmlns=\"http://schemas.microsoft.com/appv/2010/FilesystemMetadata\">" +
             "<Filesystem Root=\"[{AppVPackageRoot}]\" Short=\"Root\"><Entry Long=\"Root\" Short=\"Root\" /></Filesystem></Metadata>";
 
         // A .appv: manifest, metadata, the test hive (Data/Registry.dat) and the given payload files (package name, bytes).
-        string MakePackage(string name, string extensions, Dictionary<string, byte[]> files)
+        string MakePackage(string name, string extensions, Dictionary<string, byte[]> files) => MakePackage(_dir, name, extensions, "", files);
+
+        internal static string MakePackage(string dir, string name, string extensions, string configuration, Dictionary<string, byte[]> files)
         {
-            string path = Path.Combine(_dir, name + ".appv");
+            string path = Path.Combine(dir, name + ".appv");
             using (ZipArchive zip = ZipFile.Open(path, ZipArchiveMode.Create))
             {
                 void Add(string part, byte[] data)
                 {
                     using (Stream s = zip.CreateEntry(part).Open()) s.Write(data, 0, data.Length);
                 }
-                Add("AppxManifest.xml", Encoding.UTF8.GetBytes(Manifest(extensions)));
+                Add("AppxManifest.xml", Encoding.UTF8.GetBytes(Manifest(extensions, configuration)));
                 Add("FilesystemMetadata.xml", Encoding.UTF8.GetBytes(Metadata));
                 using (Stream hive = typeof(AnalysisTests).Assembly.GetManifestResourceStream("Registry.dat"))
                 using (Stream s = zip.CreateEntry("Registry.dat").Open()) hive.CopyTo(s);

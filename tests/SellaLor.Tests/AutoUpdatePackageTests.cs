@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using AppVManifestClasses;
+using RepackageAppV;
+using Xunit;
+
+namespace SellaLor.Tests
+{
+    // AutoUpdatePackage run as a user runs it: a package and a Fixups.xml on its command line.
+    [Collection("Console")]
+    public class AutoUpdatePackageTests : IDisposable
+    {
+        const string Policy = @"REGISTRY\MACHINE\SOFTWARE\Policies\Contoso\Widget";
+        readonly string _dir = Path.Combine(Path.GetTempPath(), "sellalor-autoupdate-" + Guid.NewGuid().ToString("N"));
+
+        public AutoUpdatePackageTests() { Directory.CreateDirectory(_dir); }
+
+        public void Dispose() { try { Directory.Delete(_dir, true); } catch { } }
+
+        static RepackageAppv Open(string appv)
+        {
+            RepackageAppv pkg = new RepackageAppv(2);
+            pkg.UnPack(appv);
+            Assert.True(pkg.bIsUnpacked, pkg.DebugOpenLog);
+            return pkg;
+        }
+
+        static int Run(out string console, params string[] args)
+        {
+            StringWriter output = new StringWriter();
+            TextWriter previous = Console.Out;
+            Console.SetOut(output);
+            try { return AutoUpdatePackage.Program.Main(args); }
+            finally { Console.SetOut(previous); console = output.ToString(); }
+        }
+
+        // A package with a shortcut, isolated COM and a group policy value, saved by the library.
+        string MakePackage()
+        {
+            string made = AnalysisTests.MakePackage(_dir, "widget",
+                AnalysisTests.ShortcutXml(@"[{Common Programs}]\Contoso\Widget.lnk", AnalysisTests.Widget),
+                "<appv:ExtensionsConfiguration><appv:COM Mode=\"Isolated\"><appv:IntegratedCOMAttributes OutOfProcessEnabled=\"true\" InProcessEnabled=\"false\" /></appv:COM></appv:ExtensionsConfiguration>",
+                new Dictionary<string, byte[]> { { @"Root\VFS\ProgramFilesX86\Contoso\Widget.exe", new byte[] { 1, 2, 3 } } });
+            RepackageAppv pkg = Open(made);
+            pkg.virtualregistry.M_AddOrUpdateItem(pkg.virtualregistry.M_AddOrReturnKey(Policy, false, false), "DisableUpdates", "1");
+            string saved = Path.Combine(_dir, "widget-policy.appv");
+            pkg.Pack(saved, 0, false);
+            return saved;
+        }
+
+        [Fact]
+        public void FixupsAreAppliedAndThePackageSaved()
+        {
+            string fixups = Path.Combine(_dir, "Fixups.xml");
+            File.WriteAllText(fixups,
+                "<FixUps>" +
+                "<FixShortcuts Remove=\"true\" />" +
+                "<FixPolicies Remove=\"true\" />" +
+                "<FixCOM DoFix=\"true\" Mode=\"INTEGRATED\" InProcess=\"true\" OutOfProcess=\"false\" />" +
+                "<FixVFS DoFix=\"true\" Allow=\"true\" />" +
+                "<FixObjects DoFix=\"true\"><Object Value=\"Global\\WidgetMutex\" /></FixObjects>" +
+                "<FixURLs Remove=\"perhaps\" />" +
+                "</FixUps>");
+            string output = Path.Combine(_dir, "widget-fixed.appv");
+            int exit = Run(out string console, MakePackage(), fixups, output);
+
+            Assert.Equal(0, exit);
+            Assert.Contains("WARNING: Expected boolean attribute value for element FixURLs and attribute Remove. Value ignored.", console);
+            RepackageAppv fixedPkg = Open(output);
+            Added_Package manifest = fixedPkg.appxmanifest.MemoryManifest;
+            Assert.Empty(fixedPkg.iapp.Shortcuts.Items);
+            Assert.Null(fixedPkg.virtualregistry.FindKey(Policy));
+            Assert.Equal("1.0", fixedPkg.virtualregistry.FindItem(@"REGISTRY\MACHINE\SOFTWARE\Contoso\Widget", "Version").GetSzValue);
+            Assert.Equal(ST_ComIntegrationState.Integrated, manifest.AppV_ExtensionsConfiguration.COM.Mode);
+            Assert.True(manifest.AppV_ExtensionsConfiguration.COM.IntegratedCOMAttributes.InProcessEnabled);
+            Assert.False(manifest.AppV_ExtensionsConfiguration.COM.IntegratedCOMAttributes.OutOfProcessEnabled);
+            Assert.True(manifest.Properties.AppV12_FullVFSWriteMode);
+            CT_Objects objects = (CT_Objects)manifest.Extensions.ExtensionList.Single(x => x.Category == ST_ExtensionCategory.AppVObjects).Item;
+            Assert.Equal(new[] { @"Global\WidgetMutex" }, objects.NotIsolate.Object.Select(o => o.Name).ToArray());
+            Assert.NotNull(fixedPkg.ingredients.FindIngredientByPackageName(@"Root\VFS\ProgramFilesX86\Contoso\Widget.exe"));
+        }
+
+        [Fact]
+        public void MissingFileGetsTheUsageLine()
+        {
+            int exit = Run(out string console, Path.Combine(_dir, "none.appv"), Path.Combine(_dir, "none.xml"));
+
+            Assert.NotEqual(0, exit);
+            Assert.StartsWith("Usage: AutoUpdatePackage", console);
+        }
+    }
+}
