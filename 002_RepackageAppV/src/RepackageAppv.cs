@@ -498,9 +498,9 @@ namespace RepackageAppV
 										if (CurrentSwCfg.MediaPlayer != null)
 											WriteConfig_SoftwareClients_Generic(xW, CurrentSwCfg.MediaPlayer, "MediaPlayer", level + 5);
 										if (CurrentSwCfg.InstantMessaging != null)
-											WriteConfig_SoftwareClients_Generic(xW, CurrentSwCfg.MediaPlayer, "InstantMessaging", level + 5);
+											WriteConfig_SoftwareClients_Generic(xW, CurrentSwCfg.InstantMessaging, "InstantMessaging", level + 5);
 										if (CurrentSwCfg.JavaVirtualMachine != null)
-											WriteConfig_SoftwareClients_Generic(xW, CurrentSwCfg.MediaPlayer, "JavaVirtualMachine", level + 5);
+											WriteConfig_SoftwareClients_Generic(xW, CurrentSwCfg.JavaVirtualMachine, "JavaVirtualMachine", level + 5);
 									}
 									XmlWriteWhiteSpace(xW, true, level + 4);
 									xW.WriteEndElement();
