@@ -13,7 +13,7 @@ namespace SellaLor.Tests
     {
         const string App = @"[{AppVPackageRoot}]\tiny.exe";
 
-        const string Manifest =
+        internal const string Manifest =
 @"<?xml version=""1.0"" encoding=""utf-8""?>
 <Package xmlns=""http://schemas.microsoft.com/appx/2010/manifest"" xmlns:appv=""http://schemas.microsoft.com/appv/2010/manifest"">
   <Identity Name=""Reserved"" Publisher=""CN=Reserved"" Version=""0.0.0.1"" appv:PackageId=""11111111-2222-3333-4444-555555555555"" appv:VersionId=""66666666-7777-8888-9999-000000000000"" />

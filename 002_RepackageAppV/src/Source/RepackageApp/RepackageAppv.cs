@@ -311,9 +311,10 @@ namespace RepackageAppV
 			{
 				if (Pkg_Extension.Category == AppVManifestClasses.ST_ExtensionCategory.AppVFileTypeAssociation)
 				{
-					if ((Pkg_Extension.Item as AppVManifestClasses.CT_FileTypeAssociation).FileExtension.Equals(dotExtName))
+					if ((Pkg_Extension.Item as AppVManifestClasses.CT_FileTypeAssociation).FileExtension.Name.Equals(dotExtName))
 					{
 						this.appxmanifest.MemoryManifest.Extensions.ExtensionList.Remove(Pkg_Extension);
+						break;
 					}
 				}
 			}
