@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using RepackageAppV;
-using RepackageAppV.IAPP;
 using Xunit;
 
 namespace SellaLor.Tests
@@ -110,28 +109,25 @@ namespace SellaLor.Tests
 
         static readonly XNamespace D = RepackageAppv.deploymentxmlns, U = RepackageAppv.userxmlns;
 
-        readonly string dir = Path.Combine(Path.GetTempPath(), "ConfigFileTests_" + Guid.NewGuid().ToString("N"));
+        readonly PackageRoundTripTests maker = new PackageRoundTripTests();
+        RepackageAppv package;
 
-        public ConfigFileTests() { Directory.CreateDirectory(dir); }
-        public void Dispose() { Directory.Delete(dir, true); }
-
-        // the manifest and item-model steps of UnPack, as the program runs them on an opened package
-        RepackageAppv Open(string manifest)
+        public void Dispose()
         {
-            string file = dir + "\\AppxManifest.xml";
-            File.WriteAllText(file, manifest);
-            RepackageAppv package = new RepackageAppv(0);
-            package.appxmanifest = new AppxManifest();
-            Assert.True(package.appxmanifest.ReadInManifest(file));
-            package.iapp = new IAPP();
-            package.iapp.Populate(new Ingredients(dir), package.appxmanifest, new VRegClass(), null, 0, 1);
-            return package;
+            PackageRoundTripTests.Remove(package);
+            maker.Dispose();
         }
 
-        (XElement deployment, XElement user) WriteConfigFiles(RepackageAppv package, string name)
+        // a made package, opened and saved as the programs do it, then its config files written beside the saved package
+        (XElement deployment, XElement user) WriteConfigFiles(string manifest)
         {
-            package.WriteDummyConfigFiles(package.appxmanifest.MemoryManifest, dir + "\\" + name + ".appv", null, 0, 100);
-            return (XDocument.Load(Path.Combine(dir, name + "_DeploymentConfig.xml")).Root, XDocument.Load(Path.Combine(dir, name + "_UserConfig.xml")).Root);
+            string made = maker.MakePackage(true, manifest);
+            package = PackageRoundTripTests.Open(made);
+            Assert.True(package.bIsUnpacked);
+            string saved = made.Replace(".appv", "_2.appv");
+            package.Pack(saved, 0, false);
+            package.WriteDummyConfigFiles(package.appxmanifest.MemoryManifest, saved, null, 0, 100);
+            return (XDocument.Load(saved.Replace(".appv", "_DeploymentConfig.xml")).Root, XDocument.Load(saved.Replace(".appv", "_UserConfig.xml")).Root);
         }
 
         // each element's path and text, so that the user file's subsystems can be set against the deployment file's
@@ -142,7 +138,7 @@ namespace SellaLor.Tests
         [Fact]
         public void ConfigFiles_CarryEachSectionOfThePackage_InTheConfigNamespaces()
         {
-            var (deployment, user) = WriteConfigFiles(Open(Manifest), "Tiny");
+            var (deployment, user) = WriteConfigFiles(Manifest);
 
             Assert.Equal(D + "DeploymentConfiguration", deployment.Name);
             Assert.Equal("11111111-2222-3333-4444-555555555555", (string)deployment.Attribute("PackageId"));
@@ -182,7 +178,7 @@ namespace SellaLor.Tests
         [Fact]
         public void ConfigFiles_OfferSamplesForTheSectionsThePackageLacks()
         {
-            var (deployment, user) = WriteConfigFiles(Open(LeanManifest), "Lean");
+            var (deployment, user) = WriteConfigFiles(LeanManifest);
 
             foreach (XElement subsystems in new[] { deployment.Element(D + "UserConfiguration").Element(D + "Subsystems"), user.Element(U + "Subsystems") })
             {

@@ -69,7 +69,7 @@ namespace SellaLor.Tests
         }
 
         // A small .appv as the sequencer writes it: escaped part names, a hive, the XML parts.
-        private string MakePackage(bool withFiles)
+        internal string MakePackage(bool withFiles, string manifest = Manifest)
         {
             string path = Path.Combine(_dir, withFiles ? "Widget.appv" : "Empty.appv");
             using (ZipArchive zip = ZipFile.Open(path, ZipArchiveMode.Create))
@@ -81,7 +81,7 @@ namespace SellaLor.Tests
                     AddPart(zip, "Registry.dat", ReadResource("Registry.dat"));
                     AddPart(zip, "FilesystemMetadata.xml", Encoding.UTF8.GetBytes(Metadata));
                     AddPart(zip, "StreamMap.xml", Encoding.UTF8.GetBytes(StreamMap));
-                    AddPart(zip, "AppxManifest.xml", Encoding.UTF8.GetBytes(Manifest));
+                    AddPart(zip, "AppxManifest.xml", Encoding.UTF8.GetBytes(manifest));
                     AddPart(zip, "AppxBlockMap.xml", Encoding.UTF8.GetBytes("<BlockMap xmlns=\"http://schemas.microsoft.com/appx/2010/blockmap\" />"));
                     AddPart(zip, "[Content_Types].xml", Encoding.UTF8.GetBytes("<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\" />"));
                 }
@@ -105,14 +105,14 @@ namespace SellaLor.Tests
             }
         }
 
-        private static RepackageAppv Open(string path)
+        internal static RepackageAppv Open(string path)
         {
             RepackageAppv package = new RepackageAppv(0);
             package.UnPack(path);
             return package;
         }
 
-        private static void Remove(RepackageAppv package)
+        internal static void Remove(RepackageAppv package)
         {
             if (package.ingredients != null)
                 Directory.Delete(package.ingredients.BaseLocalTempFolder, true);
