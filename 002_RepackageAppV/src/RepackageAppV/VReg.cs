@@ -184,6 +184,8 @@ namespace RepackageAppV
 
         public VRegItem FindSubItem(string name)
         {
+            if (name.Length == 0)
+                name = "@";
             foreach (VRegItem tmp in SubItems)
             {
                 if (tmp.Name.ToUpper().Equals(name.ToUpper()))
@@ -504,6 +506,7 @@ namespace RepackageAppV
                 }
             }
             t = new VRegKey(name, (UInt64)DateTime.Now.ToFileTimeUtc(), parentkey);
+            parentkey.SubKeys.Add(t);
             IntPtr p = GetOrKeyHandle(parentkey);
             IntPtr h;
             if (OROpenKey(HiveHandle, t.FullKeyPath, out h) != 0)

@@ -987,7 +987,7 @@ namespace RepackageAppV
                 // Try to find an ingredient in the list already, via packagename
                 // If one Exists, no need to addto ingredients list, otherwise add it, and add to metadata file.
                 //
-                NewIngredient = ingredients.FindIngredientByPackageName(relativedestinationfolder);
+                NewIngredient = ingredients.FindIngredientByPackageName(relativedestinationfolder + @"\" + destinationfilename);
 
                 if (ShouldOverWrite && (NewIngredient != null))
                 {

@@ -212,7 +212,7 @@ namespace RepackageAppV
 					RepackageAppV.IAPP.IAPP_ApplicationCapability ApplicationCapabilityIappItem = new IAPP.IAPP_ApplicationCapability(CurrentAppCapabilitiesOfPackage);
 					this.iapp.ApplicationCapabilities.Items.Add(ApplicationCapabilityIappItem);
 					// we need to dig a bit to update or make a key in the registry with nothing in it for this CT element...
-					VRegKey RegApplication = virtualregistry.M_AddOrReturnKey("REGISTRY\\MACHINE\\SOFTWARE\\RegisteredApplciations", true, false);
+					VRegKey RegApplication = virtualregistry.M_AddOrReturnKey("REGISTRY\\MACHINE\\SOFTWARE\\RegisteredApplications", true, false);
 					virtualregistry.M_AddOrUpdateItem(RegApplication, CurrentAppCapabilitiesOfPackage.Reference.Name, CurrentAppCapabilitiesOfPackage.Reference.Path);
 					// Now that those are set, we need to make the repeated reference path for the key entry
 					KeyItem = virtualregistry.M_AddOrReturnKey("REGISTRY\\MACHINE\\" + CurrentAppCapabilitiesOfPackage.Reference.Path, true, false);
