@@ -1,13 +1,11 @@
 using System.Windows;
 using System.IO;
-using Ookii.Dialogs.Wpf;
 using System.Xml.Serialization;
 using System.Windows.Interop;
 using System.Windows.Shapes;
 using WF = System.Windows.Forms;
 using System.Management.Automation;
 
-using SellaLor.css;
 using Path = System.IO.Path;
 
 namespace SellaLor

@@ -11,8 +11,6 @@ using System.Windows.Interop;
 using System.Windows.Documents;
 using System.Windows.Media.Imaging;
 using System.ComponentModel;
-using Xceed.Wpf.Toolkit.PropertyGrid.Attributes;
-using Xceed.Wpf.Toolkit.PropertyGrid;
 using Xceed.Wpf.Toolkit;
 
 namespace SellaLor
@@ -569,11 +567,11 @@ namespace SellaLor
                 appidview.Children.Add(CreateAppIdLabel("Origin:", grv, 0, true, true));
                 switch (ctapp.Origin)
                 {
-                    case ST_ApplicationOrigin.application:
+                    case ST_ApplicationOrigin.Application:
                         appidview.Children.Add(CreateAppIdLabel("Application:", grv, 1, false, false));
                         break;
 
-                    case ST_ApplicationOrigin.user:
+                    case ST_ApplicationOrigin.User:
                         appidview.Children.Add(CreateAppIdLabel("User:", grv, 1, false, false));
                         break;
 

@@ -67,19 +67,19 @@ namespace SellaLor
                 UnsupportedAPITypes unsupportedAPIType = analyzedUnsupportedAPI.UnsupportedAPIType;
                 switch (unsupportedAPIType)
                 {
-                    case UnsupportedAPITypes.DriverFile:
+                    case UnsupportedAPITypes.Driver_File:
                         gr1 = CreateNonIssueSP("Driver File:", analyzedUnsupportedAPI.Reference, analyzedUnsupportedAPI.Details);
                         break;
-                    case UnsupportedAPITypes.DriverRegistration:
+                    case UnsupportedAPITypes.Driver_Registration:
                         gr1 = CreateNonIssueSP("Driver Registration:", analyzedUnsupportedAPI.Reference, analyzedUnsupportedAPI.Details);
                         break;
-                    case UnsupportedAPITypes.DriverService:
+                    case UnsupportedAPITypes.Driver_Service:
                         gr1 = CreateNonIssueSP("Driver Service:", analyzedUnsupportedAPI.Reference, analyzedUnsupportedAPI.Details);
                         break;
-                    case UnsupportedAPITypes.EventLogFormatter:
+                    case UnsupportedAPITypes.EventLog_Formatter:
                         gr1 = CreateNonIssueSP("EventLog Formatter:", analyzedUnsupportedAPI.Reference, analyzedUnsupportedAPI.Details);
                         break;
-                    case UnsupportedAPITypes.PrinterInstance:
+                    case UnsupportedAPITypes.Printer_Instance:
                         gr1 = CreateNonIssueSP("Printer Instance:", analyzedUnsupportedAPI.Reference, analyzedUnsupportedAPI.Details);
                         break;
                     case UnsupportedAPITypes.RunOnceTask:
@@ -88,14 +88,14 @@ namespace SellaLor
                     case UnsupportedAPITypes.RunTask:
                         gr1 = CreateNonIssueSP("Run Task:", analyzedUnsupportedAPI.Reference, analyzedUnsupportedAPI.Details);
                         break;
-                    case UnsupportedAPITypes.ScheduledTask:
+                    case UnsupportedAPITypes.Scheduled_Task:
                         gr1 = CreateNonIssueSP("Scheduled Task:", analyzedUnsupportedAPI.Reference, analyzedUnsupportedAPI.Details);
                         break;
-                    case UnsupportedAPITypes.WMI_Provider_Registration:
+                    case UnsupportedAPITypes.WMI_COM:
                         gr1 = CreateNonIssueSP("WMI Provider COM Registration:", analyzedUnsupportedAPI.Reference, analyzedUnsupportedAPI.Details);
                         break;
 
-                    case UnsupportedAPITypes.WMI_Provider_Mof:
+                    case UnsupportedAPITypes.WMI_MOF:
                         gr1 = CreateNonIssueSP("WMI Provider MOF:", analyzedUnsupportedAPI.Reference, analyzedUnsupportedAPI.Details);
                         break;
 

@@ -8,7 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using static SELLALOR_PROVIDER;
+using static SellaLor.SELLALOR_PROVIDER;
 
 namespace SellaLor
 {
@@ -429,7 +429,7 @@ namespace SellaLor
                             bool exists_ct_item = false;
                             foreach (AppVManifestClasses.CT_Extension currentct in Current_RepackageAppV.appxmanifest.MemoryManifest.Extensions.ExtensionList)
                             {
-                                if (currentct.Category == AppVManifestClasses.ST_ExtensionCategory.AppPath)
+                                if (currentct.Category == AppVManifestClasses.ST_ExtensionCategory.AppVAppPath)
                                 {
                                     AppVManifestClasses.CT_AppPath current_ctitem = (AppVManifestClasses.CT_AppPath)currentct.Item;
                                     if (current_ctitem.Name.Equals(name))
@@ -444,7 +444,7 @@ namespace SellaLor
                                 found_new_apppath_entry = true;
 
                                 AppVManifestClasses.CT_Extension Extension = new AppVManifestClasses.CT_Extension();
-                                Extension.Category = AppVManifestClasses.ST_ExtensionCategory.AppPath;
+                                Extension.Category = AppVManifestClasses.ST_ExtensionCategory.AppVAppPath;
                                 Extension.Item = ct_appPath;
                                 Current_RepackageAppV.appxmanifest.MemoryManifest.Extensions.ExtensionList.Add(Extension);
                                 //And now we also have to add it to the IAPP XML
@@ -499,7 +499,7 @@ namespace SellaLor
                         string name = currentapp.Target.Substring(currentapp.Target.LastIndexOf("\\") + 1);
                         foreach (AppVManifestClasses.CT_Extension currentct in Current_RepackageAppV.appxmanifest.MemoryManifest.Extensions.ExtensionList)
                         {
-                            if (currentct.Category == AppVManifestClasses.ST_ExtensionCategory.AppPath)
+                            if (currentct.Category == AppVManifestClasses.ST_ExtensionCategory.AppVAppPath)
                             {
                                 AppVManifestClasses.CT_AppPath current_ctitem = (AppVManifestClasses.CT_AppPath)currentct.Item;
                                 if (current_ctitem.ApplicationPath != null && 
@@ -597,7 +597,7 @@ namespace SellaLor
                         bool exists = false;
                         foreach (AppVManifestClasses.CT_Extension currentct in Current_RepackageAppV.appxmanifest.MemoryManifest.Extensions.ExtensionList)
                         {
-                            if (currentct.Category == AppVManifestClasses.ST_ExtensionCategory.AppPath)
+                            if (currentct.Category == AppVManifestClasses.ST_ExtensionCategory.AppVAppPath)
                             {
                                 AppVManifestClasses.CT_AppPath current_ctitem = (AppVManifestClasses.CT_AppPath)currentct.Item;
                                 if (current_ctitem.Name.ToUpper().Equals(name.ToUpper()))
@@ -633,7 +633,7 @@ namespace SellaLor
                             ct_appPath.ApplicationId = currentapp.Id;
 
                             AppVManifestClasses.CT_Extension Extension = new AppVManifestClasses.CT_Extension();
-                            Extension.Category = AppVManifestClasses.ST_ExtensionCategory.AppPath;
+                            Extension.Category = AppVManifestClasses.ST_ExtensionCategory.AppVAppPath;
                             Extension.Item = ct_appPath;
                             Current_RepackageAppV.appxmanifest.MemoryManifest.Extensions.ExtensionList.Add(Extension);
                             //And now we also have to add it to the IAPP XML
@@ -685,7 +685,7 @@ namespace SellaLor
                 
                 foreach (AppVManifestClasses.CT_Extension currentct in Current_RepackageAppV.appxmanifest.MemoryManifest.Extensions.ExtensionList)
                 {
-                    if (currentct.Category == AppVManifestClasses.ST_ExtensionCategory.EnvironmentVariables)
+                    if (currentct.Category == AppVManifestClasses.ST_ExtensionCategory.AppVEnvironmentVariables)
                     {
                         AppVManifestClasses.CT_EnvironmentVariables current_ctitem = (AppVManifestClasses.CT_EnvironmentVariables)currentct.Item;
                         if (current_ctitem.Include != null)

@@ -13,15 +13,11 @@ using System.Management.Automation;
 
 using Xceed.Wpf.Toolkit;
 using SellaLor;
-using SellaLor.css;
 using RepackageAppV;
 
-using Shell32;
 using System.Security.Cryptography;
 using System.Windows.Resources;
-using Shell;
 using System.Windows.Media.Effects;
-using Xceed.Wpf.Toolkit.PropertyGrid.Editors;
 using Path = System.IO.Path;
 
 

@@ -20,14 +20,13 @@ using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.Collections.Concurrent;
 using System.Diagnostics.CodeAnalysis;
-using Newtonsoft.Json;
 using Microsoft.Win32;
-using System.Windows.Interactivity;
 using Application = System.Windows.Application;
 using MessageBox = System.Windows.MessageBox;
 using TextBox = System.Windows.Controls.TextBox;
 using System.Runtime.InteropServices.ComTypes;
-using static RepackageAppV;
+using RepackageAppV;
+using IAPP = RepackageAppV.IAPP;
 
 namespace SellaLor
 {

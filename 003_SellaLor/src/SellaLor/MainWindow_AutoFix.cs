@@ -30,7 +30,7 @@ namespace SellaLor
                 AppVManifestClasses.CT_Extension extRemove = null;
                 foreach (AppVManifestClasses.CT_Extension curEx in Current_RepackageAppV.appxmanifest.MemoryManifest.Extensions.ExtensionList)
                 {
-                    if (curEx.Category == AppVManifestClasses.ST_ExtensionCategory.EnvironmentVariables)
+                    if (curEx.Category == AppVManifestClasses.ST_ExtensionCategory.AppVEnvironmentVariables)
                     {
                         AppVManifestClasses.CT_EnvironmentVariables envvars = curEx.Item as AppVManifestClasses.CT_EnvironmentVariables;
                         if (envvars.Include != null)

@@ -78,13 +78,13 @@ namespace SellaLor
                 Current_RepackageAppV.iapp.ShellExtensions.AddShellExtension(newshex);
                 // Add the SHEX with COM to the manifest
                 AppVManifestClasses.CT_Extension newext = new AppVManifestClasses.CT_Extension();
-                newext.Category = ST_ExtensionCategory.ShellExtension;
+                newext.Category = ST_ExtensionCategory.AppVShellExtension;
                 newext.Item = newshex;
                 Current_RepackageAppV.appxmanifest.MemoryManifest.Extensions.ExtensionList.Add(newext);
                 // Remove the Shell/Apps/Hmm cloth item from the manifest
                 foreach(AppVManifestClasses.CT_Extension curExt in Current_RepackageAppV.appxmanifest.MemoryManifest.Extensions.ExtensionList)
                 {
-                    if (curExt.Category == ST_ExtensionCategory.FileTypeAssociation)
+                    if (curExt.Category == ST_ExtensionCategory.AppVFileTypeAssociation)
                     {
                         AppVManifestClasses.CT_FileTypeAssociation clothitem = curExt.Item as AppVManifestClasses.CT_FileTypeAssociation;
                         if (clothitem.IsProgId && clothitem.ProgId.ShellCommands != null)

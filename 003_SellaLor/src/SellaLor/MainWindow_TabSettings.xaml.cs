@@ -142,19 +142,19 @@ namespace SellaLor
                 {
                     switch (Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_ExtensionsConfiguration.COM.Mode)
                     {
-                        case ST_ComIntegrationState.isOff:
+                        case ST_ComIntegrationState.Off:
                             RB_ComNone.IsChecked = true;
                             Lab_COMPublishing.Visibility = Visibility.Hidden;
                             CB_COMInProc.Visibility = Visibility.Hidden;
                             CB_COMOutOfProc.Visibility = Visibility.Hidden;
                             break;
-                        case ST_ComIntegrationState.isIsolatedOnly:
+                        case ST_ComIntegrationState.Isolated:
                             RB_ComIsolated.IsChecked = true;
                             Lab_COMPublishing.Visibility = Visibility.Hidden;
                             CB_COMInProc.Visibility = Visibility.Hidden;
                             CB_COMOutOfProc.Visibility = Visibility.Hidden;
                             break;
-                        case ST_ComIntegrationState.isIntegrationEnabled:
+                        case ST_ComIntegrationState.Integrated:
                             RB_ComIntegrated.IsChecked = true;
                             CB_COMInProc.IsEnabled = true;
                             CB_COMInProc.IsChecked = Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_ExtensionsConfiguration.COM.IntegratedCOMAttributes.InProcessEnabled;

@@ -4,12 +4,10 @@ namespace SellaLor {
     using AppVManifestClasses;
     using Microsoft.Win32;
     using RepackageAppV;
-    using RepackageAppV.Configuration;
     using RepackageAppV.IAPP;
     using System;
     using System.Collections.Generic;
     using System.IO;
-    using System.IO.Redistribution;
     using System.Linq;
     using System.Management;
     using System.Management.Automation;
@@ -17,10 +15,7 @@ namespace SellaLor {
     using System.Windows.Controls;
     using System.Windows.Controls.Primitives;
     using System.Windows.Media;
-    using SellaLor.ExceptionHandling.Terminating;
-    using SellaLor.FinalHook;
     using Xceed.Wpf.Toolkit;
-    using static SellaLor.IVisBase;
 
     /// <summary>
     /// MainWindow
@@ -425,7 +420,7 @@ namespace SellaLor {
                             // add new Font, to MemoryManifest:
                             bool wasAddedCorrectly = false;
                             foreach (CT_Extension ext in Current_RepackageAppV.appxmanifest.MemoryManifest.Extensions.ExtensionList) {
-                                if (ext.Category == ST_ExtensionCategory.AppV_VFS_Fonts_Font) {
+                                if (ext.Category == ST_ExtensionCategory.AppVFonts) {
                                     wasAddedCorrectly = true;
                                     CT_Fonts vfs = ext.Item as CT_Fonts;
                                     CT_Font[] altlist = new CT_Font[vfs.Font.Length + 1];
@@ -439,7 +434,7 @@ namespace SellaLor {
                             if (!wasAddedCorrectly) {
                                 // Add the new Category:
                                 CT_Extension new_font_item = new CT_Extension();
-                                new_font_item.Category = ST_ExtensionCategory.AppV_VFS_Fonts_Font;
+                                new_font_item.Category = ST_ExtensionCategory.AppVFonts;
                                 new_font_item.Item = new CT_Fonts() { Font = new CT_Font[] { fitem } };
                                 Current_RepackageAppV.appxmanifest.MemoryManifest.Extensions.ExtensionList.Add(new_font_item);
                             }

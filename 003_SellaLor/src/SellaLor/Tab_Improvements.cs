@@ -10,7 +10,7 @@ using System.Windows.Controls;
 using SellaLor.Constants;
 using Xceed.Wpf.Toolkit;
 using System.Windows.Media.Imaging;
-using static RepackageAppV.IAPP;
+using RepackageAppV.IAPP;
 using System.Linq;
 
 namespace SellaLor

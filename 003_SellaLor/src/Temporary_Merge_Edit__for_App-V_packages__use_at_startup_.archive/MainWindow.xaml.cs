@@ -1,5 +1,4 @@
 using AppVManifestClasses;
-using PackageExpert;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -25,7 +24,7 @@ namespace SellaLor {
 
             Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_ExtensionsConfiguration.COM.ModeSpecified = true;
             if (RB_ComNone.IsChecked == true) {
-                Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_ExtensionsConfiguration.COM.Mode = ST_ComIntegrationState.Disabled;
+                Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_ExtensionsConfiguration.COM.Mode = ST_ComIntegrationState.Off;
             }
             else if (RB_ComIsolated.IsChecked == true) {
                 Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_ExtensionsConfiguration.COM.Mode = ST_ComIntegrationState.Isolated;
@@ -126,7 +125,7 @@ namespace SellaLor {
         private CT_Objects FindObjectsInManifest() {
             try {
                 foreach (var ext in Current_RepackageAppV.appxmanifest.MemoryManifest.Extensions.ExtensionList) {
-                    if (ext.Category == ST_ExtensionCategory.OriginalFilesObject) {
+                    if (ext.Category == ST_ExtensionCategory.AppVObjects) {
                         var ooi = ext.Item as CT_Objects;
                         return ooi;
                     }
@@ -137,7 +136,7 @@ namespace SellaLor {
         void RemoveObjectsFromManifest() {
             try {
                 foreach (var ext in Current_RepackageAppV.appxmanifest.MemoryManifest.Extensions.ExtensionList) {
-                    if (ext.Category == ST_ExtensionCategory.OriginalFilesObject) {
+                    if (ext.Category == ST_ExtensionCategory.AppVObjects) {
                         Current_RepackageAppV.appxmanifest.MemoryManifest.Extensions.ExtensionList.Remove(ext);
                         break;
                     }
@@ -146,7 +145,7 @@ namespace SellaLor {
         }
         private CT_Objects AddNewObjectsToManifest() {
            var newEXT =  new CT_Extension();
-            newEXT.Category = ST_ExtensionCategory.OriginalFilesObject;
+            newEXT.Category = ST_ExtensionCategory.AppVObjects;
             var newOOI = new CT_Objects();
             newEXT.Item = newOOI;
             Current_RepackageAppV.appxmanifest.MemoryManifest.Extensions.ExtensionList.Add(newEXT);

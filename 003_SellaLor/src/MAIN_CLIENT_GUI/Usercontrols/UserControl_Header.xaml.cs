@@ -1,4 +1,3 @@
-using Microsoft.Xaml.Behaviors.Media;
 using RepackageAppV.IAPP;
 using System.Windows;
 using System.Windows.Controls;

@@ -6,19 +6,12 @@ using System.Windows.Documents;
 using System.Windows.Media;
 
 using RepackageAppV;
-using RepackageAppV.CryptoAPI;
 using RepackageAppV.IAPP;
-using RepackageAppV.MSIXP;
-using RepackageAppV.MISC;
 
-using SellaLor.SystemContextMenu;
 
 
 using System.Management.Automation.Runspaces;
 using System.Management.Automation;
-using Microsoft.Xaml.Behaviors;
-using Microsoft.Xaml.Behaviors.Core;
-using Xceed.Wpf.Toolkit.Core.Input;
 
 using System.Xml.Serialization;
 using System.Xml.Schema;

@@ -1,7 +1,6 @@
 #region USINGS
 using RepackageAppV;
 using RepackageAppV.IAPP;
-using RepackageAppV.HandleVFS;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,10 +14,8 @@ using System.Windows.Threading;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.IO;
-using RepackageAppV.HandleSCRIPTS;
 using System.Windows.Media.Animation;
 using System.ComponentModel;
-using SellaLor.Support;
 using SellaLor.UserControls;
 using Xceed.Wpf.Toolkit;
 using System.Runtime.Remoting.Lifetime;
