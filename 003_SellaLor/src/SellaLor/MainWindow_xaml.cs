@@ -455,7 +455,7 @@ namespace SellaLor {
                 if (Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_ExtensionsConfiguration.COM != null) {
                     if (Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_ExtensionsConfiguration.COM.IntegratedCOMAttributes != null) {
                         if (Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_ExtensionsConfiguration.COM.ModeSpecified) {
-                            if (Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_ExtensionsConfiguration.COM.Mode == ST_ComIntegrationState.InProcess) {
+                            if (Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_ExtensionsConfiguration.COM.Mode == ST_ComIntegrationState.Integrated) {
                                 if (Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_ExtensionsConfiguration.COM.IntegratedCOMAttributes.InProcessEnabledSpecified) {
                                     if (Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_ExtensionsConfiguration.COM.IntegratedCOMAttributes.InProcessEnabled == true) {
                                         uvagentmodeIsFalse = false;
