@@ -200,7 +200,7 @@ namespace SellaLor
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             try
             {
-                RepackageAppV.VRegItem curPolicy = but.DataContext as RepackageAppV.VRegItem;
+                RepackageAppV.VRegItem curPolicy = (but.DataContext as RepackageAppV.AnalyzedPolicy).vRegItem;
 
                 RemovePolicy(curPolicy);
 
