@@ -47,7 +47,7 @@ namespace SellaLor
 
         public static void DumpToEventlog(int DebugLevel, string msg, AppEventIDs EventID)
         {
-            RepackageAppv.DumpToEventlog(DebugLevel, msg, (int)EventID);
+            DumpToEventlog(DebugLevel, msg, (int)EventID);
         }
 
 
