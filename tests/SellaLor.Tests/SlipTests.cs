@@ -96,5 +96,16 @@ namespace SellaLor.Tests
             Assert.Single(widget.SubItems, i => i.Name == "@");
             Assert.Equal("Gadget", widget.DefaultValueString);
         }
+
+        [Fact]
+        public void RenameInFileSystemMetaData_RenamesAnEntryBelowTheTop()
+        {
+            Open();
+
+            package.filesystemmetadata.RenameEntriesInFileSystemMetaData(@"Root\Contoso Widget\readme.txt", @"Root\Contoso Widget\guide.txt", "guide.txt");
+
+            FileSystemMetaData_Entry4FS folder = package.filesystemmetadata.Contents.FileSystem_List[0].ChildEntries[0].ChildEntries[0];
+            Assert.Equal(new[] { "guide.txt", "widget settings.ini" }, folder.ChildEntries.Select(e => e.LongName).ToArray());
+        }
     }
 }

@@ -991,6 +991,13 @@ namespace RepackageAppV
                 this.HasChanged = true;
                 //rename done.
             }
+            else if (oldname.StartsWith(pathsofar + @"\"))
+            {
+                foreach (FileSystemMetaData_Entry4FS child in entry.ChildEntries)
+                {
+                    this.RenameEntries_Entry4FS(child, pathsofar, oldname, newname, shortname);
+                }
+            }
 
         }
 
