@@ -12,6 +12,8 @@ namespace SellaLor.Tests
     [Collection("Console")]
     public class AutoUpdatePackageTests : IDisposable
     {
+        const string InstallerCache = @"Root\VFS\Windows\Installer\{8C2F1B7A-5D44-4E0B-9C3A-1E2D3F4A5B6C}\Widget.msi";
+        const string NgenLog = @"Root\VFS\Windows\Microsoft.NET\Framework\v4.0.30319\ngen.log";
         const string Policy = @"REGISTRY\MACHINE\SOFTWARE\Policies\Contoso\Widget";
         readonly string _dir = Path.Combine(Path.GetTempPath(), "sellalor-autoupdate-" + Guid.NewGuid().ToString("N"));
 
@@ -42,7 +44,12 @@ namespace SellaLor.Tests
             string made = AnalysisTests.MakePackage(_dir, "widget",
                 AnalysisTests.ShortcutXml(@"[{Common Programs}]\Contoso\Widget.lnk", AnalysisTests.Widget),
                 "<appv:ExtensionsConfiguration><appv:COM Mode=\"Isolated\"><appv:IntegratedCOMAttributes OutOfProcessEnabled=\"true\" InProcessEnabled=\"false\" /></appv:COM></appv:ExtensionsConfiguration>",
-                new Dictionary<string, byte[]> { { @"Root\VFS\ProgramFilesX86\Contoso\Widget.exe", new byte[] { 1, 2, 3 } } });
+                new Dictionary<string, byte[]>
+                {
+                    { @"Root\VFS\ProgramFilesX86\Contoso\Widget.exe", new byte[] { 1, 2, 3 } },
+                    { InstallerCache, new byte[] { 4 } },
+                    { NgenLog, new byte[] { 5 } },
+                });
             RepackageAppv pkg = Open(made);
             pkg.virtualregistry.M_AddOrUpdateItem(pkg.virtualregistry.M_AddOrReturnKey(Policy, false, false), "DisableUpdates", "1");
             string saved = Path.Combine(_dir, "widget-policy.appv");
@@ -62,6 +69,8 @@ namespace SellaLor.Tests
                 "<FixVFS DoFix=\"true\" Allow=\"true\" />" +
                 "<FixObjects DoFix=\"true\"><Object Value=\"Global\\WidgetMutex\" /></FixObjects>" +
                 "<FixURLs Remove=\"perhaps\" />" +
+                "<FixCleanupInstallerCache DoFix=\"true\" />" +
+                "<FixCleanupLogs DoFix=\"true\" />" +
                 "</FixUps>");
             string output = Path.Combine(_dir, "widget-fixed.appv");
             int exit = Run(out string console, MakePackage(), fixups, output);
@@ -80,6 +89,29 @@ namespace SellaLor.Tests
             CT_Objects objects = (CT_Objects)manifest.Extensions.ExtensionList.Single(x => x.Category == ST_ExtensionCategory.AppVObjects).Item;
             Assert.Equal(new[] { @"Global\WidgetMutex" }, objects.NotIsolate.Object.Select(o => o.Name).ToArray());
             Assert.NotNull(fixedPkg.ingredients.FindIngredientByPackageName(@"Root\VFS\ProgramFilesX86\Contoso\Widget.exe"));
+            Assert.Null(fixedPkg.ingredients.FindIngredientByPackageName(InstallerCache));
+            Assert.Null(fixedPkg.ingredients.FindIngredientByPackageName(NgenLog));
+        }
+
+        [Fact]
+        public void WithoutAnOutputThePackageIsSavedOverItselfAsANewVersion()
+        {
+            string appv = AnalysisTests.MakePackage(_dir, "history", "", "", new Dictionary<string, byte[]>
+            {
+                { "PackageHistory.xml", System.Text.Encoding.UTF8.GetBytes("<PackageHistory xmlns=\"http://schemas.microsoft.com/appv/2010/PackageHistory\" />") },
+            });
+            string fixups = Path.Combine(_dir, "Fixups.xml");
+            File.WriteAllText(fixups, "<FixUps><FixVFS DoFix=\"false\" /></FixUps>");
+            // The history record names the sequencing station, which Windows always sets.
+            Environment.SetEnvironmentVariable("Computername", "STATION");
+
+            Assert.Equal(0, Run(out string console, appv, fixups));
+
+            RepackageAppv saved = Open(appv);
+            Assert.Equal("0.0.0.2", saved.appxmanifest.MemoryManifest.Identity.Version);
+            Assert.NotEqual("6f1d7c2e-8b3a-4d5e-9f10-2a3b4c5d6e7f", saved.appxmanifest.MemoryManifest.Identity.AppV_VersionId);
+            string history = File.ReadAllText(saved.ingredients.FindIngredientByPackageName("PackageHistory.xml").SourceName);
+            Assert.Contains("PackageHistoryItem", history);
         }
 
         [Fact]
