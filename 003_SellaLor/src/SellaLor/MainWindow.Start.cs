@@ -102,7 +102,8 @@ namespace SellaLor
 
             Clearout_PackageUI();
 
-            CommandLine_AutoFixRequested = App.CommandLine_AutoFixRequested;
+            // applying fixes stays behind the licence check, from the command line too
+            CommandLine_AutoFixRequested = App.CommandLine_AutoFixRequested && IsProductLicensed;
             CommandLine_AutoSave = App.CommandLine_AutoSave;
             if (App.CommandLine_PackagePath != null)
             {
