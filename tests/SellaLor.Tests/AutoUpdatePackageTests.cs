@@ -29,13 +29,24 @@ namespace SellaLor.Tests
             return pkg;
         }
 
-        static int Run(out string console, params string[] args)
+        static int Capture(out string console, Func<int> run)
         {
             StringWriter output = new StringWriter();
             TextWriter previous = Console.Out;
             Console.SetOut(output);
-            try { return AutoUpdatePackage.Program.Main(args); }
+            try { return run(); }
             finally { Console.SetOut(previous); console = output.ToString(); }
+        }
+
+        static int Run(out string console, params string[] args)
+        {
+            return Capture(out console, () => AutoUpdatePackage.Program.Main(args));
+        }
+
+        // What Main runs behind the licence check.
+        static int Apply(out string console, params string[] args)
+        {
+            return Capture(out console, () => AutoUpdatePackage.Program.ApplyFixes(args, new AutoUpdatePackage.TestDefinitions(args[1])));
         }
 
         // A package with a shortcut, isolated COM and a group policy value, saved by the library.
@@ -73,7 +84,7 @@ namespace SellaLor.Tests
                 "<FixCleanupLogs DoFix=\"true\" />" +
                 "</FixUps>");
             string output = Path.Combine(_dir, "widget-fixed.appv");
-            int exit = Run(out string console, MakePackage(), fixups, output);
+            int exit = Apply(out string console, MakePackage(), fixups, output);
 
             Assert.Equal(0, exit);
             Assert.Contains("WARNING: Expected boolean attribute value for element FixURLs and attribute Remove. Value ignored.", console);
@@ -105,13 +116,29 @@ namespace SellaLor.Tests
             // The history record names the sequencing station, which Windows always sets.
             Environment.SetEnvironmentVariable("Computername", "STATION");
 
-            Assert.Equal(0, Run(out string console, appv, fixups));
+            Assert.Equal(0, Apply(out string console, appv, fixups));
 
             RepackageAppv saved = Open(appv);
             Assert.Equal("0.0.0.2", saved.appxmanifest.MemoryManifest.Identity.Version);
             Assert.NotEqual("6f1d7c2e-8b3a-4d5e-9f10-2a3b4c5d6e7f", saved.appxmanifest.MemoryManifest.Identity.AppV_VersionId);
             string history = File.ReadAllText(saved.ingredients.FindIngredientByPackageName("PackageHistory.xml").SourceName);
             Assert.Contains("PackageHistoryItem", history);
+        }
+
+        [Fact]
+        public void WithoutALicenceTheFixupsAreReadAndNoFixIsApplied()
+        {
+            string appv = MakePackage();
+            byte[] before = File.ReadAllBytes(appv);
+            string fixups = Path.Combine(_dir, "Fixups.xml");
+            File.WriteAllText(fixups, "<FixUps><FixPolicies Remove=\"true\" /><FixURLs Remove=\"perhaps\" /></FixUps>");
+
+            int exit = Run(out string console, appv, fixups);
+
+            Assert.Equal(3, exit);
+            Assert.Contains("WARNING: Expected boolean attribute value for element FixURLs and attribute Remove. Value ignored.", console);
+            Assert.Contains("ERROR: Applying fixes requires a licensed product.", console);
+            Assert.Equal(before, File.ReadAllBytes(appv));
         }
 
         [Fact]

@@ -2,6 +2,9 @@ namespace AutoUpdatePackage
 {
 	public static class Program
 	{
+		// No licence component exists in this code: nothing sets this.
+		private static readonly bool IsProductLicensed = false;
+
 		// AutoUpdatePackage <package.appv> <Fixups.xml> [<output.appv>]
 		public static int Main(string[] args)
 		{
@@ -11,6 +14,18 @@ namespace AutoUpdatePackage
 				return 1;
 			}
 			TestDefinitions definitions = new TestDefinitions(args[1]);
+			System.Console.WriteLine("Fixes requested: " + definitions.CountFixes);
+			if (!IsProductLicensed)
+			{
+				System.Console.WriteLine("ERROR: Applying fixes requires a licensed product.");
+				return 3;
+			}
+			return ApplyFixes(args, definitions);
+		}
+
+		// Opens the package, runs each enabled fix and saves it: only behind the licence check.
+		public static int ApplyFixes(string[] args, TestDefinitions definitions)
+		{
 			TestsToRun Tests = definitions.Tests;
 			RepackageAppV.RepackageAppv pkg = new RepackageAppV.RepackageAppv(2);
 			pkg.UnPack(args[0]);
@@ -19,7 +34,6 @@ namespace AutoUpdatePackage
 				System.Console.WriteLine("ERROR: Unable to open package " + args[0]);
 				return 2;
 			}
-			System.Console.WriteLine("Fixes requested: " + definitions.CountFixes);
 			RepackageAppV.PackageAnalysis analysis = new RepackageAppV.PackageAnalysis(pkg, new System.Collections.Generic.List<RepackageAppV.ExclusionList4LV>(), new System.Collections.Generic.List<RepackageAppV.ExclusionList4LV>(), false);
 			analysis.RunAllAnalyzers(null);
 
