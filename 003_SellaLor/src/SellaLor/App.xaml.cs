@@ -24,7 +24,7 @@ namespace SellaLor
                 else if (flag.Equals("AutoSave", StringComparison.OrdinalIgnoreCase))
                     CommandLine_AutoSave = true;
                 else
-                    CommandLine_PackagePath = arg;
+                    CommandLine_PackagePath = System.IO.Path.GetFullPath(arg);
             }
 
             new MainWindow().Show();

@@ -186,7 +186,7 @@ namespace SellaLor
                 Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_UserScripts.StartProcess.Arguments = T_User_StartApp_Arguments.Text;
                 Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_UserScripts.StartProcess.RunInVirtualEnvironmentSpecified = true;
                 Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_UserScripts.StartProcess.RunInVirtualEnvironment = (bool)(T_User_StartApp_RunInVe.IsChecked == true);
-                Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_UserScripts.StartProcess.ApplicationId = T_User_StartApp_ApplicationId.SelectedValuePath;
+                Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_UserScripts.StartProcess.ApplicationId = T_User_StartApp_ApplicationId.SelectedValue as string;
 
                 if (T_User_StartApp_Wait.IsChecked == true)
                 {
@@ -226,7 +226,7 @@ namespace SellaLor
 
                 Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_UserScripts.ExitProcess.Path = T_User_TermApp_Path.Text;
                 Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_UserScripts.ExitProcess.Arguments = T_User_TermApp_Arguments.Text;
-                Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_UserScripts.ExitProcess.ApplicationId = T_User_TermApp_ApplicationId.SelectedValuePath;
+                Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_UserScripts.ExitProcess.ApplicationId = T_User_TermApp_ApplicationId.SelectedValue as string;
 
                 if (T_User_TermApp_Wait.IsChecked == true)
                 {

@@ -46,11 +46,15 @@ namespace SellaLor
                 DisplayFromScript(T_User_StartApp, T_User_StartApp_Path, T_User_StartApp_Arguments, T_User_StartApp_Wait, T_User_StartApp_Rollback, T_User_StartApp_TimeoutUpDown,
                     scripts.StartProcess.Path, scripts.StartProcess.Arguments, scripts.StartProcess.Wait);
                 T_User_StartApp_RunInVe.IsChecked = scripts.StartProcess.RunInVirtualEnvironment;
+                T_User_StartApp_ApplicationId.SelectedValue = scripts.StartProcess.ApplicationId;   // ApplicationList holds the package's applications by now
             }
 
             if (scripts.ExitProcess != null)
+            {
                 DisplayFromScript(T_User_TermApp, T_User_TermApp_Path, T_User_TermApp_Arguments, T_User_TermApp_Wait, T_User_TermApp_Rollback, T_User_TermApp_TimeoutUpDown,
                     scripts.ExitProcess.Path, scripts.ExitProcess.Arguments, scripts.ExitProcess.Wait);
+                T_User_TermApp_ApplicationId.SelectedValue = scripts.ExitProcess.ApplicationId;
+            }
         }
 
         public void DisplayFromMachineScripts()

@@ -146,7 +146,7 @@ namespace SellaLor
                     StaticClass.FindOrCreateDirectory(localfolder);
                     foreach (string file in ofd.FileNames)
                     {
-                        _Package.AddAFileToPackage(file, localfolder + "\\" + Path.GetFileName(file));
+                        _Package.AddAFileToPackage2(file, folder, Path.GetFileName(file));
                     }
                 }
                 catch (Exception ex)

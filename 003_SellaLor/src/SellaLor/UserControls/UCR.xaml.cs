@@ -230,7 +230,7 @@ namespace SellaLor
                 RenamePopup dialog = new RenamePopup("Rename the registry key " + key.FullKeyPath, key.KeyName, false, "", siblings);
                 dialog.Owner = Window.GetWindow(this);
                 dialog.ShowDialog();
-                if (dialog.DidRequestChange && dialog.GetLongName.Length > 0 && !dialog.GetLongName.Equals(key.KeyName))
+                if (dialog.DidRequestChange && dialog.GetLongName.Length > 0 && !dialog.GetLongName.Equals(key.KeyName, StringComparison.OrdinalIgnoreCase))
                 {
                     _VReg.M_RenameKey(key, dialog.GetLongName);
                     RefreshKeyItem(tvi.Parent as TreeViewItem);
@@ -322,7 +322,7 @@ namespace SellaLor
                 RenamePopup dialog = new RenamePopup("Rename the registry value " + item.FullValueName, item.Name, false, "", siblings);
                 dialog.Owner = Window.GetWindow(this);
                 dialog.ShowDialog();
-                if (dialog.DidRequestChange && dialog.GetLongName.Length > 0 && !dialog.GetLongName.Equals(item.Name))
+                if (dialog.DidRequestChange && dialog.GetLongName.Length > 0 && !dialog.GetLongName.Equals(item.Name, StringComparison.OrdinalIgnoreCase))
                 {
                     VRegKey key = item.ParentKey;
                     _VReg.M_RenameItem(item, dialog.GetLongName);
