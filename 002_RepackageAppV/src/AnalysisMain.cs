@@ -428,7 +428,8 @@ namespace RepackageAppV
                             outp += parts[0].Substring(0, 6) + "~T";
                         else
                             outp += parts[0];
-                        outp += parts[1].Substring(0, 1) + "~T";
+                        outp += ".";
+                        outp += (parts[1].Length > 0 ? parts[1].Substring(0, 1) : "") + "~T";
                         break;
                 }
             }
@@ -1455,7 +1456,8 @@ namespace RepackageAppV
         public void Analyze_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             System.ComponentModel.BackgroundWorker worker = sender as System.ComponentModel.BackgroundWorker;
-            Thread.CurrentThread.Name = "Analyzer";
+            if (Thread.CurrentThread.Name == null)
+                Thread.CurrentThread.Name = "Analyzer";
             RunAllAnalyzers(worker);
         }
 
