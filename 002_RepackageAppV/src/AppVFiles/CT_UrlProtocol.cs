@@ -275,7 +275,11 @@ namespace AppVManifestClasses
                                 default:
                                    
                                     string xmlName = xR.Name;
-        UnknownStuff = xR.ReadOuterXml();
+                                    using (XmlReader subR = xR.ReadSubtree())
+                                    {
+                                        subR.Read();
+                                        UnknownStuff = subR.ReadOuterXml();
+                                    }
                                     rc = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Unknown sub-element of UrlProtocol extension element: " + xmlName, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_UrlProtocol:ReadXml: Unknown element=" + xmlName);
