@@ -162,7 +162,7 @@ namespace AppVManifestClasses
                                 case "NUMMETHODS":
                                     try
                                     {
-                                        NumMethods = (ulong)xR.ReadElementContentAsLong();
+                                        NumMethods = (ulong)System.Xml.XmlConvert.ToInt64(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         NumMethodsSpecified = true;
                                     }
                                     catch (Exception ex)
