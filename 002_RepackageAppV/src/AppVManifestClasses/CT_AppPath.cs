@@ -143,8 +143,10 @@ namespace AppVManifestClasses
             {
                 UIEditing_IsEnabled = true;
                 String e_name;
-                while (xR.Read())
+                bool readerAdvanced = false;
+                while ((readerAdvanced && !xR.EOF) || xR.Read())
                 {
+                    readerAdvanced = false;
                     switch (xR.NodeType)
                     {
                         case System.Xml.XmlNodeType.Element:
@@ -202,6 +204,7 @@ namespace AppVManifestClasses
                                     try
                                     {
                                         CanAcceptUrl = xR.ReadElementContentAsBoolean();
+                                        readerAdvanced = true;
                                         CanAcceptUrlSpecified = true;
                                     }
                                     catch (Exception e)
@@ -224,6 +227,7 @@ namespace AppVManifestClasses
                                 default:
                                     e_name = xR.Name;
                                     UnknownStuff = xR.ReadOuterXml();
+                                    readerAdvanced = true;
                                     ret = false;
                                     RepackageAppv.DumpToEventlog(RepackageAppv.EVENT_NONFATAL_ERROR, "AppVManifest Parsing:Unknown sub-element of the AppPath element: " + e_name, RepackageAppv.EVENTID_APPVMANIFEST_PARSING_ERROR_UNKNOWN);
                                     Added_Package.ManifestDebugToLog (1, "CT_AppPath:ReadXml: Unknown element="+e_name);
