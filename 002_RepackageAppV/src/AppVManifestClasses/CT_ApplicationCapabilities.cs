@@ -183,7 +183,10 @@ namespace AppVManifestClasses {
                                     break;
                                 case "HIDDEN":
                                     try {
-                                        this.Hidden = (uint)xR.ReadElementContentAsInt();
+                                        using (XmlReader hR = xR.ReadSubtree()) {
+                                            hR.Read();
+                                            this.Hidden = (uint)hR.ReadElementContentAsInt();
+                                        }
                                         this.HiddenSpecified = true;
                                     } catch (Exception ex3) {
                                         RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Exception in HIdden sub-element of the ApplicationCapabilities/CapabilityGroup/Capabilities element: " + ex3.Message, 1001);
