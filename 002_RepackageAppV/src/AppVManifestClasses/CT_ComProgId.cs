@@ -172,12 +172,15 @@ namespace AppVManifestClasses
                                                 InsertableObject = ST_BoolOrEmpty.@true;
                                                 break;
                                             case "ITEM":
+                                            case "":
                                                 InsertableObject = ST_BoolOrEmpty.Item;
                                                 break;
                                             case "ITEM0":
+                                            case "0":
                                                 InsertableObject = ST_BoolOrEmpty.Item0;
                                                 break;
                                             case "ITEM1":
+                                            case "1":
                                                 InsertableObject = ST_BoolOrEmpty.Item1;
                                                 break;
                                         }
@@ -272,11 +275,11 @@ namespace AppVManifestClasses
                 {
                     case ST_BoolOrEmpty.@true:
                         xW.WriteElementString("appv", "InsertableObject", null, "true");
-                        bTmp = false;
+                        bTmp = true;
                         break;
                     case ST_BoolOrEmpty.@false:
                         xW.WriteElementString("appv", "InsertableObject", null, "false");
-                        bTmp = false;
+                        bTmp = true;
                         break;
                     case ST_BoolOrEmpty.Item1:
                         xW.WriteElementString("appv", "InsertableObject", null, "1");
