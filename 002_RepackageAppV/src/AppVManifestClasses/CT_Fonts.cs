@@ -35,8 +35,10 @@ using System.Xml;
             try
             {
                 string e_name = "";
-                while (xR.Read())
+                bool haveNode = false;
+                while (haveNode || xR.Read())
                 {
+                    haveNode = false;
                     switch (xR.NodeType)
                     {
                         case System.Xml.XmlNodeType.Element:
@@ -54,7 +56,6 @@ using System.Xml;
                                         {
                                             ret = false;
                                         }
-                                        else
                                         {
                                             int f_length = 1;
                                             if(Font != null) f_length = Font.Length+1;
@@ -78,6 +79,7 @@ using System.Xml;
                                 default:
                                     e_name = xR.Name;
                                     UnknownStuff = xR.ReadOuterXml();
+                                    haveNode = !xR.EOF;
                                     ret = false;
                                     RepackageAppv.DumpToEventlog(RepackageAppv.EVENT_NONFATAL_ERROR, "AppVManifest Parsing: Unknown sub-element of FONTs extension: " + e_name, RepackageAppv.EVENTID_APPVMANIFEST_PARSING_ERROR_UNKNOWN);
                                     Added_Package.ManifestDebugToLog (1, "CT_Fonts:ReadXml: Unknown element=" + e_name);
