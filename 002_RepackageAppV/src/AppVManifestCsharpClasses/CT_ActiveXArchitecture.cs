@@ -91,8 +91,10 @@ namespace AppVManifestClasses
 
 			try
 			{
-                while (xR.Read())
+                bool advanced = false;
+                while ((advanced && !xR.EOF) || xR.Read())
 				{
+					advanced = false;
 					switch (xR.NodeType)
 					{
 						case XmlNodeType.Element:
@@ -189,6 +191,7 @@ namespace AppVManifestClasses
 								default:
 								{
 									this.UnknownStuff = xR.ReadOuterXml();
+									advanced = true;
 									Local_ReturnValue = false;
 									RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ActiveX/Registration/Location/XItem extension: " + xR.Name, 1003);
 									Added_Package.ManifestDebugToLog(1, "CT_ActiveXArchitecture:ReadXml: Unknown element=" + xR.Name);
