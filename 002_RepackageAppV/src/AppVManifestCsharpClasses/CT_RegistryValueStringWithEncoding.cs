@@ -112,6 +112,17 @@ namespace AppVManifestClasses
 						{
 							try
 							{
+								string encodingAttr = xR.GetAttribute("Encoding");
+								if (encodingAttr != null && encodingAttr.ToUpper() == "DEFAULT")
+								{
+									this.Encoding = ST_StringEncoding.@default;
+									this.EncodingSpecified = true;
+								}
+								else if (encodingAttr != null && encodingAttr.ToUpper() == "BASE64")
+								{
+									this.Encoding = ST_StringEncoding.base64;
+									this.EncodingSpecified = true;
+								}
 								this.Value = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name);
 							}
 							catch (System.Exception e)
