@@ -511,6 +511,9 @@ namespace AppVManifestClasses
 						            break;
 
                               case "DEPENDENTGROUPS":   // Group Dependency declaration(s)
+                                    continue;
+
+                              case "DEPENDENTGROUP":    // Group Dependency
                                     try
                                     {
                                         CT_ServiceDependentGroup newValue = new CT_ServiceDependentGroup();
@@ -549,6 +552,9 @@ namespace AppVManifestClasses
                                     continue;
 
                               case "DEPENDENTSERVICES":   // Service Dependency declaration(s)
+                                    continue;
+
+                              case "DEPENDENTSERVICE":    // Service Dependency
                                     try
                                     {
                                         CT_ServiceDependentService newValue = new CT_ServiceDependentService();
@@ -740,7 +746,7 @@ namespace AppVManifestClasses
                 xW.WriteAttributeString("ImagePath", ImagePath);
             }
 
-            xW.WriteAttributeString("StartType", cb_StartType.SelectedOption.ToString());
+            xW.WriteAttributeString("StartType", cb_StartType != null ? cb_StartType.SelectedOption.ToString() : StartType.ToString());
 
             xW.WriteAttributeString("ServiceType", ServiceType.ToString());
 
