@@ -121,10 +121,15 @@ namespace AppVManifestClasses {
                                     }
                                     break;
                                 default:
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    string unknownName = xR.Name;
+                                    using (XmlReader unknownReader = xR.ReadSubtree())
+                                    {
+                                        unknownReader.MoveToContent();
+                                        UnknownStuff = unknownReader.ReadOuterXml();
+                                    }
                                     result = false;
-                                    RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of Applications/Application element: " + xR.Name, 1001);
-                                    Added_Package.ManifestDebugToLog(1, "CT_Application:ReadXml: Unknown element=" + xR.Name);
+                                    RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of Applications/Application element: " + unknownName, 1001);
+                                    Added_Package.ManifestDebugToLog(1, "CT_Application:ReadXml: Unknown element=" + unknownName);
                                     break;
                             }
                             break;
