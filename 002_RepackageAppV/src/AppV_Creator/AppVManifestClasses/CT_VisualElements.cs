@@ -120,7 +120,11 @@ namespace AppVManifestClasses {
                                     break;
 
                                 default:
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    using (XmlReader subReader = xR.ReadSubtree())
+                                    {
+                                        subReader.Read();
+                                        UnknownStuff = subReader.ReadOuterXml();
+                                    }
                                     result = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of Applications/Application/VisualElements element: " + xR.Name, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_VisualElements:ReadXml: Unknown element=" + xR.Name);
