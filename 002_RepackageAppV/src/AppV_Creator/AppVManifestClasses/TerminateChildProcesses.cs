@@ -70,7 +70,10 @@ namespace AppVManifestClasses {
                                     break;
 
                                 default:
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    XmlReader sub = xR.ReadSubtree();
+                                    sub.MoveToContent();
+                                    UnknownStuff = sub.ReadOuterXml();
+                                    sub.Close();
                                     result = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of TerminateChildProcesses element: " + xR.Name, 1003);
                                     Added_Package.ManifestDebugToLog(1, "TerminateChildProcesses:ReadXml: Unknown element=" + xR.Name);
