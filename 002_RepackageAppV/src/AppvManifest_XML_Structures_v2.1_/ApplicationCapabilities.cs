@@ -362,7 +362,8 @@ namespace AppVManifestClasses
                                     {
                                         try
                                         {
-                                            EditFlags = (uint)xR.ReadElementContentAsInt();
+                                            xR.Read();
+                                            EditFlags = (uint)xR.ReadContentAsInt();
                                             EditFlagsSpecified = true;
                                         }
                                         catch (Exception myE)
