@@ -112,6 +112,12 @@ namespace AppVManifestClasses
                             {
                                 try
                                 {
+                                    ST_StringEncoding enc;
+                                    if (Enum.TryParse(xR.GetAttribute("Encoding"), true, out enc))
+                                    {
+                                        Encoding = enc;
+                                        EncodingSpecified = true;
+                                    }
                                     Value = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name);
                                     break;
                                 }
