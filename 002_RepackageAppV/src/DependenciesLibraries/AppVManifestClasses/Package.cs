@@ -179,29 +179,23 @@ namespace AppVManifestClasses
                         case XmlNodeType.EndElement:
                             break;
                         case XmlNodeType.CDATA:
-                            bFileReadOK = true;
                             break;
                         case XmlNodeType.XmlDeclaration:
                             break;
                         case XmlNodeType.EntityReference:
-                            bFileReadOK = true;
                             break;
                         case XmlNodeType.Entity:
-                            bFileReadOK = true;
                             break;
                         case XmlNodeType.SignificantWhitespace:
-                            bFileReadOK = true;
                             break;
                         case XmlNodeType.Text:
                             break;
                         case XmlNodeType.ProcessingInstruction:
                             break;
                         case XmlNodeType.EndEntity:
-                            bFileReadOK = true;
                             break;
 
                         default:
-                            bFileReadOK = true;
                             break;
                     }
                 }
@@ -851,6 +845,7 @@ namespace AppVManifestClasses
                                     continue;
 
                                 case "APPVINPROCEXT":
+                                case "INPROCEXT":
                                     try 
                                     {
                                         string pDum = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name).ToUpper();
