@@ -356,7 +356,8 @@ namespace RepackageAppV
             objBinaryReader.ReadUInt16();
             objBinaryReader.ReadUInt16();
             //skip COFF header
-            posMD = Convert.ToUInt16(Convert.ToUInt16(objFileStream.Position) + 96);
+            UInt16 optMagic = objBinaryReader.ReadUInt16();
+            posMD = Convert.ToUInt16(Convert.ToUInt16(objFileStream.Position) - 2 + (optMagic == 0x20B ? 112 : 96));
             objFileStream.Position = posMD;
             for (int i = 0; i <= 14; i++)
             {
