@@ -591,7 +591,7 @@ namespace AppVManifestClasses {
           if (BarSize != null) {
             string hex = "";
             foreach (byte b in BarSize) {
-              hex += b.ToString("x");  // Whilst the strings The Help gives are uppercase hex no letters, Windows seems to accept lowercase and lowercase with letters (but not no letters).  So just go with deault ToString.
+              hex += b.ToString("x2");  // Whilst the strings The Help gives are uppercase hex no letters, Windows seems to accept lowercase and lowercase with letters (but not no letters).  So just go with two-digit lowercase ToString.
             }
             xW.WriteElementString("appv", "BarSize", null, hex);
           }
