@@ -456,8 +456,10 @@ namespace AppVManifestClasses
             bool success = true;
             try
             {
-                while (xR.Read())
+                bool advanced = false;
+                while (advanced || xR.Read())
                 {
+                    advanced = false;
                     switch (xR.NodeType)
                     {
                         case XmlNodeType.Element:
@@ -504,6 +506,7 @@ namespace AppVManifestClasses
                                     try
                                     {
                                         this.AppUserModelStartPinOption = (uint)xR.ReadElementContentAsInt();
+                                        advanced = true;
                                         this.AppUserModelStartPinOptionSpecified = true;
                                     }
                                     catch (Exception exS)
@@ -516,6 +519,7 @@ namespace AppVManifestClasses
                                     try
                                     {
                                         this.AppUserModelExcludeFromShowInNewInstall = xR.ReadElementContentAsBoolean();
+                                        advanced = true;
                                         this.AppUserModelExcludeFromShowInNewInstallSpecified = true;
                                     }
                                     catch (Exception exS)
@@ -528,6 +532,7 @@ namespace AppVManifestClasses
                                     try
                                     {
                                         this.Hotkey = (ushort)xR.ReadElementContentAsInt();
+                                        advanced = true;
                                         this.HotkeySpecified = true;
                                     }
                                     catch (Exception exS)
@@ -585,6 +590,7 @@ namespace AppVManifestClasses
                                     try
                                     {
                                         this.ShowCommand = (uint)xR.ReadElementContentAsInt();
+                                        advanced = true;
                                         this.ShowCommandSpecified = true;
                                     }
                                     catch (Exception exS)
@@ -607,6 +613,7 @@ namespace AppVManifestClasses
                                 default:
                                     string uKS = xR.Name;
                                     UnknownStuff = xR.ReadOuterXml();
+                                    advanced = true;
                                     success = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Unknown sub-element of Shortcut element: " + uKS, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_Shortcut:ReadXml: Unknown element=" + uKS);
