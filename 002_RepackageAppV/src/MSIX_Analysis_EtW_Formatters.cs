@@ -29,7 +29,7 @@ namespace RepackageAppV
                     {
                         try
                         {
-                            if (vkr.SubItems.Count > 1 && vkr.KeyName.ToUpper().Equals("EVENTLOG"))
+                            if (vkr.SubKeys.Count > 0 && vkr.KeyName.ToUpper().Equals("EVENTLOG"))
                             {
                                 ProcessEventLogNode(vkr);
                             }
