@@ -72,7 +72,8 @@ namespace AppVManifestClasses {
                 case "WAIT":
                   if (xR.HasAttributes) {
                     try {
-                      switch (xR.GetAttribute("RollbackOnError").ToUpper()) {
+                      string rollbackText = xR.GetAttribute("RollbackOnError");
+                      if (rollbackText != null) switch (rollbackText.ToUpper()) {
                         case "TRUE":
                         case "1":
                           this.RollbackOnError = true;
