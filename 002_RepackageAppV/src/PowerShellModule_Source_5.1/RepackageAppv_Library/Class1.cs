@@ -348,7 +348,7 @@ namespace RepackageAppV
 
         public void WriteConfig_AsynchPlugableUrlProtocol(XmlWriter xW, AppVManifestClasses.CT_AsyncPluggableProtocol app, uint level) {
             XmlWriteWhiteSpace(xW, true, (level));
-            xW.WriteStartElement("CT_AsyncPluggableProtocol", null);
+            xW.WriteStartElement("AsynchPluggableProtocol", null);
 
             if (app.CLSID != null)
             {
@@ -363,7 +363,7 @@ namespace RepackageAppV
             }
 
             XmlWriteWhiteSpace(xW, true, (level));
-            xW.WriteEndElement(); // closes <CT_AsyncPluggableProtocol>
+            xW.WriteEndElement(); // closes <AsynchPluggableProtocol>
         }
 
         /// <summary>
