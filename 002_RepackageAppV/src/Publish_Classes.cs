@@ -131,7 +131,11 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     string tempStr = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    using (XmlReader subR = xR.ReadSubtree())
+                                    {
+                                        subR.Read();
+                                        UnknownStuff += subR.ReadOuterXml();
+                                    }
                                     retval = false;  //  With Problems
                                     RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Unknown sub-element of XScripts element: " + tempStr, (int)1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_CommandBaseType:ReadXml: Unknown element=" + tempStr);
