@@ -434,7 +434,8 @@ namespace RepackageAppV
                         foreach (AppVManifestClasses.CT_Application an_application in
                                 appxmanifest.MemoryManifest.Applications.Application)
                         {
-                            if ((an_application.TargetInPackage_HasValue) && (an_application.TargetInPackage == false) &&
+                            if ((!an_application.TargetInPackage_HasValue || an_application.TargetInPackage) &&
+                                (ext_shortcut.WorkingDirectory != null && ext_shortcut.WorkingDirectory.Length > 0) &&
                                 (an_application.Id.Equals(ext_shortcut.ApplicationId)))
                             {
                                 CommonData.Detected = true;
@@ -482,7 +483,8 @@ namespace RepackageAppV
                                 {
                                     // is there a dll in this folder?
                                     if (ingredient.SourceName.ToUpper().EndsWith(".DLL")
-                                         && ingredient.SourceName.Substring(0, ext_shortcut.Target.LastIndexOf('\\')).ToUpper().Equals(other.ToUpper()))
+                                         && ingredient.SourceName.LastIndexOf('\\') >= 0
+                                         && ingredient.SourceName.Substring(0, ingredient.SourceName.LastIndexOf('\\')).ToUpper().Equals(other.ToUpper()))
                                     {
                                         CommonData.Detected = true;
                                         return;
