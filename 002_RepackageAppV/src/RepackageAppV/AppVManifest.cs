@@ -803,6 +803,10 @@ namespace AppVManifestClasses {
                     result = false;
                 }
             }
+            if (this.ApplicationId != null)
+            {
+                xW.WriteElementString("appv", "ApplicationId", null, this.ApplicationId);
+            }
 
             xW.WriteEndElement(); // COM
 
