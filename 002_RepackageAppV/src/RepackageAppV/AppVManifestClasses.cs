@@ -127,11 +127,11 @@ namespace AppVManifestClasses
 
             if (prefix.Length > 0)
             {
-                xW.WriteStartElement(prefix, "CT_AsyncPluggableProtocol", null);// e.g. <appv:CT_AsyncPluggableProtocol ...
+                xW.WriteStartElement(prefix, "AsynchPluggableProtocol", null);// e.g. <appv:AsynchPluggableProtocol ...
             }
             else
             {
-                xW.WriteStartElement("CT_AsyncPluggableProtocol", null); // e.g. <CT_AsyncPluggableProtocol ...
+                xW.WriteStartElement("AsynchPluggableProtocol", null); // e.g. <AsynchPluggableProtocol ...
             }
 
             if (CLSID != null)
@@ -731,7 +731,7 @@ namespace AppVManifestClasses
                                 case "EXTENDED":
                                     try
                                     {
-                                        Extended = xR.ReadElementContentAsBoolean();
+                                        Extended = System.Xml.XmlConvert.ToBoolean(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         ExtendedSpecified = true;
                                     }
                                     catch (System.Exception ex)
@@ -744,7 +744,7 @@ namespace AppVManifestClasses
                                 case "LEGACYDISABLE":
                                     try
                                     {
-                                        LegacyDisable = xR.ReadElementContentAsBoolean();
+                                        LegacyDisable = System.Xml.XmlConvert.ToBoolean(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         LegacyDisableSpecified = true;
                                     }
                                     catch (System.Exception ex)
@@ -757,7 +757,7 @@ namespace AppVManifestClasses
                                 case "SUPPRESSIONPOLICY":
                                     try
                                     {
-                                        SuppressionPolicy = (uint)xR.ReadElementContentAsInt();
+                                        SuppressionPolicy = (uint)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         SuppressionPolicySpecified = true;
                                     }
                                     catch (System.Exception ex)
@@ -1018,10 +1018,12 @@ namespace AppVManifestClasses
                                 {
                                     case "DEFAULT":
                                         Encoding = ST_StringEncoding.@default;
+                                        EncodingSpecified = true;
                                         break;
 
                                     case "BASE64":
                                         Encoding = ST_StringEncoding.base64;
+                                        EncodingSpecified = true;
                                         break;
 
                                     default:
@@ -1040,6 +1042,20 @@ namespace AppVManifestClasses
                         case System.Xml.XmlNodeType.Element:
                             try
                             {
+                                string encodingAttr = xR.GetAttribute("Encoding");
+                                if (encodingAttr != null)
+                                {
+                                    if (encodingAttr.ToUpper() == "DEFAULT")
+                                    {
+                                        Encoding = ST_StringEncoding.@default;
+                                        EncodingSpecified = true;
+                                    }
+                                    else if (encodingAttr.ToUpper() == "BASE64")
+                                    {
+                                        Encoding = ST_StringEncoding.base64;
+                                        EncodingSpecified = true;
+                                    }
+                                }
                                 Value = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name);
                             }
                             catch (System.Exception ex) // We assume things are organized in this file correctly, if that is not true we return false.
