@@ -744,8 +744,11 @@ namespace RepackageAppV
 
                 // Step 2: Ingredient dat files of set
                 Ingredient win = ingredients.FindIngredientByPackageName(s_registry);
-                win.SourceName = win.SourceName;
-                virtualregistry.WriteFile(win.SourceName);
+                if (win != null)
+                {
+                    win.SourceName = win.SourceName;
+                    virtualregistry.WriteFile(win.SourceName);
+                }
 
                 Ingredient wim = ingredients.FindIngredientByPackageName(s_appxmanifest);
                 if (UpdateVersion)
