@@ -430,7 +430,7 @@ namespace RepackageAppV
             RegKeyList.Clear();
             TopKey = null;
 
-            _GetCountersNeeded = false;
+            _GetCountersNeeded = true;
             _Count_OfMergeKeys = 0;
             _Count_OfOverrideKeys = 0;
             _Count_OfDeletionKeys = 0;
@@ -811,9 +811,10 @@ namespace RepackageAppV
                 UInt32 DataLen = 0;
                 byte[] data = null;
                 result = OREnumValue(ParentKeyHandle, index, ValueName, ref ValueNameLen, ref ValueType, data, ref DataLen);
-                if (result == ERROR_MORE_DATA)
+                if (result == ERROR_MORE_DATA || result == 0)
                 {
                     data = new byte[DataLen];
+                    ValueNameLen = REG_MAX_KEY_LEN;
                     ValueName = new StringBuilder((int)ValueNameLen);
                     result = OREnumValue(ParentKeyHandle, index, ValueName, ref ValueNameLen, ref ValueType, data, ref DataLen);
                     if (result == 0)
