@@ -705,13 +705,13 @@ namespace AppVManifestClasses {
                                             case "true":
                                                 this.InsertableObject = ST_BoolOrEmpty.@true;
                                                 break;
-                                            case "Item":
+                                            case "":
                                                 this.InsertableObject = ST_BoolOrEmpty.Item;
                                                 break;
-                                            case "Item0":
+                                            case "0":
                                                 this.InsertableObject = ST_BoolOrEmpty.Item0;
                                                 break;
-                                            case "Item1":
+                                            case "1":
                                                 this.InsertableObject = ST_BoolOrEmpty.Item1;
                                                 break;
                                         }
@@ -965,7 +965,7 @@ namespace AppVManifestClasses {
                 xW.WriteElementString("appv", "DefaultIcon", null, DefaultIcon);
             }
             if (this.InsertableObjectSpecified) {
-                xW.WriteElementString("appv", "InsertableObject", null, InsertableObject.ToString().ToLower());
+                xW.WriteElementString("appv", "InsertableObject", null, InsertableObject.ToString().ToLower().Replace("item", ""));
             }
             if (this.Interfaces != null) {
                 if (!this.Interfaces.WriteXml(xW)) {
