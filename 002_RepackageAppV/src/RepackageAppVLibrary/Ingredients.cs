@@ -78,7 +78,7 @@ namespace RepackageAppV
             {
                 if (name != null && inPattern != null)
                 {
-                    string pattern = inPattern.Replace(".", "[.]").Replace("?", ".").Replace("*", ".*?").Replace(@"\", @"\\").Replace(" ", @"\s");
+                    string pattern = "^" + Regex.Escape(inPattern).Replace(@"\?", ".").Replace(@"\*", ".*?").Replace(@"\ ", @"\s") + "$";
                     return new System.Text.RegularExpressions.Regex(pattern,
                         caseSensitive ? RegexOptions.None : RegexOptions.IgnoreCase).IsMatch(name);
                 }
