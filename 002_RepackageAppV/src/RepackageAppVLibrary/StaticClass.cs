@@ -87,11 +87,8 @@ namespace RepackageAppV
             {
                 try
                 {
-                    System.Text.Encoding ascii = System.Text.Encoding.ASCII;
-                    byte[] newarray = System.Text.Encoding.Convert(System.Text.Encoding.Unicode, ascii, Data);
-                    char[] asciiChars = new char[ascii.GetCharCount(newarray, 0, newarray.Length - 1)];
-                    ascii.GetChars(newarray, 0, newarray.Length - 1, asciiChars, 0);
-                    retval = new string(asciiChars);
+                    System.Text.Encoding unicode = System.Text.Encoding.Unicode;
+                    retval = unicode.GetString(Data, 0, Data.Length - 2);
                 }
                 catch { }
             }
@@ -105,12 +102,8 @@ namespace RepackageAppV
             {
                 if (s.Length > 0)
                 {
-                    System.Text.Encoding ascii = System.Text.Encoding.ASCII;
                     System.Text.Encoding unicode = System.Text.Encoding.Unicode;
-                    char[] charsToEncode = s.ToArray();
-                    byte[] asciiEncodedBytes = new byte[ascii.GetByteCount(charsToEncode, 0, charsToEncode.Length) + 1];
-                    ascii.GetBytes(charsToEncode, 0, charsToEncode.Length, asciiEncodedBytes, 0);
-                    str = System.Text.Encoding.Convert(ascii, unicode, asciiEncodedBytes);
+                    str = unicode.GetBytes(s + "\0");
                 }
                 else
                 {
@@ -147,7 +140,6 @@ namespace RepackageAppV
                 {
                     int wpos = 0;
                     
-                    System.Text.Encoding ascii = System.Text.Encoding.ASCII;
                     System.Text.Encoding unicode = System.Text.Encoding.Unicode;
                     while (wpos < Data.Length)
                     {
@@ -166,14 +158,11 @@ namespace RepackageAppV
                         }
                         if (wlen > 2)
                         {
-                            byte[] newarray = System.Text.Encoding.Convert(unicode, ascii, Data, wpos, wlen);
-                            char[] asciiChars = new char[ascii.GetCharCount(newarray, 0, newarray.Length - 1)];
-                            ascii.GetChars(newarray, 0, newarray.Length - 1, asciiChars, 0);
                             if (retval.Length > 0)
                             {
                                 retval += "\n";
                             }
-                            retval += new string(asciiChars);
+                            retval += unicode.GetString(Data, wpos, wlen - 2);
                             wpos += wlen;
                         }
                         else
@@ -197,14 +186,10 @@ namespace RepackageAppV
             {
                 if (smulti.Length > 0)
                 {
-                    System.Text.Encoding ascii = System.Text.Encoding.ASCII;
                     System.Text.Encoding unicode = System.Text.Encoding.Unicode;
                     foreach (string sx in smulti.Split(new char[] { '\n' }))
                     {
-                        char[] charsToEncode = sx.ToArray();
-                        byte[] asciiEncodedBytes = new byte[ascii.GetByteCount(charsToEncode, 0, charsToEncode.Length) + 1];
-                        ascii.GetBytes(charsToEncode, 0, charsToEncode.Length, asciiEncodedBytes, 0);
-                        str = System.Text.Encoding.Convert(ascii, unicode, asciiEncodedBytes);
+                        str = unicode.GetBytes(sx + "\0");
                         ByteArrayList.Add(str);
                     }
                     int limit = 0;
@@ -299,13 +284,13 @@ namespace RepackageAppV
             {
                 retval += b.ToString("x2") + ",";
             }
-            return retval.Substring(0, retval.Length - 1); // just to strip off the last "," for tidiness
+            return retval.TrimEnd(','); // just to strip off the last "," for tidiness
         }
 
         public static byte[] Reg_BinaryAsStringToDataArray(string s)
         {
             byte[] retval = null;
-            string s2 = s.TrimEnd("a,".ToArray());
+            string s2 = s.TrimEnd(",".ToArray());
 
             try {
                 retval = new byte[(s2.Length + 1) / 3];
@@ -334,7 +319,7 @@ namespace RepackageAppV
 
         public static bool IsTextNumericSignedDecimal32Only(string text)
         {
-            if (text.Length > 5)
+            if (text.Length > 11)
             {
                 return false;
             }
@@ -344,7 +329,7 @@ namespace RepackageAppV
 
         public static bool IsTextNumericUnsignedDecimal32Only(string text)
         {
-            if (text.Length > 5)
+            if (text.Length > 10)
             {
                 return false;
             }
