@@ -421,7 +421,7 @@ namespace RepackageAppV
             foundopacity = this.RemoveOpacity(packagefile);
 
             //search empty data
-            if(this.RemoveFromEmptyList(packagefile).Length > 0)
+            if(!string.IsNullOrEmpty(this.RemoveFromEmptyList(packagefile)))
             {
                 this.HasChanged = true;
                 sRetVal = true;
@@ -545,6 +545,7 @@ namespace RepackageAppV
 
                     if (LongNames[0].Equals(currententry.LongName))
                     {
+                        created = true;
                         for (int i = 1; i < LongNames.Length; i++)
                         {
                             FileSystemMetaData_Entry4FS search = this.FindEntry(currententry, LongNames[i]);
@@ -782,7 +783,7 @@ namespace RepackageAppV
                 List<FileSystemMetaData_Entry4Empty> EntriesToRemove = new List<FileSystemMetaData_Entry4Empty>();
                 foreach (FileSystemMetaData_Entry4Empty e in empty.ChildEntries)
                 {
-                    if (e.LongName.StartsWith(packagefile))
+                    if (e.LongName.Equals(packagefile) || e.LongName.StartsWith(packagefile + @"\"))
                     {
                         EntriesToRemove.Add(e);
                     }
@@ -791,7 +792,7 @@ namespace RepackageAppV
                 
                 foreach (FileSystemMetaData_Entry4Empty e in EntriesToRemove)
                 {
-                    if (shortname.Length == 0)
+                    if (string.IsNullOrEmpty(shortname))
                     {
                         shortname = e.ShortName;
                     }
@@ -844,7 +845,7 @@ namespace RepackageAppV
                     //make a copy list of opaque items to remove
                     foreach (FileSystemMetaData_Entry4Opaque opacity in opaque.ChildEntries)
                     {
-                        if (opacity.LongName.StartsWith(packagefile))
+                        if (opacity.LongName.Equals(packagefile) || opacity.LongName.StartsWith(packagefile + @"\"))
                         {
                             EntriesToRemove.Add(opacity);
                         }
@@ -898,7 +899,7 @@ namespace RepackageAppV
 
                         this.HasChanged = true;
                     }
-                    else if(entry.LongName.StartsWith(oldname))
+                    else if(entry.LongName.StartsWith(oldname + @"\"))
                     {
 
                         string moddedlongname = newname + entry.LongName.Substring(oldname.Length);
