@@ -203,31 +203,35 @@ namespace RepackageAppV
 				if (item.InsertableObjectSpecified)
 				{
 					XmlWriteWhiteSpace(xW, true, level + 1);
-					xW.WriteElementString("InsertableObject", item.InsertableObject.ToString().ToLower());
+					xW.WriteElementString("InsertableObject", item.InsertableObject.ToString().ToLower().Replace("item", ""));
 				}
 				if (item.Interfaces != null)
 				{
 					if (item.Interfaces.Interface != null)
 					{
+						XmlWriteWhiteSpace(xW, true, level + 1);
+						xW.WriteStartElement("Interfaces");
 						foreach (AppVManifestClasses.CT_ComClassInterface I in item.Interfaces.Interface)
 						{
-							XmlWriteWhiteSpace(xW, true, level + 1);
+							XmlWriteWhiteSpace(xW, true, level + 2);
 							xW.WriteStartElement("Interface");
 							{
 								if (I.InterfaceId != null)
 								{
-									XmlWriteWhiteSpace(xW, true, level + 2);
+									XmlWriteWhiteSpace(xW, true, level + 3);
 									xW.WriteElementString("InterfaceId", I.InterfaceId);
 								}
 								if (I.Name != null)
 								{
-									XmlWriteWhiteSpace(xW, true, level + 2);
+									XmlWriteWhiteSpace(xW, true, level + 3);
 									xW.WriteElementString("Name", I.Name);
 								}
 							}
-							XmlWriteWhiteSpace(xW, true, level + 1);
+							XmlWriteWhiteSpace(xW, true, level + 2);
 							xW.WriteEndElement();
 						}
+						XmlWriteWhiteSpace(xW, true, level + 1);
+						xW.WriteEndElement();
 					}
 				}
 				if (item.MiscStatus != null)
@@ -354,7 +358,7 @@ namespace RepackageAppV
 				if (item.DisableLowIlProcessIsolationSpecified)
 				{
 					XmlWriteWhiteSpace(xW, true, level + 1);
-					xW.WriteElementString("DisableLowIlProcessIsolation", item.DisableLowIlProcessIsolation.ToString());
+					xW.WriteElementString("DisableLowIlProcessIsolation", item.DisableLowIlProcessIsolation.ToString().ToLower());
 				}
 				if (item.ImplementedCategories != null)
 				{
