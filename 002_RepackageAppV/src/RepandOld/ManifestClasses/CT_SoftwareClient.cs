@@ -179,10 +179,12 @@ namespace AppVManifestClasses
 		public bool ReadXml(System.Xml.XmlReader xR)
 		{
 			bool success = true;
+			bool advanced = false;
 			try
 			{
-				while (xR.Read())
+				while (advanced || xR.Read())
 				{
+					advanced = false;
 					switch (xR.NodeType)
 					{
 						case System.Xml.XmlNodeType.Element:
@@ -269,6 +271,7 @@ namespace AppVManifestClasses
 									{
 										string name = xR.Name;
 										UnknownStuff = xR.ReadOuterXml();
+										advanced = !xR.EOF;
 										success = false;
 										RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Unknown sub-element of SoftwareClients/xxx extension element: " + name, 1003);
 										Added_Package.ManifestDebugToLog(1, "CT_SoftwareClient:ReadXml: Unknown element=" + name);
