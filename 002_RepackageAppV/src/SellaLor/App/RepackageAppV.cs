@@ -49,6 +49,10 @@ namespace RepackageAppV
                             case AppVManifestClasses.ST_ComIntegrationState.Integrated:
                                 count++;
                                 appxmanifest.MemoryManifest.AppV_ExtensionsConfiguration.COM.Mode = newstate;
+                                if (appxmanifest.MemoryManifest.AppV_ExtensionsConfiguration.COM.IntegratedCOMAttributes == null)
+                                {
+                                    appxmanifest.MemoryManifest.AppV_ExtensionsConfiguration.COM.IntegratedCOMAttributes = new AppVManifestClasses.CT_ExtConf_COMIntegratedCOMAttributes();
+                                }
                                 appxmanifest.MemoryManifest.AppV_ExtensionsConfiguration.COM.IntegratedCOMAttributes.InProcessEnabledSpecified = true;
                                 appxmanifest.MemoryManifest.AppV_ExtensionsConfiguration.COM.IntegratedCOMAttributes.InProcessEnabled = InProcess;
                                 appxmanifest.MemoryManifest.AppV_ExtensionsConfiguration.COM.IntegratedCOMAttributes.OutOfProcessEnabledSpecified = true;
