@@ -238,7 +238,7 @@ namespace RepackageAppV
 				virtualregistry.M_AddOrUpdateItem(KeyItem, "ApplicationName", this.appxmanifest.MemoryManifest.Properties.DisplayName);
 				virtualregistry.M_AddOrUpdateItem(KeyItem, "ApplicationDescription", this.appxmanifest.MemoryManifest.Properties.DisplayName);
 				VRegKey FileAssociateSubKey = virtualregistry.M_AddOrReturnKey(KeyItem.FullKeyPath + "\\FileAssociations", true, false);
-				virtualregistry.M_AddOrUpdateItem(FileAssociateSubKey, dotExtName, ProgIdKey.KeyName);
+				virtualregistry.M_AddOrUpdateItem(FileAssociateSubKey, dotExtName, ProgIdKey != null ? ProgIdKey.KeyName : DefaultValue);
 
 				// We need to modify some XML entries
 				// FirstUp, there can be a CapabilityGroup if there are already CapabilityGroup entries.
@@ -297,7 +297,7 @@ namespace RepackageAppV
 				}
 				AppVManifestClasses.CT_ApplicationCapabilitiesFileAssociation NewAssoication = new AppVManifestClasses.CT_ApplicationCapabilitiesFileAssociation();
 				NewAssoication.Extension = dotExtName;
-				NewAssoication.ProgID = ProgIdKey.KeyName;
+				NewAssoication.ProgID = ProgIdKey != null ? ProgIdKey.KeyName : DefaultValue;
 				CurrentCapabilities[indexCurrCap] = NewAssoication;
 				Capabilities.FileAssociationList = CurrentCapabilities;
 			}
