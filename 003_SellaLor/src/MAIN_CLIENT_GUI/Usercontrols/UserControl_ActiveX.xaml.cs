@@ -51,6 +51,8 @@ namespace SellaLor.UserControls
             if (_Items == null)
                 _Items = new List<IAPP_ActiveX>();
             _Items.Add(item);
+            T_ActiveXsList.ItemsSource = _Items;
+            T_ActiveXsList.Items.Refresh();
             if (_Items == null || _Items.Count == 0)
             {
                 T_NoActiveXs.Visibility = Visibility.Visible;
