@@ -99,7 +99,7 @@ namespace SellaLor
                 if (!iashort.CTShortcut.AppUserModelExcludeFromShowInNewInstallSpecified)
                     iashort.CTShortcut.AppUserModelExcludeFromShowInNewInstallAsText = "False";
                 else if (iashort.CTShortcut.AppUserModelExcludeFromShowInNewInstall == true)
-                    iashort.CTShortcut.AppUserModelExcludeFromShowInNewInstallAsText = "Now Specified";
+                    iashort.CTShortcut.AppUserModelExcludeFromShowInNewInstallAsText = "Not Specified";
                 else
                     iashort.CTShortcut.AppUserModelExcludeFromShowInNewInstallAsText = "True";
             }
