@@ -102,18 +102,33 @@ namespace SellaLor
         {
             WriteEvent(3, Package,StartTime);
         }
-        [Event(4, Message = "Package {0} Opened at {1}  TimeSpan {2} ", Level = EventLevel.Informational, Keywords = Keywords.End, Task = Tasks.OpenPackage, Opcode = EventOpcode.Info)]
+        [NonEvent]
         public void EndOpenPackage(string Package, DateTime EndTime, TimeSpan Span)
+        {
+            EndOpenPackageEvent(Package, EndTime, Span.ToString());
+        }
+        [Event(4, Message = "Package {0} Opened at {1}  TimeSpan {2} ", Level = EventLevel.Informational, Keywords = Keywords.End, Task = Tasks.OpenPackage, Opcode = EventOpcode.Info)]
+        private void EndOpenPackageEvent(string Package, DateTime EndTime, string Span)
         {
             WriteEvent(4, Package, EndTime, Span);
         }
-        [Event(5, Message = "Package {0} Analyzed at {1}  TimeSpan {2} ", Level = EventLevel.Informational, Keywords = Keywords.End, Task = Tasks.OpenPackage, Opcode = EventOpcode.Info)]
+        [NonEvent]
         public void EndOpenPackageAnalyze(string Package, DateTime EndTime, TimeSpan Span)
+        {
+            EndOpenPackageAnalyzeEvent(Package, EndTime, Span.ToString());
+        }
+        [Event(5, Message = "Package {0} Analyzed at {1}  TimeSpan {2} ", Level = EventLevel.Informational, Keywords = Keywords.End, Task = Tasks.OpenPackage, Opcode = EventOpcode.Info)]
+        private void EndOpenPackageAnalyzeEvent(string Package, DateTime EndTime, string Span)
         {
             WriteEvent(5, Package, EndTime, Span);
         }
-        [Event(6, Message = "Package {0} Displayed at {1}  TimeSpan {2} ", Level = EventLevel.Informational, Keywords = Keywords.End, Task = Tasks.OpenPackage, Opcode = EventOpcode.Info)]
+        [NonEvent]
         public void EndOpenPackageDisplay(string Package, DateTime EndTime, TimeSpan Span)
+        {
+            EndOpenPackageDisplayEvent(Package, EndTime, Span.ToString());
+        }
+        [Event(6, Message = "Package {0} Displayed at {1}  TimeSpan {2} ", Level = EventLevel.Informational, Keywords = Keywords.End, Task = Tasks.OpenPackage, Opcode = EventOpcode.Info)]
+        private void EndOpenPackageDisplayEvent(string Package, DateTime EndTime, string Span)
         {
             WriteEvent(6, Package, EndTime, Span);
         }
@@ -122,8 +137,13 @@ namespace SellaLor
         {
             WriteEvent(7, Package, StartTime);
         }
-        [Event(8, Message = "Package {0} Saved at {1}  TimeSpan {2} Size {3}", Level = EventLevel.Informational, Keywords = Keywords.End, Task = Tasks.SavePackage, Opcode = EventOpcode.Info)]
+        [NonEvent]
         public void EndSavePackage(string Package, DateTime EndTime, TimeSpan Span, long Size)
+        {
+            EndSavePackageEvent(Package, EndTime, Span.ToString(), Size);
+        }
+        [Event(8, Message = "Package {0} Saved at {1}  TimeSpan {2} Size {3}", Level = EventLevel.Informational, Keywords = Keywords.End, Task = Tasks.SavePackage, Opcode = EventOpcode.Info)]
+        private void EndSavePackageEvent(string Package, DateTime EndTime, string Span, long Size)
         {
             WriteEvent(8, Package, EndTime, Span, Size);
         }
