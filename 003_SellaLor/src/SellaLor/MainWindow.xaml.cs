@@ -575,7 +575,7 @@ namespace SellaLor
             t3.SetValue("DefaultSaveToParalellFolder", CB_DefaultAutoFolder.IsChecked);
             t3.SetValue("GenerateCiOnSave", CB_DefaultGenerateCiOnSave.IsChecked);
 
-            t3.SetValue("DebugLevel", DebugLevelUpDown.Value);
+            if (DebugLevelUpDown.Value != null) t3.SetValue("DebugLevel", DebugLevelUpDown.Value);
 
             string[] ExclusionsFS = new String[TC_FileSystemAnalExclusions2.Count];
             int i = 0;
