@@ -302,7 +302,7 @@ namespace SellaLor
             {
                 RepackageAppV.FileSystemMetaData_Entry4FS foundItem = null;
                 // Find name in sub items
-                foreach (RepackageAppV.FileSystemMetaData_Entry4FS curFSE in fse.ChildEntries)
+                foreach (RepackageAppV.FileSystemMetaData_Entry4FS curFSE in fse.ChildEntries.ToList())
                 {
                     if (icms[checkindex].ToUpper().Equals(curFSE.LongName.ToUpper()))
                     {
@@ -401,6 +401,7 @@ namespace SellaLor
             {
                 foreach (RepackageAppV.IAPP.IAPP_SxSAssembly curAssembly in Current_RepackageAppV.iapp.SxSAssemblies.Items)
                 {
+                    Boolean toRemove = false;
                     // Step 1: Disable the VCRun in the manifest when it is to be removed
                     foreach (RepackageAppV.AnalyzedVCRuntime curAVcr in _PackageAnalysis.AnalyzedVCRuntimes.Items)
                     {
@@ -410,8 +411,14 @@ namespace SellaLor
                             {
                                 curAssembly.CtItem.UIEditing_IsEnabled = false;
                                 curAssembly.CtItem.WasRemoved = true;
+                                toRemove = true;
                             }
                         }
+                    }
+
+                    if (!toRemove)
+                    {
+                        continue;
                     }
 
                     // Step 2: Make a list of files to remove
@@ -511,7 +518,7 @@ namespace SellaLor
                                                                 {
                                                                     if (curItm6.LongName.ToUpper().Equals("MANIFESTS"))
                                                                     {
-                                                                        RemoveFSE(curItm6, manifest, 4);
+                                                                        RemoveFSE(curItm6, manifest, 3);
                                                                     }
                                                                 }
                                                             }
