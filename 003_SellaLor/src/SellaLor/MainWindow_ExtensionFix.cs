@@ -60,7 +60,7 @@ namespace SellaLor
                         newshex.COM.x64.Class.Name = new CT_RegistryValueStringWithEncoding(sisc.Name);
                         foreach (RepackageAppV.VRegKey curSubK in sisc.ShexComClsidKey.SubKeys)
                         {
-                            if (curSubK.KeyName.Equals("InProcServer32"))
+                            if (curSubK.KeyName.Equals("InProcServer32", StringComparison.OrdinalIgnoreCase))
                             {
                                 newshex.COM.x64.Class.InprocServer = new CT_InprocServer();
                                 newshex.COM.x64.Class.InprocServer.Library = curSubK.DefaultValueString;
