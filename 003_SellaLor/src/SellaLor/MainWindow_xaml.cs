@@ -261,7 +261,7 @@ namespace SellaLor {
                     scut.AppUserModelExcludeFromShowInNewInstallAsText = "False";
                 } else if (scut.AppUserModelExcludeFromShowInNewInstall == true) {
                     // passing from True to Not Specified
-                    scut.AppUserModelExcludeFromShowInNewInstallAsText = "Now Specified";
+                    scut.AppUserModelExcludeFromShowInNewInstallAsText = "Not Specified";
                 } else {
                     // passing from False to True
                     scut.AppUserModelExcludeFromShowInNewInstallAsText = "True";
