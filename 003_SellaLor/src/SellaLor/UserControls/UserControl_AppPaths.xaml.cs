@@ -75,6 +75,11 @@ namespace SellaLor.UserControls
                 _Items =new List<IAPP_AppPath>();
             }
             _Items.Add(item);
+            if (T_AppPaths.ItemsSource != _Items)
+            {
+                T_AppPaths.ItemsSource = _Items;
+            }
+            T_AppPaths.Items.Refresh();
 
             if ((_Items == null) || (_Items.Count == 0))
             {
