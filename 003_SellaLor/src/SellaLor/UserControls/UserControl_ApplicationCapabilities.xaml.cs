@@ -118,7 +118,10 @@ namespace SellaLor.UserControls
 
                 if (e.Direction == SpinDirection.Increase)
                 {
-                    iaitem.CtItem.CapabilityGroup.Capabilities.IsHidden += 1;
+                    if (iaitem.CtItem.CapabilityGroup.Capabilities.IsHidden < 1)
+                    {
+                        iaitem.CtItem.CapabilityGroup.Capabilities.IsHidden += 1;
+                    }
 
                     tb.Text = iaitem.CtItem.CapabilityGroup.Capabilities.IsHidden.ToString();
                     tb.Foreground = SpinnerBrushSpecified;
