@@ -53,6 +53,8 @@ namespace SellaLor.UserControls
                 _Items = new List<IAPP_Font>();   
             }
             _Items.Add(item);
+            this.T_FontList.ItemsSource = null;
+            this.T_FontList.ItemsSource = this._Items;
 
             if (_Items == null || _Items.Count == 0)
             {
