@@ -48,6 +48,8 @@ namespace SellaLor.UserControls
                 _Items = new List<IAPP_ShellExtension>();   
             }
             _Items.Add(item);
+            this.T_ShellExtensions.ItemsSource = null;
+            this.T_ShellExtensions.ItemsSource = this._Items;
 
             if (_Items == null || _Items.Count == 0)
             {
