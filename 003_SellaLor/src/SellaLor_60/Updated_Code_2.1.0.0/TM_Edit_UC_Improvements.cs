@@ -427,6 +427,16 @@ namespace SellaLor
         private void Analyze_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             _Analyze_EndTime = DateTime.Now;
+            if (e.Error != null)
+            {
+                SELLALOR_PROVIDER.EventWriteFixupError("Analyze_RunWorkerCompleted", e.Error.Message);
+                this.State.Text = "Package analysis failed: " + e.Error.Message;
+                _BGPkgAnalyzer_BackgroundWorker = null;
+                Button_ReRunAnalysis.IsEnabled = true;
+                Mouse.OverrideCursor = null;
+                CommandLine_AutoFixRequested = false;
+                return;
+            }
             Progress_Analyze.Value = 100;
             Text_Progress_Analyze.Text = "100%";
             System.Threading.Thread.Yield();
