@@ -366,7 +366,17 @@ namespace SellaLor {
         private void T_ButtonOSDeselectClick(object sender, RoutedEventArgs e) {
             switch (LB_ListSelectedOS.SelectedIndex) {
                 case 1:
-                    if (Current_RepackageAppV.appxmanifest.Is64BitPackage()) {
+                    if (!Current_RepackageAppV.appxmanifest.Is64BitPackage()) {
+                        T_Avail_Win7_32.Visibility = Visibility.Visible;
+                        T_Sel_Win7_32.Visibility = Visibility.Hidden;
+                    }
+                    break;
+                case 2:
+                    T_Avail_Win7_64.Visibility = Visibility.Visible;
+                    T_Sel_Win7_64.Visibility = Visibility.Hidden;
+                    break;
+                case 3:
+                    if (!Current_RepackageAppV.appxmanifest.Is64BitPackage()) {
                         T_Avail_Win80_32.Visibility = Visibility.Visible;
                         T_Sel_Win80_32.Visibility = Visibility.Hidden;
                     }
@@ -376,7 +386,7 @@ namespace SellaLor {
                     T_Sel_Win80_64.Visibility = Visibility.Hidden;
                     break;
                 case 5:
-                    if (Current_RepackageAppV.appxmanifest.Is64BitPackage()) {
+                    if (!Current_RepackageAppV.appxmanifest.Is64BitPackage()) {
                         T_Avail_Win81_32.Visibility = Visibility.Visible;
                         T_Sel_Win81_32.Visibility = Visibility.Hidden;
                     }
@@ -386,7 +396,7 @@ namespace SellaLor {
                     T_Sel_Win81_64.Visibility = Visibility.Hidden;
                     break;
                 case 7:
-                    if (Current_RepackageAppV.appxmanifest.Is64BitPackage()) {
+                    if (!Current_RepackageAppV.appxmanifest.Is64BitPackage()) {
                         T_Avail_Win100_32.Visibility = Visibility.Visible;
                         T_Sel_Win100_32.Visibility = Visibility.Hidden;
                     }
