@@ -62,9 +62,13 @@ namespace SellaLor
                 batchwindow.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                 batchwindow.StartInfo.CreateNoWindow = true;
                 batchwindow.StartInfo.FileName = "cmd.exe";
-                batchwindow.Start();
-                batchwindow.WaitForExit();
-                results += vNC.GetLogChanges();
+                try
+                {
+                    batchwindow.Start();
+                    batchwindow.WaitForExit();
+                    results += vNC.GetLogChanges();
+                }
+                catch (System.ComponentModel.Win32Exception) { }
                 try { new System.IO.FileInfo(batchfilename).Delete(); } catch { }
             }
 
