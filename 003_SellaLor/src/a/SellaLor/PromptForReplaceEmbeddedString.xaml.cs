@@ -57,6 +57,9 @@ namespace SellaLor
             { 
                 original_parts[1] = originalfullline.Substring(matchidx + originalstring.Length);
             }
+
+            // keep the preview line in step with every change to the replacement box
+            Replacement_TextBox.TextChanged += (s, args) => UpdatedFullLine.Text = original_parts[0] + Replacement_TextBox.Text + original_parts[1];
     
         }
 
