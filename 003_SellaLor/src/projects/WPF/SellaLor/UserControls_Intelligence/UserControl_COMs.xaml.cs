@@ -58,6 +58,10 @@ namespace SellaLor.UserControls
             {
                 dataContext.CtItem.x86.Class = new CT_ComClass();
             }
+            if (((dataContext == null) || (dataContext.CtItem == null)) || (dataContext.CtItem.x86 == null))
+            {
+                return;
+            }
             if (e.Direction == SpinDirection.Increase)
             {
                 switch (dataContext.CtItem.x86.Class.ActiveXControlAsInt)
@@ -116,6 +120,10 @@ namespace SellaLor.UserControls
             if (((dataContext != null) && (dataContext.CtItem != null)) && ((dataContext.CtItem.x64 != null) && (dataContext.CtItem.x64.Class == null)))
             {
                 dataContext.CtItem.x64.Class = new CT_ComClass();
+            }
+            if (((dataContext == null) || (dataContext.CtItem == null)) || (dataContext.CtItem.x64 == null))
+            {
+                return;
             }
             if (e.Direction == SpinDirection.Increase)
             {
