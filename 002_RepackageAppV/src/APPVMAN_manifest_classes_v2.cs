@@ -108,7 +108,7 @@ namespace AppVManifestClasses {
                                         break;
                                     default:
                                         string unknownElement = xR.Name;
-                                        UnknownStuff = xR.ReadOuterXml();
+                                        UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                         bHString = false;
                                         RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/TypeLibraries/TypeLIbrary/Versions/Version extension: " + unknownElement, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParseUnknownElement);
                                         Added_Package.ManifestDebugToLog(1, "CT_TypeLibraryVersion:ReadXml: Unknown element=" + unknownElement);
@@ -212,7 +212,7 @@ namespace AppVManifestClasses {
                             else
                             {
                                 string unknownElement = xR.Name;
-                                UnknownStuff = xR.ReadOuterXml();
+                                UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                 bHString = false;
                                 RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/TypeLibraries/TypeLIbraryVersionList extension: " + unknownElement, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParseUnknownElement);
                                 Added_Package.ManifestDebugToLog(1, "CT_TypeLibraryVersionList:ReadXml: Unknown element=" + unknownElement);
@@ -325,7 +325,7 @@ namespace AppVManifestClasses {
                                     break;
                                 default:
                                     string unknownElement = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     bHString = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/TypeLibraries/TypeLIbraryVersionList/Entry extension: " + unknownElement, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParseUnknownElement);
                                     Added_Package.ManifestDebugToLog(1, "CT_TypeLibraryVersionListEntry:ReadXml: Unknown element=" + unknownElement);
@@ -439,7 +439,7 @@ namespace AppVManifestClasses {
                                     break;
                                 default:
                                     string unknownElement = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     bHString = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/AppIDs/AppID extension: " + unknownElement, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParseUnknownElement);
                                     Added_Package.ManifestDebugToLog(1, "CT_AppId:ReadXml: Unknown element=" + unknownElement);
@@ -614,7 +614,7 @@ namespace AppVManifestClasses {
                                     break;
                                 default:
                                     string unknownElement = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     bHString = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserContextMenu/Location/XItem extension: " + unknownElement, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParseUnknownElement);
                                     Added_Package.ManifestDebugToLog(1, "CT_BrowserPluginBrowserContextMenuLocationItem:ReadXml: Unknown element=" + unknownElement);
@@ -719,7 +719,7 @@ namespace AppVManifestClasses {
                                     break;
                                 default:
                                     string unknownElement = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     bHString = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserContextMenu/Location extension: " + unknownElement, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParseUnknownElement);
                                     Added_Package.ManifestDebugToLog(1, "CT_BrowserPluginBrowserContextMenuLocation:ReadXml: Unknown element=" + unknownElement);
@@ -817,7 +817,7 @@ namespace AppVManifestClasses {
                                     break;
                                 default:
                                     string unknownElement = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     bHString = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserContextMenu extension: " + unknownElement, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParseUnknownElement);
                                     Added_Package.ManifestDebugToLog(1, "CT_BrowserPluginBrowserContextMenu:ReadXml: Unknown element=" + unknownElement);

@@ -99,7 +99,7 @@ namespace AppVManifestClasses
                   }
                   break;
                 default:
-                  this.UnknownStuff = xR.ReadOuterXml();
+                  this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                   flag = false;
                   RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ExtensionsConfiguration/COM element: " + xR.Name, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_ExtConf_COM:ReadXml: Unknown element=" + xR.Name);
@@ -249,7 +249,7 @@ namespace AppVManifestClasses
                 }
                 break;
               }
-              this.UnknownStuff = xR.ReadOuterXml();
+              this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
               flag = false;
               RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ExtensionsConfiguration/COM/IntegratedAttributes element: " + xR.Name, 1001);
               Added_Package.ManifestDebugToLog(1, "CT_ExtConf_COMIntegratedCOMAttributes:ReadXml: Unknown element=" + xR.Name);
@@ -390,7 +390,7 @@ namespace AppVManifestClasses
                   }
                   break;
                 default:
-                  this.UnknownStuff = xR.ReadOuterXml();
+                  this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                   flag = false;
                   RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ActiveX/Registration/Location/XItem/LowRightsElevationPolicy extension: " + xR.Name, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_LowRightsElevationPolicy:ReadXml: Unknown element=" + xR.Name);
@@ -520,7 +520,7 @@ namespace AppVManifestClasses
                   }
                   break;
                 default:
-                  this.UnknownStuff = xR.ReadOuterXml();
+                  this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                   flag = false;
                   RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ActiveX/Registration/Location/XItem/InternetExplorer/AxCompatibility/Class extension: " + xR.Name, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_CompatibilityClass:ReadXml: Unknown element=" + xR.Name);
@@ -610,7 +610,7 @@ namespace AppVManifestClasses
                     break;
                   }
                 default:
-                  this.UnknownStuff = xR.ReadOuterXml();
+                  this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                   flag = false;
                   RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ActiveX/Registration/Location/XItem/InternetExplorer/AxCompatibility extension: " + xR.Name, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_ActiveXCompatibility:ReadXml: Unknown element=" + xR.Name);
@@ -710,7 +710,7 @@ namespace AppVManifestClasses
                   }
                   break;
                 default:
-                  this.UnknownStuff = xR.ReadOuterXml();
+                  this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                   flag = false;
                   RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ActiveX/Registration/Location/XItem/InternetExplorer extension: " + xR.Name, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_InternetExplorer:ReadXml: Unknown element=" + xR.Name);
@@ -813,7 +813,7 @@ namespace AppVManifestClasses
                     break;
                   }
                 default:
-                  this.UnknownStuff = xR.ReadOuterXml();
+                  this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                   flag = false;
                   RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ActiveX/Registration/Location/XItem/FileExtensions extension: " + xR.Name, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_FileExtensions:ReadXml: Unknown element=" + xR.Name);

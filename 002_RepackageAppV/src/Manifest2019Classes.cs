@@ -108,7 +108,7 @@ namespace AppVManifestClasses {
                   }
                   break;
                 default:
-                  this.UnknownStuff = xR.ReadOuterXml();
+                  this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                   bRetval = false;
                   RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of XScripts/Wait element: " + xR.Name, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_Wait:ReadXml: Unknown element=" + xR.Name);
@@ -253,7 +253,7 @@ namespace AppVManifestClasses {
 
                   break;
                 default:
-                  this.UnknownStuff = xR.ReadOuterXml();
+                  this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                   bRetval = false;
                   RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of XScripts element: " + xR.Name, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_CommandBaseTypeWithRunInVE:ReadXml: Unknown element=" + xR.Name);
@@ -412,7 +412,7 @@ namespace AppVManifestClasses {
 
                   break;
                 default:
-                  this.UnknownStuff = xR.ReadOuterXml();
+                  this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                   bRetval = false;
                   RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of XScripts element: " + xR.Name, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_CommandBaseTypeAndAppID:ReadXml: Unknown element=" + xR.Name);
@@ -620,7 +620,7 @@ namespace AppVManifestClasses {
 
                   break;
                 default:
-                  this.UnknownStuff = xR.ReadOuterXml();
+                  this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                   bRetval = false;
                   RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of XScripts element: " + xR.Name, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_CommandBaseTypeWithRunInVEAndAppID:ReadXml: Unknown element=" + xR.Name);
@@ -768,7 +768,7 @@ namespace AppVManifestClasses {
 
                   break;
                 default:
-                  this.UnknownStuff = xR.ReadOuterXml();
+                  this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                   bRetval = false;
                   RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ExtensionsConfiguration/SoftwareClients element: " + xR.Name, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_ExtConf_SoftwareClients:ReadXml: Unknown element=" + xR.Name);
@@ -881,7 +881,7 @@ namespace AppVManifestClasses {
                   }
                   break;
                 default:
-                  this.UnknownStuff = xR.ReadOuterXml();
+                  this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                   bRetval = false;
                   RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ExtensionsConfiguration/SoftwareClients/ClientConfiguration element: " + xR.Name, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_ExtConf_SoftwareClientsClientConfiguration:ReadXml: Unknown element=" + xR.Name);
@@ -993,7 +993,7 @@ namespace AppVManifestClasses {
                   }
                   break;
                 default:
-                  this.UnknownStuff = xR.ReadOuterXml();
+                  this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                   bRetval = false;
                   RepackageAppV.RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Unknown sub-element in ExtensionsConfiguration/VObjects element: " + xR.Name, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_ExtConf_VObjects:ReadXml: Unknown element=" + xR.Name);

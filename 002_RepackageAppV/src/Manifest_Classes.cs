@@ -184,7 +184,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     tempStr = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     retval = false;  //  With Problems
                                     RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Unknown sub-element of COM/TypeLibraries extension: " + tempStr, (int)1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_TypeLibraries:ReadXml: Unknown element=" + tempStr);
@@ -330,7 +330,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     tempStr = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     retval = false;  //  With Problems
                                     RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Unknown sub-element of COM/AppIDs extension: " + tempStr, (int)1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_AppIds:ReadXml: Unknown element=" + tempStr);
@@ -450,7 +450,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     tempStr = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     retval = false;  //  With Problems
                                     RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Unknown sub-element of TerminateChildProcesses/Application element: " + tempStr, (int)1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_ApplicationPath:ReadXml: Unknown element=" + tempStr);
@@ -945,7 +945,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     string tempStr = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     retval = false;  //  With Problems
                                     RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Unknown sub-element of AssetIntelligence/AIProperties element: " + tempStr, (int)1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_AssetIntelligencePropertiesType:ReadXml: Unknown element=" + tempStr);

@@ -118,7 +118,7 @@ public class CT_DdeExec {
                                 break;
                             default:
                                 string elementName = xR.Name;
-                                UnknownStuff = xR.ReadOuterXml();
+                                UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                 retVal = false;
                                 RepackageAppV.RepackageAppv.DumpToEventlog(2, ("AppVManifest Parsing:Unknown sub-element of DDEExec extension element: " + elementName), 1003);
                                 Added_Package.ManifestDebugToLog(1, "CT_DdeExec:ReadXml: Unknown element=" + elementName);
@@ -447,7 +447,7 @@ public class CT_ShellCommand {
                                 break;
                             default:
                                 string elementName = xR.Name;
-                                UnknownStuff = xR.ReadOuterXml();
+                                UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                 retVal = false;
                                 RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Unknown sub-element of ShellCommand extension element: " + elementName, 1003);
                                 Added_Package.ManifestDebugToLog(1, "CT_ShellCommand:ReadXml: Unknown element=" + elementName);
@@ -618,7 +618,7 @@ public class CT_ShellCommands {
                                 break;
                             default:
                                 string elementName = xR.Name;
-                                UnknownStuff = xR.ReadOuterXml();
+                                UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                 retVal = false;
                                 RepackageAppV.RepackageAppv.DumpToEventlog(2, ("AppVManifest Parsing:Unknown sub-element of ShellCOmmands extension element: " + elementName), 1003);
                                 Added_Package.ManifestDebugToLog(1, "CT_ShellCommands:ReadXml: Unknown element=" + elementName);
@@ -953,7 +953,7 @@ public class CT_FtaProgId {
                                 break;
                             default:
                                 string elementName = xR.Name;
-                                UnknownStuff = xR.ReadOuterXml();
+                                UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                 retVal = false;
                                 RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Unknown sub-element in (FTA)ProgID extension element: " + elementName, 1003);
                                 Added_Package.ManifestDebugToLog(1, "CT_FtaProgId:ReadXml: Unknown element=" + elementName);

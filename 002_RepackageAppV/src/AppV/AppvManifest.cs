@@ -83,7 +83,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     var unknownName_One = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     retVal = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/DataFormat extension: " + unknownName_One, 1003);
                                     ManifestDebugToLog(1, "CT_ComClassDataFormat:ReadXml: Unknown element=" + unknownName_One);
@@ -194,7 +194,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     var unknownName_One = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     retVal = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/DataFormatsList extension: " + unknownName_One, 1003);
                                     ManifestDebugToLog(1, "CT_ComClassDataFormatList:ReadXml: Unknown element=" + unknownName_One);
@@ -308,7 +308,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     var unknownName_One = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     retVal = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/DataFormatsListEntry extension: " + unknownName_One, 1003);
                                     ManifestDebugToLog(1, "CT_ComClassDataFormatListEntry:ReadXml: Unknown element=" + unknownName_One);
@@ -418,7 +418,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     var unknownName_One = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     retVal = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/Interfaces extension: " + unknownName_One, 1003);
                                     ManifestDebugToLog(1, "CT_ComClassInterfaces:ReadXml: Unknown element=" + unknownName_One);
@@ -526,7 +526,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     var unknownName_One = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     retVal = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/Interfaces/Interface extension: " + unknownName_One, 1003);
                                     ManifestDebugToLog(1, "CT_ComClassInterface:ReadXml: Unknown element=" + unknownName_One);
@@ -639,7 +639,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     var unknownName_One = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     retVal = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/MiscStatus extension: " + unknownName_One, 1003);
                                     ManifestDebugToLog(1, "CT_ComClassMiscStatus:ReadXml: Unknown element=" + unknownName_One);
@@ -749,7 +749,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     var unknownName_One = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     retVal = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/AspectList extension: " + unknownName_One, 1003);
                                     ManifestDebugToLog(1, "CT_ComClassAspectList:ReadXml: Unknown element=" + unknownName_One);
@@ -862,7 +862,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     var unknownName_One = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     retVal = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/AspectListEntry extension: " + unknownName_One, 1003);
                                     ManifestDebugToLog(1, "CT_ComClassAspectListEntry:ReadXml: Unknown element=" + unknownName_One);
@@ -972,7 +972,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     var unknownName_One = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     retVal = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/Verbs extension: " + unknownName_One, 1003);
                                     ManifestDebugToLog(1, "CT_Verbs:ReadXml: Unknown element=" + unknownName_One);

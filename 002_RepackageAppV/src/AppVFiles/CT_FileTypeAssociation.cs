@@ -411,7 +411,7 @@ namespace AppVManifestClasses
                                 default:
                                
                                     string xmlName = xR.Name;
-        UnknownStuff = xR.ReadOuterXml();
+        UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     rc = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:unexpected sub-element of FileTypeAssociation element: " + xmlName, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_FileTypeAssociation:ReadXml: Unknown element=" + xmlName);

@@ -158,7 +158,7 @@ namespace AppVManifestClasses
 
                                 default:
                                     string SaveName = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     success = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown element of Prerequisites element: " + SaveName, 1003);
                                     Added_Package.ManifestDebugToLog(1, "Added_CT_Prerequisites:ReadXml: Unknown element=" + SaveName);

@@ -58,7 +58,7 @@ namespace AppVManifestClasses
 
                                 default:
                                     string SaveName = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     success = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of AssetIntelligence element: " + SaveName, 1003);
                                     Added_Package.ManifestDebugToLog(1, "AssetIntelligence:ReadXml: Unknown element=" + SaveName);

@@ -59,5 +59,15 @@ namespace AppVManifestClasses
             }
             return ret;
         }
+
+        // the element's outer XML, leaving the reader on its end tag so that the caller's Read() reaches the next sibling
+        public static string ReadOuterXml_Fixed(System.Xml.XmlReader xR)
+        {
+            using (System.Xml.XmlReader xR_Inner = xR.ReadSubtree())
+            {
+                xR_Inner.Read();
+                return xR_Inner.ReadOuterXml();
+            }
+        }
     }
 }

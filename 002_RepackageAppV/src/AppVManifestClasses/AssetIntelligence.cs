@@ -94,7 +94,7 @@ namespace AppVManifestClasses
 
                                 default:
                                     string strElemName = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     bParseSucessful = false;
                                     {
                                         string sDum = "AppVManifest Parsing: Unknown sub-element of AssetIntelligence/AIProperties element: " + strElemName;

@@ -227,7 +227,7 @@ namespace AppVManifestClasses {
                                     break;
                                 default:
                                     temp_FullName = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     rValue = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Unknown sub-element of the ApplicationCapabilities/CapabilityGroup/Capabilities element: " + temp_FullName, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_ApplicationCapabilitiesCapabilities:ReadXml: Unknown element=" + temp_FullName);

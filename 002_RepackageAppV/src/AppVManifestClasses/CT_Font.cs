@@ -131,7 +131,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     string e_name = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     ret = false;
                                     RepackageAppv.DumpToEventlog(RepackageAppv.EVENT_NONFATAL_ERROR, "AppVManifest Parsing: Unknown sub-element in FONTs/Font extension: " + e_name, RepackageAppv.EVENTID_APPVMANIFEST_PARSING_ERROR_UNKNOWN);
                                     Added_Package.ManifestDebugToLog (1, "CT_Font:ReadXml: Unknown element=" + e_name);

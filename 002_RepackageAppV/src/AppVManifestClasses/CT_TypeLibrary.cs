@@ -88,7 +88,7 @@ namespace AppVManifestClasses
                                 default:
                                     {
                                         string sTmpName = xR.Name;
-                                        UnknownStuff = xR.ReadOuterXml();
+                                        UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                         bRet = false;
                                         global::RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/TypeLibraries/TypeLIbrary extension: " + sTmpName, 1003);
                                         Added_Package.ManifestDebugToLog(1, "CT_TypeLibrary:ReadXml: Unknown element=" + sTmpName);

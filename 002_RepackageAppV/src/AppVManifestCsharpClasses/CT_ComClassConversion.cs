@@ -97,7 +97,7 @@ namespace AppVManifestClasses
 								default:
 								{
 									string element_name = xR.Name;
-									this.UnknownStuff = xR.ReadOuterXml();
+									this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
 									Local_ReturnValue = false;
 									RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/ClassConversion extension: " + element_name, 1003);
 									Added_Package.ManifestDebugToLog(1, "CT_ComClassConversion:ReadXml: Unknown element=" + element_name);

@@ -68,7 +68,7 @@ namespace AppVManifestClasses
 							}
 							else
 							{
-								this.UnknownStuff = xR.ReadOuterXml();
+								this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
 								Local_ReturnValue = false;
 								RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ActiveX/Registration/Location/XItem/MimeDatabase extension: " + xR.Name, 1003);
 								Added_Package.ManifestDebugToLog(1, "CT_MimeDatabase:ReadXml: Unknown element=" + xR.Name);

@@ -69,7 +69,7 @@ namespace AppVManifestClasses
 
                                 default: // unknown element.
                                     string elementNotKnown = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     success = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(EventLogEntryType.Warning, "AppVManifest Parsing: Unknown sub-element of Services/DependentService extension: " + elementNotKnown, (int)RepackageAppV.RepackageAppv.EVENT_IDS.EVENT_ID_MANIFSET_PARSING_UNKNOWN_ELEMENT);
                                     Added_Package.ManifestDebugToLog((int)RepackageAppV.RepackageAppv.LOGGING_LEVELS.NORMAL, "CT_ServiceDependentService:ReadXml: Unknown element=" + elementNotKnown);
@@ -199,7 +199,7 @@ namespace AppVManifestClasses
 
 								default: // unknown element.
 									string elementNotKnown = xR.Name;
-								    UnknownStuff = xR.ReadOuterXml();
+								    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
 									success = false;
 									RepackageAppV.RepackageAppv.DumpToEventlog(EventLogEntryType.Warning, "AppVManifest Parsing: Unknown sub-element of Services/DependentGroup extension: " + elementNotKnown, (int)RepackageAppV.RepackageAppv.EVENT_IDS.EVENT_ID_MANIFSET_PARSING_UNKNOWN_ELEMENT);
 									Added_Package.ManifestDebugToLog((int)RepackageAppV.RepackageAppv.LOGGING_LEVELS.NORMAL, "CT_ServiceDependentGroup:ReadXml: Unknown element=" + elementNotKnown);

@@ -67,7 +67,7 @@ namespace AppVManifestClasses
 
 								default: // unknown element.
 									string elementNotKnown = xR.Name;
-								    UnknownStuff = xR.ReadOuterXml();
+								    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
 									success = false;
 									RepackageAppV.RepackageAppv.DumpToEventlog(EventLogEntryType.Warning, "AppVManifest Parsing: Unknown sub-element of OBJECTs/NotIsolate/Object extension: " + elementNotKnown, (int)RepackageAppV.RepackageAppv.EVENT_IDS.EVENT_ID_MANIFSET_PARSING_WARNING_CRITICAL);
 									Added_Package.ManifestDebugToLog((int)RepackageAppV.RepackageAppv.LOGGING_LEVELS.NORMAL, "CT_ObjectsObject:ReadXml: Unknown element=" + elementNotKnown);
@@ -283,7 +283,7 @@ namespace AppVManifestClasses
 
                                 default: // unknown element.
                                     string elementNotKnown = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     success = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(EventLogEntryType.Warning, "AppVManifest Parsing: Unknown sub-element of OBJECTs/NotIsolate extension: " + elementNotKnown, (int)RepackageAppV.RepackageAppv.EVENT_IDS.EVENT_ID_MANIFSET_PARSING_UNKNOWN_ELEMENT);
                                     Added_Package.ManifestDebugToLog((int)RepackageAppV.RepackageAppv.LOGGING_LEVELS.NORMAL, "CT_NotIsolate:ReadXml: Unknown element=" + elementNotKnown);
@@ -498,7 +498,7 @@ namespace AppVManifestClasses
 
 								default: // unknown element.
 									string elementNotKnown = xR.Name;
-								    UnknownStuff = xR.ReadOuterXml();
+								    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
 									success = false;
 									RepackageAppV.RepackageAppv.DumpToEventlog(EventLogEntryType.Warning, "AppVManifest Parsing: Unknown sub-element of OBJECTs extension: " + elementNotKnown, (int)RepackageAppV.RepackageAppv.EVENT_IDS.EVENT_ID_MANIFSET_PARSING_UNKNOWN_ELEMENT);
 									Added_Package.ManifestDebugToLog((int)RepackageAppV.RepackageAppv.LOGGING_LEVELS.NORMAL, "CT_Objects:ReadXml: Unknown element=" + elementNotKnown);

@@ -166,7 +166,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     String unexpected = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     ret = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration extension: " + unexpected, (int)RepackageAppv.LOGEVENTS.MANIFEST_UNKNOWNEXTENSION);
                                     Added_Package.ManifestDebugToLog(1, this.GetType().Name + ":ReadXml: Unknown element=" + unexpected);
@@ -311,7 +311,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     String unexpected = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     ret = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExplorerBar extension: " + unexpected, (int)RepackageAppv.LOGEVENTS.MANIFEST_UNKNOWNEXTENSION);
                                     Added_Package.ManifestDebugToLog(1, this.GetType().Name + ":ReadXml: Unknown element=" + unexpected);
@@ -438,7 +438,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     String unexpected = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     ret = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExplorerBar/Location extension: " + unexpected, (int)RepackageAppv.LOGEVENTS.MANIFEST_UNKNOWNEXTENSION);
                                     Added_Package.ManifestDebugToLog(1, this.GetType().Name + ":ReadXml: Unknown element=" + unexpected);
@@ -563,7 +563,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     String unexpected = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     ret = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ShellExension/SearchHandler/Indexes extension: " + unexpected, (int)RepackageAppv.LOGEVENTS.MANIFEST_UNKNOWNEXTENSION);
                                     Added_Package.ManifestDebugToLog(1, this.GetType().Name + ":ReadXml: Unknown element=" + unexpected);
@@ -736,7 +736,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     String unexpected = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     ret = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ShellExension/SearchHandler/Indexes/Index extension: " + unexpected, (int)RepackageAppv.LOGEVENTS.MANIFEST_UNKNOWNEXTENSION);
                                     Added_Package.ManifestDebugToLog(1, this.GetType().Name + ":ReadXml: Unknown element=" + unexpected);
@@ -892,7 +892,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     String unexpected = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     ret = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of  ShellExension/StaticSearchHandler/DeafultIcon extension: " + unexpected, (int)RepackageAppv.LOGEVENTS.MANIFEST_UNKNOWNEXTENSION);
                                     Added_Package.ManifestDebugToLog(1, this.GetType().Name + ":ReadXml: Unknown element=" + unexpected);

@@ -97,7 +97,7 @@ namespace AppVManifestClasses
                                     {
                                         //Unknown element
                                         string badName = xR.Name;                               //Save the name of the unknown element before reading it.
-                                        UnknownStuff = xR.ReadOuterXml();           //Should position the pointer at the end of the empty element.
+                                        UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);           //Should position the pointer at the end of the empty element.
                                         retValue = false;
                                         RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Unknown sub-element of the ApplicationCapabilities/Reference element: " + badName, (int)EventID.ParseManifestXMLWarning);
                                         Added_Package.ManifestDebugToLog(1, "CT_ApplicationCapabilitiesReference:ReadXml: Unknown element=" + badName);

@@ -108,7 +108,7 @@ namespace AppVManifestClasses {
                                     }
                                     break;
                                 default:
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     ReturnValue = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of Applications//Application element: " + xR.Name, 1003);
                                     Added_Package.ManifestDebugToLog(1, "Applications:ReadXml: Unknown element=" + xR.Name);
@@ -295,7 +295,7 @@ namespace AppVManifestClasses {
                                                             break;
                                                         default:
                                                             String NodeName = xR.Name;
-                                                            this.UnknownStuff = xR.ReadOuterXml();
+                                                            this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                                             ReturnValue = false;
                                                             Added_Package.ManifestDebugToLog(1, "CT_Extension:ReadXml: Unknown attribute value=" + NodeName);
                                                             break;
@@ -316,7 +316,7 @@ namespace AppVManifestClasses {
                                     break;
                                 default:
                                     String Outer = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     ReturnValue = false;
                                     Added_Package.ManifestDebugToLog(1, "Extensions:ReadXml: Unknown element=" + Outer);
                                     break;
@@ -449,7 +449,7 @@ namespace AppVManifestClasses {
                                     }
                                     break;
                                 default:
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     ReturnValue = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ExtensionsConfiguration element: " + xR.Name, 1003);
                                     Added_Package.ManifestDebugToLog(1, "ExtensionsConfiguration:ReadXml: Unknown element=" + xR.Name);
@@ -656,7 +656,7 @@ namespace AppVManifestClasses {
                                     }
                                     break;
                                 default:
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     ReturnValue = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of UserScripts element: " + xR.Name, 1003);
                                     Added_Package.ManifestDebugToLog(1, "UserScripts:ReadXml: Unknown element=" + xR.Name);
@@ -824,7 +824,7 @@ namespace AppVManifestClasses {
                                     }
                                     break;
                                 default:
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     ReturnValue = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of MachineScripts element: " + xR.Name, 1003);
                                     Added_Package.ManifestDebugToLog(1, "MachineScripts:ReadXml: Unknown element=" + xR.Name);

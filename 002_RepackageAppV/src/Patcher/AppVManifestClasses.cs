@@ -290,7 +290,7 @@ namespace AppVManifestClasses
                         break;
                       default:
                         string s = xR.Name;
-                        UnknownStuff = xR.ReadOuterXml();  // DeSer chokes unless far does this.
+                        UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);  // DeSer chokes unless far does this.
                         res = false;
                         RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of SxSAssembly extension: " + s, 1003);
                         Added_Package.ManifestDebugToLog(1, "CT_SxSAssembly:ReadXml: Unknown element=" + s);
@@ -741,7 +741,7 @@ namespace AppVManifestClasses
                         break;
                       default:
                         string s = xR.Name;
-                        UnknownStuff = xR.ReadOuterXml();  // DeSer chokes unless far does this.
+                        UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);  // DeSer chokes unless far does this.
                         res = false;
                         RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ShellExension extension: " + s, 1003);
                         Added_Package.ManifestDebugToLog(1, "CT_ShellExtension:ReadXml: Unknown element=" + s);

@@ -352,7 +352,7 @@ namespace AppVManifestClasses
 
                                 default:
                                     String unknownE = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     finalSuccess = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Unknown sub-element of SoftwareClients/Email extension element: " + unknownE, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_SoftwareClientsEMail:ReadXml: Unknown element=" + unknownE);
@@ -758,7 +758,7 @@ namespace AppVManifestClasses
 
                                 default:
                                     String unknownE = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     finalSuccess = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Unknown sub-element of SoftwareClients/Browser extension element: " + unknownE, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_SoftwareClientBrowser:ReadXml: Unknown element=" + unknownE);

@@ -734,7 +734,7 @@ namespace AppVManifestClasses {
                                     break;
                                 default:
                                     string instr = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     result = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(System.Diagnostics.EventLogEntryType.Warning, "AppVManifest Parsing: Unknown sub-element of COM extension: " + instr, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_Com:ReadXml: Unknown element=" + instr);
@@ -955,7 +955,7 @@ namespace AppVManifestClasses {
                                     break;
                                 default:
                                     string instr = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     result = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(System.Diagnostics.EventLogEntryType.Warning, "AppVManifest Parsing: Unknown sub-element of COM/x* extension: " + instr, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_ComArchSpecific:ReadXml: Unknown element=" + instr);
@@ -1098,7 +1098,7 @@ namespace AppVManifestClasses {
                                     break;
                                 default:
                                     string instr = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     result = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(System.Diagnostics.EventLogEntryType.Warning, "AppVManifest Parsing: Unknown sub-element of COM/ProgIDs extension: " + instr, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_ComProgIds:ReadXml: Unknown element=" + instr);

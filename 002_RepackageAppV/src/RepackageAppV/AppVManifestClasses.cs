@@ -81,7 +81,7 @@ namespace AppVManifestClasses
                                 default:
                                     name = xR.Name;
                                     // don't expect this one to ever have children.
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     bRet = false;
                                     RepackageAppv.DumpToEventlog(RepackageAppv.errLevel.warn, "AppVManifest Parsing:Unknown sub-element of AsynchPluggableProtocol extension element: " + name, RepackageAppv.ANALYSIS_ID_UNKNOWN_MANIFEST_ITEM);
                                     Added_Package.ManifestDebugToLog(1, "CT_AsyncPluggableProtocol:ReadXml: Unknown element=" + name);
@@ -330,7 +330,7 @@ namespace AppVManifestClasses
                                 default:
                                     name = xR.Name;
                                     // don't expect this one to ever have children.
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     bRet = false;
                                     RepackageAppv.DumpToEventlog(RepackageAppv.errLevel.warn, "AppVManifest Parsing:Unknown sub-element of ApplicationUrlProtocol/ShellCommands/ShellCommand/DdeExec extension element: " + name, RepackageAppv.ANALYSIS_ID_UNKNOWN_MANIFEST_ITEM);
                                     Added_Package.ManifestDebugToLog(1, "CT_UrlProtocolDdeExec:ReadXml: Unknown element=" + name);
@@ -786,7 +786,7 @@ namespace AppVManifestClasses
                                 default:
                                     name = xR.Name;
                                     // don't expect this one to ever have children.
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     bRet = false;
                                     RepackageAppv.DumpToEventlog(RepackageAppv.errLevel.warn, "AppVManifest Parsing:Unknown sub-element of ApplicationUrlProtocol/ShellCommands/ShellCommand extension element: " + name, RepackageAppv.ANALYSIS_ID_UNKNOWN_MANIFEST_ITEM);
                                     Added_Package.ManifestDebugToLog(1, "CT_UrlProtocolShellCommand:ReadXml: Unknown element=" + name);
@@ -1209,7 +1209,7 @@ namespace AppVManifestClasses
                                 default:
                                     name = xR.Name;
                                     // don't expect this one to ever have children.
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     bRet = false;
                                     RepackageAppv.DumpToEventlog(RepackageAppv.errLevel.warn, "AppVManifest Parsing:Unknown sub-element of ApplicationUrlProtocol/ShellCommands extension element: " + name, RepackageAppv.ANALYSIS_ID_UNKNOWN_MANIFEST_ITEM);
                                     Added_Package.ManifestDebugToLog(1, "CT_UrlProtocolShellCommands:ReadXml: Unknown element=" + name);

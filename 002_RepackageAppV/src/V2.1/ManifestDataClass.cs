@@ -252,7 +252,7 @@ public bool ReadXml(XmlReader xR)
 							}catch (Exception fuss){RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Exception  in PreviewHandler sub-element of FileExtension element: "+fuss.Message, RepackageAppV.EventDescription.CodeError); rval = false; ; }break;
 						default:
 						toString = xR.Name;
-						UnknownStuff = xR.ReadOuterXml();
+						UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
 						rval = false;
 						RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Unknown sub-element of FileExtension element: "+toString, RepackageAppV.EventDescription.UnexpectedElement);
 						Added_Package.ManifestDebugToLog(1,"CT_FileExtension:ReadXml: Unknown element="+toString);
@@ -619,7 +619,7 @@ public bool ReadXml(XmlReader xR)
 							}catch (Exception fuss){RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Exception in Handler sub-element of ShellNew extension element: "+fuss.Message, RepackageAppV.EventDescription.CodeError); rval = false; ; }break;
 						default:
 						 toString = xR.Name;
-						 UnknownStuff = xR.ReadOuterXml();
+						 UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
 						rval = false;
 						RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Unknown sub-element in ShellNew extension element: "+toString, RepackageAppV.EventDescription.UnexpectedElement);
 						Added_Package.ManifestDebugToLog(1,"CT_ShellNew:ReadXml: Unknown element="+toString);
@@ -715,7 +715,7 @@ public bool ReadXml(XmlReader xR)
 							}catch (Exception fuss){RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Exception in ClassId sub-element of PreviewHandler extension element: "+fuss.Message, RepackageAppV.EventDescription.CodeError); rval = false; ; }break;
 						default:
 						 toString = xR.Name;
-						 UnknownStuff = xR.ReadOuterXml();
+						 UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
 						rval = false;
 						RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Unknown sub-element of PreviewHandler extension element: "+toString, RepackageAppV.EventDescription.UnexpectedElement);
 						Added_Package.ManifestDebugToLog(1,"CT_PreviewHandler:ReadXml: Unknown element="+toString);
@@ -833,7 +833,7 @@ public bool ReadXml(XmlReader xR)
 							}catch (Exception fuss){ RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading "+xR.Name+" sub-element of ActiveX/Registration/Location/XItem/MimeDatabase/ContentTypes/ContentType extension: "+fuss.Message, RepackageAppV.EventDescription.CodeError); rval = false; ; }break;
 						default:
 						toString = xR.Name;
-						UnknownStuff = xR.ReadOuterXml();
+						UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
 						rval = false;
 						RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ActiveX/Registration/Location/XItem/MimeDatabase/ContentTypes/ContentType extension: "+toString, RepackageAppV.EventDescription.UnexpectedElement);
 						Added_Package.ManifestDebugToLog(1,"CT_ContentType:ReadXml: Unknown element="+toString);

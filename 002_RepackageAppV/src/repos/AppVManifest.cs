@@ -122,7 +122,7 @@ namespace AppVManifestClasses {
 
                                 default:
                                     string UnknownName = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml(); retVal = false; RepackageAppV.RepackageAppv.DumpToEventlog(RepackageAppV.RepackAppLogSeverity.Error, "AppVManifest Parsing:Unknown sub-element of SoftwareClients/InstallationInfo extension element: " + UnknownName, 1003);
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR); retVal = false; RepackageAppV.RepackageAppv.DumpToEventlog(RepackageAppV.RepackAppLogSeverity.Error, "AppVManifest Parsing:Unknown sub-element of SoftwareClients/InstallationInfo extension element: " + UnknownName, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_SoftwareClientInstallationInfo:ReadXml: Unknown element=" + UnknownName);
                                     continue;
                             }
@@ -299,7 +299,7 @@ namespace AppVManifestClasses {
 
                                 default:
                                     string UnknownName = xR.Name;
-                                        UnknownStuff = xR.ReadOuterXml(); retVal = false; RepackageAppV.RepackageAppv.DumpToEventlog(RepackageAppV.RepackAppLogSeverity.Error, "AppVManifest Parsing:Unknown sub-element of SoftwareClients/RegistrationCommands extension element: " + UnknownName, 1003);
+                                        UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR); retVal = false; RepackageAppV.RepackageAppv.DumpToEventlog(RepackageAppV.RepackAppLogSeverity.Error, "AppVManifest Parsing:Unknown sub-element of SoftwareClients/RegistrationCommands extension element: " + UnknownName, 1003);
 
                                     Added_Package.ManifestDebugToLog(1, "CT_SoftwareClientRegistrationCommands:ReadXml: Unknown element=" + UnknownName);
                                     continue;
@@ -464,7 +464,7 @@ namespace AppVManifestClasses {
 
                                 default:
                                     string UnknownName = xR.Name;
-                                        UnknownStuff = xR.ReadOuterXml(); retVal = false; RepackageAppV.RepackageAppv.DumpToEventlog(RepackageAppV.RepackAppLogSeverity.Error, "AppVManifest Parsing:Unknown sub-element of SoftwareClients/OEMSettings extension element: " + UnknownName, 1003);
+                                        UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR); retVal = false; RepackageAppV.RepackageAppv.DumpToEventlog(RepackageAppV.RepackAppLogSeverity.Error, "AppVManifest Parsing:Unknown sub-element of SoftwareClients/OEMSettings extension element: " + UnknownName, 1003);
 
                                     Added_Package.ManifestDebugToLog(1, "CT_SoftwareClientOEMSettings:ReadXml: Unknown element=" + UnknownName);
                                     continue;
@@ -663,7 +663,7 @@ namespace AppVManifestClasses {
 
                                 default:
                                     string UnknownName = xR.Name;
-                                        UnknownStuff = xR.ReadOuterXml(); retVal = false; RepackageAppV.RepackageAppv.DumpToEventlog(RepackageAppV.RepackAppLogSeverity.Error, "AppVManifest Parsing:Unknown sub-element of SoftwareClients/MailToProtocol extension element: " + UnknownName, 1003);
+                                        UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR); retVal = false; RepackageAppV.RepackageAppv.DumpToEventlog(RepackageAppV.RepackAppLogSeverity.Error, "AppVManifest Parsing:Unknown sub-element of SoftwareClients/MailToProtocol extension element: " + UnknownName, 1003);
 
                                     Added_Package.ManifestDebugToLog(1, "CT_SoftwareClientMailToProtocol:ReadXml: Unknown element=" + UnknownName);
                                     continue;
@@ -808,7 +808,7 @@ namespace AppVManifestClasses {
 
                                 default:
                                     string UnknownName = xR.Name;
-                                        UnknownStuff = xR.ReadOuterXml(); retVal = false; RepackageAppV.RepackageAppv.DumpToEventlog(RepackageAppV.RepackAppLogSeverity.Error, "AppVManifest Parsing:Unknown sub-element of SoftwareClients/ShellCommands extension element: " + UnknownName, 1003);
+                                        UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR); retVal = false; RepackageAppV.RepackageAppv.DumpToEventlog(RepackageAppV.RepackAppLogSeverity.Error, "AppVManifest Parsing:Unknown sub-element of SoftwareClients/ShellCommands extension element: " + UnknownName, 1003);
 
                                     Added_Package.ManifestDebugToLog(1, "CT_SoftwareClientShellCommands:ReadXml: Unknown element=" + UnknownName);
                                     continue;
@@ -1028,7 +1028,7 @@ namespace AppVManifestClasses {
 
                                 default:
                                     string UnknownName = xR.Name;
-                                        UnknownStuff = xR.ReadOuterXml(); retVal = false; RepackageAppV.RepackageAppv.DumpToEventlog(RepackageAppV.RepackAppLogSeverity.Error, "AppVManifest Parsing:Unknown sub-element of SoftwareClients extension element: " + UnknownName, 1003);
+                                        UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR); retVal = false; RepackageAppV.RepackageAppv.DumpToEventlog(RepackageAppV.RepackAppLogSeverity.Error, "AppVManifest Parsing:Unknown sub-element of SoftwareClients extension element: " + UnknownName, 1003);
 
                                     Added_Package.ManifestDebugToLog(1, "CT_SoftwareClients:ReadXml: Unknown element=" + UnknownName);
                                     continue;

@@ -520,7 +520,7 @@ namespace AppVManifestClasses
                                     default:
                                         // unknown element
                                         var name = xR.Name;
-                                        UnknownStuff = xR.ReadOuterXml();
+                                        UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                         parsedok = false;
                                         RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ActiveX extension: " + name, 1003);
                                         Added_Package.ManifestDebugToLog(1, "CT_ActiveX:ReadXml: Unknown element=" + name);

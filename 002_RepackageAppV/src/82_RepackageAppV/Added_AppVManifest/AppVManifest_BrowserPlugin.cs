@@ -306,7 +306,7 @@ namespace AppVManifestClasses
                                     default:
                                         // unknown element
                                         var name = xR.Name;
-                                        UnknownStuff = xR.ReadOuterXml();
+                                        UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                         parsedok = false;
                                         RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly extension: " + name, 1003);
                                         Added_Package.ManifestDebugToLog(1, "CT_BrowserPlugin:ReadXml: Unknown element=" + name);

@@ -157,7 +157,7 @@ namespace AppVManifestClasses {
                                     break;
                                 default:
                                     string unknownName = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     result = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown element in Extension element: " + unknownName, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_Extension:ReadXml: Unknown element=" + unknownName);

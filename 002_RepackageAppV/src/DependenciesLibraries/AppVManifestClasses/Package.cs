@@ -873,7 +873,7 @@ namespace AppVManifestClasses
                                     continue;
                                 default:
                                    string strElem1 = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     bParseSucessful = false;
                                     {
                                         string pDum = "AppVManifest Parsing: Unknown' Element in Properties element: " + strElem1;

@@ -390,7 +390,7 @@ namespace AppVManifestClasses {
 
               default:
                   string unk = xR.Name;
-                  UnknownStuff = xR.ReadOuterXml();
+                  UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                   retVal = false;
                   RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location/XItem extension: " + unk, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_BrowserPluginBrowserExtensionLocationItem:ReadXml: Unknown element=" + unk);
@@ -555,7 +555,7 @@ namespace AppVManifestClasses {
 
               default:
                 string unk = xR.Name;
-                UnknownStuff = xR.ReadOuterXml();
+                UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                 retVal = false;
                 RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExplorerBar/Location/XItem extension: " + unk, 1003);
                 Added_Package.ManifestDebugToLog(1, "CT_BrowserPluginExplorerBarLocationItem:ReadXml: Unknown element=" + unk);

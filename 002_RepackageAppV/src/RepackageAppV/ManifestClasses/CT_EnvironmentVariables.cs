@@ -88,7 +88,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     string outerXmlUnknown = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     rc = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog((int)RepackageAppV.DumpEventIds.Error,
                                         "AppVManifest Parsing: Unknown sub-element of EnvironmentVariables extension: " + outerXmlUnknown,
@@ -185,7 +185,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     string outerXmlUnknown = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     rc = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog((int)RepackageAppV.DumpEventIds.Error,
                                         "AppVManifest Parsing: Unknown sub-element of EnvironmentVariables/Include extension: " + outerXmlUnknown,
@@ -282,7 +282,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     string outerXmlUnknown = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     rc = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog((int)RepackageAppV.DumpEventIds.Error,
                                         "AppVManifest Parsing: Unknown sub-element of EnvironmentVariables/Delete extension: " + outerXmlUnknown,

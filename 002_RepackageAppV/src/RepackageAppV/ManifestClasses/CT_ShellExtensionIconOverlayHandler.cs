@@ -139,7 +139,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     string outerXmlUnknown = xR.Name;
-                                    this.UnknownStuff = xR.ReadOuterXml();
+                                    this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     rc = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog((int)RepackageAppV.DumpEventIds.Error,
                                         "AppVManifest Parsing: Unknown sub-element of ShellExension/IconOverlay extension: " + outerXmlUnknown,

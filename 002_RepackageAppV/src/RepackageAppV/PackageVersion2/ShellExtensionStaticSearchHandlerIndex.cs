@@ -217,7 +217,7 @@ namespace AppVManifestClasses
 
                                 default:
                                     string name = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     bRc = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: UNknown sub-element of the ShellExension/StaticSearchHandler/Index extension: " + name, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_ShellExtensionStaticSearchHandlerIndex:ReadXml: Unknown element=" + name);

@@ -129,7 +129,7 @@ namespace AppVManifestClasses
 
                                 default:
                                     string name = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     bRc = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ShellExension/StaticSearch/SearchGUID extension: " + name, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_ShellExtensionStaticSearchHandlerSearchGuid:ReadXml: Unknown element=" + name);

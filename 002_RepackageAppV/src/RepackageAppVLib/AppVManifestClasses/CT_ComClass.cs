@@ -860,7 +860,7 @@ namespace AppVManifestClasses {
 
                                 default:
                                     string unkElemName = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     retVal = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(EventLogEntryType.Warning, "AppVManifest Parsing: Unknown sub-element of COM/x* extension: " + unkElemName, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_ComClass:ReadXml: Unknown element=" + unkElemName);

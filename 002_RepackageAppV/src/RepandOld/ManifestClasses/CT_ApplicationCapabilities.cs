@@ -400,7 +400,7 @@ namespace AppVManifestClasses
 								default:
 									{
 										string name = xR.Name;
-										UnknownStuff = xR.ReadOuterXml();
+										UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
 										success = false;
 										RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Unknown sub-element of the ApplicationCapabilities element: " + name, 1003);
 										Added_Package.ManifestDebugToLog(1, "CT_ApplicationCapabilities:ReadXml: Unknown element=" + name);

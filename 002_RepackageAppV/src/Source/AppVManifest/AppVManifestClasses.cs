@@ -102,7 +102,7 @@ namespace AppVManifestClasses
                                 default: // unknown
                                     // unknown element
                                     string name = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     success = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(RepackageAppV.ReportLevel.Error,
                                         "AppVManifest Parsing: Unknown sub-element of COM/Verbs/Verb extension: " + name,
@@ -247,7 +247,7 @@ namespace AppVManifestClasses
                                     string name;
 
                                     name = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     success = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(RepackageAppV.ReportLevel.Error,
                                         "AppVManifest Parsing: Unknown sub-element of COM/ImplementedCategories extension: " + name,
@@ -396,7 +396,7 @@ namespace AppVManifestClasses
                                     string name;
 
                                     name = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     success = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(RepackageAppV.ReportLevel.Error,
                                         "AppVManifest Parsing: Unknown sub-element of COM/ImplementedCategories/Category extension: " + name,
@@ -536,7 +536,7 @@ namespace AppVManifestClasses
                                 default: // unknown
                                     // unknown element
                                     string name = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     success = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(RepackageAppV.ReportLevel.Error,
                                         "AppVManifest Parsing: Unknown sub-element of COM/Interface extension: " + name,
@@ -651,7 +651,7 @@ namespace AppVManifestClasses
                                 default: // unknown
                                     // unknown element
                                     string name = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     success = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(RepackageAppV.ReportLevel.Error,
                                         "AppVManifest Parsing: Unknown sub-element of COM/InitPropertyBag extension: " + name,
@@ -806,7 +806,7 @@ namespace AppVManifestClasses
                                     string name;
 
                                     name = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     success = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(RepackageAppV.ReportLevel.Error,
                                         "AppVManifest Parsing: Unknown sub-element of COM/EnableFullPage extension: " + name,
@@ -966,7 +966,7 @@ namespace AppVManifestClasses
                                 default: // unknown
                                     // unknown element
                                     string name = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     success = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(RepackageAppV.ReportLevel.Error,
                                         "AppVManifest Parsing: Unknown sub-element of COM/EnablePageExtensionEntry extension: " + name,
@@ -1108,7 +1108,7 @@ namespace AppVManifestClasses
                                     string name;
 
                                     name = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     success = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(RepackageAppV.ReportLevel.Error,
                                         "AppVManifest Parsing: Unknown sub-element of COM/Interfaces extension: " + name,
