@@ -599,7 +599,7 @@ namespace AppVManifestClasses {
                                 case "CONTEXTS":
                                     try
                                     {
-                                        Contexts = (uint)xR.ReadElementContentAsInt();
+                                        Contexts = (uint)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         ContextsSpecified = true;
                                     }
                                     catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
@@ -607,7 +607,7 @@ namespace AppVManifestClasses {
                                 case "FLAGS":
                                     try
                                     {
-                                        Flags = (uint)xR.ReadElementContentAsInt();
+                                        Flags = (uint)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         FlagsSpecified = true;
                                     }
                                     catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }

@@ -347,7 +347,7 @@ namespace AppVManifestClasses
                 case "POLICY":
                   try
                   {
-                    this.Policy = (uint) xR.ReadElementContentAsInt();
+                    this.Policy = (uint) System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                     this.PolicySpecified = true;
                   }
                   catch (Exception ex)
@@ -510,7 +510,7 @@ namespace AppVManifestClasses
                 case "COMPATIBILITYFLAGS":
                   try
                   {
-                    this.CompatibilityFlags = (uint) xR.ReadElementContentAsInt();
+                    this.CompatibilityFlags = (uint) System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                     this.CompatibilityFlagsSpecified = true;
                   }
                   catch (Exception ex)

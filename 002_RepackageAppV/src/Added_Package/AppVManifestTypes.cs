@@ -397,7 +397,7 @@ public class CT_ShellCommand {
                             case "EXTENDED":
                                 try
                                 {
-                                    Extended = xR.ReadElementContentAsBoolean();
+                                    Extended = System.Xml.XmlConvert.ToBoolean(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                     ExtendedSpecified = true;
                                 }
                                 catch (Exception exp)
@@ -409,7 +409,7 @@ public class CT_ShellCommand {
                             case "LEGACYDISABLE":
                                 try
                                 {
-                                    LegacyDisable = xR.ReadElementContentAsBoolean();
+                                    LegacyDisable = System.Xml.XmlConvert.ToBoolean(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                     LegacyDisableSpecified = true;
                                 }
                                 catch (Exception exp)
@@ -421,7 +421,7 @@ public class CT_ShellCommand {
                             case "SUPPRESSIONPOLICY":
                                 try
                                 {
-                                    SuppressionPolicy = (uint)xR.ReadElementContentAsInt();
+                                    SuppressionPolicy = (uint)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                     SuppressionPolicySpecified = true;
                                 }
                                 catch (Exception exp)
@@ -904,7 +904,7 @@ public class CT_FtaProgId {
                             case "EDITFLAGS":
                                 try
                                 {
-                                    EditFlags = (uint)xR.ReadElementContentAsInt();
+                                    EditFlags = (uint)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                     EditFlagsSpecified = true;
                                 }
                                 catch (Exception exp)
@@ -916,7 +916,7 @@ public class CT_FtaProgId {
                             case "BROWSERFLAGS":
                                 try
                                 {
-                                    BrowserFlags = (uint)xR.ReadElementContentAsInt();
+                                    BrowserFlags = (uint)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                     BrowserFlagsSpecified = true;
                                 }
                                 catch (Exception exp)

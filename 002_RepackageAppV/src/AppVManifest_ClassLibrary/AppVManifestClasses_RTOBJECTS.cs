@@ -272,7 +272,7 @@ namespace AppVManifestClasses
                                 case "ISOLATELEGACYLISTOFOBJECTS":  // IsolateLegacyListOfObjects (element version)
                                     try
                                     {
-                                        IsolateLegacyListOfObjects = xR.ReadElementContentAsBoolean();
+                                        IsolateLegacyListOfObjects = System.Xml.XmlConvert.ToBoolean(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                     }
                                     catch (Exception e)
                                     {

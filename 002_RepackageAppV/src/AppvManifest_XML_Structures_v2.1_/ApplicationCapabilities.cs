@@ -418,7 +418,7 @@ namespace AppVManifestClasses
                                     {
                                         try
                                         {
-                                            ExplorerFlags = (uint)xR.ReadElementContentAsInt();
+                                            ExplorerFlags = (uint)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                             ExplorerFlagsSpecified = true;
                                         }
                                         catch (Exception myE)
@@ -432,7 +432,7 @@ namespace AppVManifestClasses
                                     {
                                         try
                                         {
-                                            UseOriginalUrlEncoding = (uint)xR.ReadElementContentAsInt();
+                                            UseOriginalUrlEncoding = (uint)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                             UseOriginalUrlEncodingSpecified = true;
                                         }
                                         catch (Exception myE)

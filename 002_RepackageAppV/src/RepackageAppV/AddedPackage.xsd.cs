@@ -357,7 +357,7 @@ namespace AppVManifestClasses
 								try {
 									// Terribly simple and I question this as an Int in some places
 									// and a string of "1" in others.
-									this.NoExplorerDword = (uint)xR.ReadElementContentAsInt( );
+									this.NoExplorerDword = (uint)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
 									this.NoExplorerDwordSpecified = true;
 								} catch( Exception ex ) {
 									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BHO/Location/XItem extension: " + ex.Message, 1001 );

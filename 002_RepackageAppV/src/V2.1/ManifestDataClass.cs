@@ -602,7 +602,7 @@ public bool ReadXml(XmlReader xR)
 							try { this.FileName = StaticXmlReadHelpers.ReadElementAsString_Fixed( xR, xR.Name );
 							}catch (Exception fuss){RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Exception in FileName sub-element of ShellNew element: "+fuss.Message, RepackageAppV.EventDescription.CodeError); rval = false; ; }break;
 					case "NULLFILE": // ProgIdShellNew element / NullFile element
-							try { this.NullFile = xR.ReadElementContentAsBoolean();
+							try { this.NullFile = System.Xml.XmlConvert.ToBoolean(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
 								this.NullFileSpecified = true;
 							 }catch (Exception fuss){RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Exception in NullFile sub-element of ShellNew element: "+fuss.Message, RepackageAppV.EventDescription.CodeError); rval = false; ; }break;
 					case "ITEMNAME": // ProgIdShellNew element /  ItemName element

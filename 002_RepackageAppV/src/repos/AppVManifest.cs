@@ -95,7 +95,7 @@ namespace AppVManifestClasses {
                                 case "ICONSVISIBLE":
                                     try
                                     {
-                                        this.IconsVisible = (System.UInt32)xR.ReadElementContentAsInt();
+                                        this.IconsVisible = (System.UInt32)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         this.IconsVisibleSpecified = true;
                                         continue;
                                     }
@@ -451,7 +451,7 @@ namespace AppVManifestClasses {
                                 case "DEFAULTCLIENT":
                                     try
                                     {
-                                        this.DefaultClient = (System.UInt32)xR.ReadElementContentAsInt();
+                                        this.DefaultClient = (System.UInt32)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         this.DefaultClientSpecified = true;
                                         continue;
                                     }
@@ -623,7 +623,7 @@ namespace AppVManifestClasses {
                                 case "EDITFLAGS":
                                     try
                                     {
-                                        this.EditFlags = (System.UInt32)xR.ReadElementContentAsInt();
+                                        this.EditFlags = (System.UInt32)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         this.EditFlagsSpecified = true;
                                         continue;
                                     }

@@ -127,7 +127,7 @@ namespace AppVManifestClasses
                                 case "BITTNESS":
                                     try
                                     {
-                                        this.Bitness = Convert.ToUInt64(xR.ReadElementContentAsString());
+                                        this.Bitness = Convert.ToUInt64(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                     }//try
                                     catch (Exception e)
                                     {

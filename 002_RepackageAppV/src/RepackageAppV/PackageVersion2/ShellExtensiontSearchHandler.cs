@@ -150,7 +150,7 @@ namespace AppVManifestClasses
                                 case "BITTNESS":
                                     try
                                     {
-                                        Bitness = Convert.ToUInt64(xR.ReadElementContentAsString());
+                                        Bitness = Convert.ToUInt64(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                     }
                                     catch (Exception e)
                                     {

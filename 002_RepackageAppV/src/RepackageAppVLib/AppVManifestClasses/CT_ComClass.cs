@@ -657,7 +657,7 @@ namespace AppVManifestClasses {
 
                                 case "ACTIVEXCONTROL":
                                     try {
-                                        this.ActiveXControl = xR.ReadElementContentAsBoolean();
+                                        this.ActiveXControl = System.Xml.XmlConvert.ToBoolean(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         this.ActiveXControlSpecified = true;
                                     } catch (Exception e) {
                                         RepackageAppV.RepackageAppv.DumpToEventlog(EventLogEntryType.Warning, "AppVManifest Parsing: Exception reading ActiveXControl sub-element of COM/x* extension: " + e.Message, 1001);
@@ -819,7 +819,7 @@ namespace AppVManifestClasses {
 
                                 case "DISABLELOWILPROCESSISOLATION":
                                     try {
-                                        this.DisableLowIlProcessIsolation = (uint)xR.ReadElementContentAsInt();
+                                        this.DisableLowIlProcessIsolation = (uint)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         this.DisableLowIlProcessIsolationSpecified = true;
                                     } catch (Exception e) {
                                         RepackageAppV.RepackageAppv.DumpToEventlog(EventLogEntryType.Warning, "AppVManifest Parsing: Exception reading DisableLowProcessIsolation sub-element of COM/x* extension: " + e.Message, 1001);
