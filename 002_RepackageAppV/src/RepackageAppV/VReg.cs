@@ -260,11 +260,7 @@ namespace RepackageAppV
                 {
                     try
                     {
-                        Encoding enc = Encoding.ASCII;
-                        byte[] outarray = Encoding.Convert(Encoding.Unicode, enc, Data);
-                        char[] c = new char[enc.GetCharCount(outarray, 0, outarray.Length - 1)];
-                        enc.GetChars(outarray, 0, outarray.Length - 1, c, 0);
-                        s = new string(c);
+                        s = Encoding.Unicode.GetString(Data, 0, Data.Length - 2);
                         if (s.EndsWith("\0"))
                         {
                             s = s.Substring(0, s.Length - 1);
