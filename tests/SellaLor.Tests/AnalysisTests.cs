@@ -166,6 +166,20 @@ namespace SellaLor.Tests
             Assert.Equal(0, a.Analyzed_FileSystemFlotsam.CountTotalItems);
         }
 
+        // Re-run analysis, here on one thread as on a reused pool thread.
+        [Fact]
+        public void AnalysisRunsAgainOnTheSameThread()
+        {
+            PackageAnalysis a = new PackageAnalysis(Open(MakePackage("rerun", ShortcutXml(@"[{Common Programs}]\Contoso\Widget.lnk", Widget),
+                new Dictionary<string, byte[]> { { @"Root\VFS\ProgramFilesX86\Contoso\Widget.exe", Text("not a program") } })), new List<ExclusionList4LV>(), new List<ExclusionList4LV>(), true);
+            Exception error = null;
+            Thread thread = new Thread(() => { try { a.Analyze_DoWork(null, null); a.Analyze_DoWork(null, null); } catch (Exception e) { error = e; } });
+            thread.Start();
+            thread.Join();
+
+            Assert.Null(error);
+        }
+
         // The list the MSIX analysis view shows: every readiness test whose result is Detected.
         [Fact]
         public void MsixReadinessListCarriesTheDetectedTests()

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Xml;
 using AppVManifestClasses;
@@ -6,7 +7,7 @@ using Xunit;
 
 namespace SellaLor.Tests
 {
-    // Manifest values are read and written by the enum member names.
+    // Manifest values are read and written by the enum member names, and elements back as the manifest has them.
     public class ManifestEnumTests
     {
         private static XmlReader Reader(string xml)
@@ -49,6 +50,43 @@ namespace SellaLor.Tests
             string written = Write(xW => ext.WriteXml(xW));
             Assert.Contains("Category=\"AppV.Fonts\"", written);
             Assert.Contains("Path=\"[{Fonts}]\\a.ttf\"", written);
+        }
+
+        [Fact]
+        public void InsertableObjectIsReadAndWrittenByItsManifestValue()
+        {
+            CT_ComClass cls = new CT_ComClass();
+
+            cls.ReadXml(Reader("<Class><ClassId>{5E2E3F1A-7B6C-4D8E-9F0A-1B2C3D4E5F60}</ClassId><InsertableObject>0</InsertableObject></Class>"));
+
+            Assert.Equal(ST_BoolOrEmpty.Item0, cls.InsertableObject);
+            Assert.Contains("<appv:InsertableObject>0</appv:InsertableObject>", Write(xW => cls.WriteXml(xW, false)));
+        }
+
+        [Fact]
+        public void ServiceKeepsEachOfItsDependentServices()
+        {
+            CT_Service svc = new CT_Service();
+
+            svc.ReadXml(Reader("<Service Name=\"WidgetSvc\" StartType=\"Automatic\" ServiceType=\"16\"><DependentServices><DependentService Name=\"RpcSs\" /><DependentService Name=\"Tcpip\" /></DependentServices></Service>"));
+
+            Assert.Equal(new[] { "RpcSs", "Tcpip" }, svc.DependentServices.Select(d => d.Name));
+            Assert.Contains("<appv:DependentServices><appv:DependentService Name=\"RpcSs\" /><appv:DependentService Name=\"Tcpip\" /></appv:DependentServices>", Write(xW => svc.WriteXml(xW)));
+        }
+
+        // A manifest written without whitespace: an unknown element directly followed by the one after it.
+        [Fact]
+        public void ElementRightAfterAnUnknownOneIsRead()
+        {
+            Extensions exts = new Extensions();
+
+            exts.ReadXml(Reader("<Extensions><Extension Category=\"AppV.Fonts\"><Unknown /><Fonts><Unknown /><Font Path=\"[{Fonts}]\\a.ttf\" /></Fonts></Extension></Extensions>"));
+
+            CT_Fonts fonts = Assert.IsType<CT_Fonts>(Assert.Single(exts.ExtensionList).Item);
+            Assert.Equal("[{Fonts}]\\a.ttf", Assert.Single(fonts.Font).Path);
+            CT_ComClass cls = new CT_ComClass();
+            cls.ReadXml(Reader("<Class><Unknown /><ClassId>{5E2E3F1A-7B6C-4D8E-9F0A-1B2C3D4E5F60}</ClassId></Class>"));
+            Assert.Equal("{5E2E3F1A-7B6C-4D8E-9F0A-1B2C3D4E5F60}", cls.ClassId);
         }
     }
 }

@@ -107,5 +107,31 @@ namespace SellaLor.Tests
             FileSystemMetaData_Entry4FS folder = package.filesystemmetadata.Contents.FileSystem_List[0].ChildEntries[0].ChildEntries[0];
             Assert.Equal(new[] { "guide.txt", "widget settings.ini" }, folder.ChildEntries.Select(e => e.LongName).ToArray());
         }
+
+        [Fact]
+        public void ComPublishing_FromOffToIntegrated_SetsTheIntegratedAttributes()
+        {
+            Open(ConfigFileTests.Manifest.Replace("<appv:COM Mode=\"Integrated\"><appv:IntegratedCOMAttributes OutOfProcessEnabled=\"true\" InProcessEnabled=\"false\" /></appv:COM>", "<appv:COM Mode=\"Off\" />"));
+            CT_ExtConf_COM com = package.appxmanifest.MemoryManifest.AppV_ExtensionsConfiguration.COM;
+            Assert.Equal(ST_ComIntegrationState.Off, com.Mode);
+
+            Assert.Equal(1, package.AutoFix_UpdateCOMPublishing(ST_ComIntegrationState.Integrated, true, false, true));
+
+            Assert.Equal(ST_ComIntegrationState.Integrated, com.Mode);
+            Assert.True(com.IntegratedCOMAttributes.InProcessEnabled);
+            Assert.False(com.IntegratedCOMAttributes.OutOfProcessEnabled);
+        }
+
+        [Fact]
+        public void RegistryStringsAndBinaryValues_KeepEachCharacterAndByte()
+        {
+            VRegClass registry = Open().virtualregistry;
+
+            registry.M_AddOrUpdateItem(registry.FindKey(WidgetKey), "Owner", "Zoë Müller");
+
+            Assert.Equal("Zoë Müller", registry.FindItem(WidgetKey, "Owner").GetSzValue);
+            Assert.Equal(new byte[] { 0x01, 0x0a }, StaticClass.Reg_BinaryAsStringToDataArray(StaticClass.Reg_DataArrayToBinaryAsString(new byte[] { 0x01, 0x0a })));
+            Assert.Equal("", StaticClass.Reg_DataArrayToBinaryAsString(new byte[0]));
+        }
     }
 }
