@@ -589,12 +589,12 @@ namespace AppVManifestClasses {
                                                 break;
                                         }
                                     }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
                                     break;
 
                                 case "TARGET":
                                     try { Target = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name); }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
                                     break;
                                 case "CONTEXTS":
                                     try
@@ -602,7 +602,7 @@ namespace AppVManifestClasses {
                                         Contexts = (uint)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         ContextsSpecified = true;
                                     }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
                                     break;
                                 case "FLAGS":
                                     try
@@ -610,13 +610,13 @@ namespace AppVManifestClasses {
                                         Flags = (uint)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         FlagsSpecified = true;
                                     }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
                                     break;
                                 default:
                                     string unknownElement = xR.Name;
                                     UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     bHString = false;
-                                    RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserContextMenu/Location/XItem extension: " + unknownElement, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParseUnknownElement);
+                                    RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location/XItem extension: " + unknownElement, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParseUnknownElement);
                                     Added_Package.ManifestDebugToLog(1, "CT_BrowserPluginBrowserContextMenuLocationItem:ReadXml: Unknown element=" + unknownElement);
                                     break;
                             }
@@ -632,7 +632,7 @@ namespace AppVManifestClasses {
             }
             catch (System.Exception ex)
             {
-                RepackageAppV.RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading BrowserIAPP_SxSAssembly/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing);
+                RepackageAppV.RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading BrowserPlugin/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing);
                 bHString = false;
             }
 
@@ -707,7 +707,7 @@ namespace AppVManifestClasses {
                                         x86 = new CT_BrowserPluginBrowserContextMenuLocationItem();
                                         if (!x86.ReadXml(xR.ReadSubtree())) bHString = false;
                                     }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserContextMenu/Location extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
                                     break;
                                 case "X64":
                                     try
@@ -715,13 +715,13 @@ namespace AppVManifestClasses {
                                         x64 = new CT_BrowserPluginBrowserContextMenuLocationItem();
                                         if (!x64.ReadXml(xR.ReadSubtree())) bHString = false;
                                     }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserContextMenu/Location extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
                                     break;
                                 default:
                                     string unknownElement = xR.Name;
                                     UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     bHString = false;
-                                    RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserContextMenu/Location extension: " + unknownElement, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParseUnknownElement);
+                                    RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location extension: " + unknownElement, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParseUnknownElement);
                                     Added_Package.ManifestDebugToLog(1, "CT_BrowserPluginBrowserContextMenuLocation:ReadXml: Unknown element=" + unknownElement);
                                     break;
                             }
@@ -737,7 +737,7 @@ namespace AppVManifestClasses {
             }
             catch (System.Exception ex)
             {
-                RepackageAppV.RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading BrowserIAPP_SxSAssembly/Registration/BrowserContextMenu/Location extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing);
+                RepackageAppV.RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading BrowserPlugin/Registration/BrowserContextMenu/Location extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing);
                 bHString = false;
             }
 
@@ -805,7 +805,7 @@ namespace AppVManifestClasses {
 
                                 case "ID":
                                     try { Id = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name); }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserContextMenu extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
                                     break;
                                 case "LOCATION":
                                     try
@@ -813,13 +813,13 @@ namespace AppVManifestClasses {
                                         Location = new CT_BrowserPluginBrowserContextMenuLocation();
                                         if (!Location.ReadXml(xR.ReadSubtree())) bHString = false;
                                     }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserContextMenu extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
                                     break;
                                 default:
                                     string unknownElement = xR.Name;
                                     UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     bHString = false;
-                                    RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserContextMenu extension: " + unknownElement, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParseUnknownElement);
+                                    RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin/Registration/BrowserContextMenu extension: " + unknownElement, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParseUnknownElement);
                                     Added_Package.ManifestDebugToLog(1, "CT_BrowserPluginBrowserContextMenu:ReadXml: Unknown element=" + unknownElement);
                                     break;
                             }
@@ -835,7 +835,7 @@ namespace AppVManifestClasses {
             }
             catch (System.Exception ex)
             {
-                RepackageAppV.RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserContextMenu extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing);
+                RepackageAppV.RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading sub-element of BrowserPlugin/Registration/BrowserContextMenu extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing);
                 bHString = false;
             }
 

@@ -59,7 +59,7 @@ namespace AppVManifestClasses
 										rc = false;
 									}
 								} catch( Exception ex ) {
-									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location extension: " + ex.Message, 1001 );
+									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExtension/Location extension: " + ex.Message, 1001 );
 									rc = false;
 								}
 								break;
@@ -71,7 +71,7 @@ namespace AppVManifestClasses
 										rc = false;
 									}
 								} catch( Exception ex ) {
-									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location extension: " + ex.Message, 1001 );
+									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExtension/Location extension: " + ex.Message, 1001 );
 									rc = false;
 								}
 								break;
@@ -79,7 +79,7 @@ namespace AppVManifestClasses
 								string xRname = xR.Name;
 								this.UnknownStuff = xR.ReadOuterXml( );
 								rc = false;
-								RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location extension: " + xRname, 1003 );
+								RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin/Registration/BrowserExtension/Location extension: " + xRname, 1003 );
 								Added_Package.ManifestDebugToLog( 1, "CT_BrowserPluginBrowserExtensionLocation:ReadXml: Unknown element=" + xRname );
 								break;
 						}
@@ -92,7 +92,7 @@ namespace AppVManifestClasses
 					}
 				}
 			} catch( Exception ex ) {
-				RepackageAppV.RepackageAppv.DumpToEventlog( 1, "AppVManifest Parsing: Exception reading BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location extension: " + ex.Message, 1001 );
+				RepackageAppV.RepackageAppv.DumpToEventlog( 1, "AppVManifest Parsing: Exception reading BrowserPlugin/Registration/BrowserExtension/Location extension: " + ex.Message, 1001 );
 				rc = false;
 			}
 			return rc;
@@ -167,7 +167,7 @@ namespace AppVManifestClasses
 								try {
 									this.Id = AppVManifestClasses.StaticXmlReadHelpers.ReadElementAsString_Fixed( xR, xR.Name );
 								} catch( Exception ex ) {
-									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension extension: " + ex.Message, 1001 );
+									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExtension extension: " + ex.Message, 1001 );
 									rc = false;
 								}
 								break;
@@ -179,7 +179,7 @@ namespace AppVManifestClasses
 										rc = false;
 									}
 								} catch( Exception ex ) {
-									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension extension: " + ex.Message, 1001 );
+									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExtension extension: " + ex.Message, 1001 );
 									rc = false;
 								}
 								break;
@@ -187,7 +187,7 @@ namespace AppVManifestClasses
 								string xRname = xR.Name;
 								this.UnknownStuff = xR.ReadOuterXml( );
 								rc = false;
-								RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension extension: " + xRname, 1003 );
+								RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin/Registration/BrowserExtension extension: " + xRname, 1003 );
 								Added_Package.ManifestDebugToLog( 1, "CT_BrowserPluginBrowserExtension:ReadXml: Unknown element=" + xRname );
 								break;
 						}
@@ -201,7 +201,7 @@ namespace AppVManifestClasses
 				}
 			}
 			catch( Exception ex ) {
-				RepackageAppV.RepackageAppv.DumpToEventlog( 1, "AppVManifest Parsing: Exception reading BrowserIAPP_SxSAssembly/Registration/BrowserExtension extension: " + ex.Message, 1001 );
+				RepackageAppV.RepackageAppv.DumpToEventlog( 1, "AppVManifest Parsing: Exception reading BrowserPlugin/Registration/BrowserExtension extension: " + ex.Message, 1001 );
 				rc = false;
 			}
 
@@ -333,7 +333,7 @@ namespace AppVManifestClasses
 											break;
 									}
 								} catch( Exception ex ) {
-									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading Register Attribute of BrowserIAPP_SxSAssembly/Registration/BHO/Location/XItem extension: " + ex.Message, 1002 );
+									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading Register Attribute of BrowserPlugin/Registration/BHO/Location/XItem extension: " + ex.Message, 1002 );
 									rc = false;
 								}
 								break;
@@ -341,7 +341,7 @@ namespace AppVManifestClasses
 								try {
 									this.Name = AppVManifestClasses.StaticXmlReadHelpers.ReadElementAsString_Fixed( xR, xR.Name );
 								} catch( Exception ex ) {
-									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BHO/Location/XItem extension: " + ex.Message, 1001 );
+									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BHO/Location/XItem extension: " + ex.Message, 1001 );
 									rc = false;
 								}
 								break;
@@ -349,7 +349,7 @@ namespace AppVManifestClasses
 								try {
 									this.NoExplorerStr = AppVManifestClasses.StaticXmlReadHelpers.ReadElementAsString_Fixed( xR, xR.Name );
 								} catch( Exception ex ) {
-									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BHO/Location/XItem extension: " + ex.Message, 1001 );
+									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BHO/Location/XItem extension: " + ex.Message, 1001 );
 									rc = false;
 								}
 								break;
@@ -360,7 +360,7 @@ namespace AppVManifestClasses
 									this.NoExplorerDword = (uint)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
 									this.NoExplorerDwordSpecified = true;
 								} catch( Exception ex ) {
-									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BHO/Location/XItem extension: " + ex.Message, 1001 );
+									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BHO/Location/XItem extension: " + ex.Message, 1001 );
 									rc = false;
 								}
 								break;
@@ -368,7 +368,7 @@ namespace AppVManifestClasses
 								string xRname = xR.Name;
 								this.UnknownStuff = xR.ReadOuterXml( );
 								rc = false;
-								RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/BHO/Location/XItem extension: " + xRname, 1003 );
+								RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin/Registration/BHO/Location/XItem extension: " + xRname, 1003 );
 								Added_Package.ManifestDebugToLog( 1, "CT_CT_BrowserPluginBrowserHelperObjectLocationItem:ReadXml: Unknown element=" + xRname );
 								break;
 						}
@@ -383,7 +383,7 @@ namespace AppVManifestClasses
 				}
 			}
 			catch( Exception ex ) {
-				RepackageAppV.RepackageAppv.DumpToEventlog( 1, "AppVManifest Parsing: Exception reading BrowserIAPP_SxSAssembly/Registration/BHO/Location/XItem extension: " + ex.Message, 1001 );
+				RepackageAppV.RepackageAppv.DumpToEventlog( 1, "AppVManifest Parsing: Exception reading BrowserPlugin/Registration/BHO/Location/XItem extension: " + ex.Message, 1001 );
 				rc = false;
 			}
 			return rc;
@@ -461,7 +461,7 @@ namespace AppVManifestClasses
 										rc = false;
 									}
 								} catch( Exception ex ) {
-									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BHO/Location extension: " + ex.Message, 1001 );
+									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BHO/Location extension: " + ex.Message, 1001 );
 									rc = false;
 								}
 								break;
@@ -473,7 +473,7 @@ namespace AppVManifestClasses
 										rc = false;
 									}
 								} catch( Exception ex ) {
-									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BHO/Location extension: " + ex.Message, 1001 );
+									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BHO/Location extension: " + ex.Message, 1001 );
 									rc = false;
 								}
 								break;
@@ -481,7 +481,7 @@ namespace AppVManifestClasses
 								string xRname = xR.Name;
 								this.UnknownStuff = xR.ReadOuterXml( );
 								rc = false;
-								RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/BHO/Location extension: " + xRname, 1003 );
+								RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin/Registration/BHO/Location extension: " + xRname, 1003 );
 								Added_Package.ManifestDebugToLog( 1, "CT_CT_BrowserPluginBrowserHelperObjectLocation:ReadXml: Unknown element=" + xRname );
 								break;
 						}
@@ -494,7 +494,7 @@ namespace AppVManifestClasses
 					}
 				}
 			} catch( Exception ex ) {
-				RepackageAppV.RepackageAppv.DumpToEventlog( 1, "AppVManifest Parsing: Exception reading BrowserIAPP_SxSAssembly/Registration/BHO/Location extension: " + ex.Message, 1001 );
+				RepackageAppV.RepackageAppv.DumpToEventlog( 1, "AppVManifest Parsing: Exception reading BrowserPlugin/Registration/BHO/Location extension: " + ex.Message, 1001 );
 				rc = false;
 			}
 			return rc;
@@ -569,7 +569,7 @@ namespace AppVManifestClasses
 								try {
 									this.Id = AppVManifestClasses.StaticXmlReadHelpers.ReadElementAsString_Fixed( xR, xR.Name );
 								} catch( Exception ex ) {
-									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BHO extension: " + ex.Message, 1001 );
+									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BHO extension: " + ex.Message, 1001 );
 									rc = false;
 								}
 								break;
@@ -581,7 +581,7 @@ namespace AppVManifestClasses
 										rc = false;
 									}
 								} catch( Exception ex ) {
-									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BHO extension: " + ex.Message, 1001 );
+									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BHO extension: " + ex.Message, 1001 );
 									rc = false;
 								}
 								break;
@@ -589,7 +589,7 @@ namespace AppVManifestClasses
 								string xRname = xR.Name;
 								this.UnknownStuff = xR.ReadOuterXml( );
 								rc = false;
-								RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/BHO extension: " + xRname, 1003 );
+								RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin/Registration/BHO extension: " + xRname, 1003 );
 								Added_Package.ManifestDebugToLog( 1, "CT_BrowserPluginBrowserHelperObject:ReadXml: Unknown element=" + xRname );
 								break;
 						}
@@ -603,7 +603,7 @@ namespace AppVManifestClasses
 				}
 			}
 			catch( Exception ex ) {
-				RepackageAppV.RepackageAppv.DumpToEventlog( 1, "AppVManifest Parsing: Exception reading BrowserIAPP_SxSAssembly/Registration/BHO extension: " + ex.Message, 1001 );
+				RepackageAppV.RepackageAppv.DumpToEventlog( 1, "AppVManifest Parsing: Exception reading BrowserPlugin/Registration/BHO extension: " + ex.Message, 1001 );
 				rc = false;
 			}
 
@@ -695,7 +695,7 @@ namespace AppVManifestClasses
 											break;
 									}
 								} catch( Exception ex ) {
-									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading Register attribute of BrowserIAPP_SxSAssembly/Registration/ToolBand/Location/XItem extension: " + ex.Message, 1002 );
+									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading Register attribute of BrowserPlugin/Registration/ToolBand/Location/XItem extension: " + ex.Message, 1002 );
 									rc = false;
 								}
 								break;
@@ -703,7 +703,7 @@ namespace AppVManifestClasses
 								try {
 									this.Name = AppVManifestClasses.StaticXmlReadHelpers.ReadElementAsString_Fixed( xR, xR.Name );
 								} catch( Exception ex ) {
-									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/ToolBand/Location/XItem extension: " + ex.Message, 1001 );
+									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/ToolBand/Location/XItem extension: " + ex.Message, 1001 );
 									rc = false;
 								}
 								break;
@@ -711,7 +711,7 @@ namespace AppVManifestClasses
 								string xRname = xR.Name;
 								this.UnknownStuff = xR.ReadOuterXml( );
 								rc = false;
-								RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/ToolBand/Location/XItem extension: " + xRname, 1003 );
+								RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin/Registration/ToolBand/Location/XItem extension: " + xRname, 1003 );
 								Added_Package.ManifestDebugToLog( 1, "CT_BrowserPluginToolBandLocationItem:ReadXml: Unknown element=" + xRname );
 								break;
 						}
@@ -725,7 +725,7 @@ namespace AppVManifestClasses
 				}
 			}
 			catch( Exception ex ) {
-				RepackageAppV.RepackageAppv.DumpToEventlog( 1, "AppVManifest Parsing: Exception reading BrowserIAPP_SxSAssembly/Registration/ToolBand/Location/XItem extension: " + ex.Message, 1001 );
+				RepackageAppV.RepackageAppv.DumpToEventlog( 1, "AppVManifest Parsing: Exception reading BrowserPlugin/Registration/ToolBand/Location/XItem extension: " + ex.Message, 1001 );
 				rc = false;
 			}
 			return rc;
@@ -797,7 +797,7 @@ namespace AppVManifestClasses
 										rc = false;
 									}
 								} catch( Exception ex ) {
-									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/ToolBand/Location extension: " + ex.Message, 1001 );
+									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/ToolBand/Location extension: " + ex.Message, 1001 );
 									rc = false;
 								}
 								break;
@@ -809,7 +809,7 @@ namespace AppVManifestClasses
 										rc = false;
 									}
 								} catch( Exception ex ) {
-									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/ToolBand/Location extension: " + ex.Message, 1001 );
+									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/ToolBand/Location extension: " + ex.Message, 1001 );
 									rc = false;
 								}
 								break;
@@ -817,7 +817,7 @@ namespace AppVManifestClasses
 								string xRname = xR.Name;
 								this.UnknownStuff = xR.ReadOuterXml( );
 								rc = false;
-								RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/ToolBand/Location extension: " + xRname, 1003 );
+								RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin/Registration/ToolBand/Location extension: " + xRname, 1003 );
 								Added_Package.ManifestDebugToLog( 1, "CT_BrowserPluginToolBandLocation:ReadXml: Unknown element=" + xRname );
 								break;
 						}
@@ -831,7 +831,7 @@ namespace AppVManifestClasses
 				}
 			}
 			catch( Exception ex ) {
-				RepackageAppV.RepackageAppv.DumpToEventlog( 1, "AppVManifest Parsing: Exception reading BrowserIAPP_SxSAssembly/Registration/ToolBand/Location extension: " + ex.Message, 1001 );
+				RepackageAppV.RepackageAppv.DumpToEventlog( 1, "AppVManifest Parsing: Exception reading BrowserPlugin/Registration/ToolBand/Location extension: " + ex.Message, 1001 );
 				rc = false;
 			}
 
@@ -906,7 +906,7 @@ namespace AppVManifestClasses
 								try {
 									this.Id = AppVManifestClasses.StaticXmlReadHelpers.ReadElementAsString_Fixed( xR, xR.Name );
 								} catch( Exception ex ) {
-									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/ToolBand extension: " + ex.Message, 1001 );
+									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/ToolBand extension: " + ex.Message, 1001 );
 									rc = false;
 								}
 								break;
@@ -918,7 +918,7 @@ namespace AppVManifestClasses
 										rc = false;
 									}
 								} catch( Exception ex ) {
-									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/ToolBand extension: " + ex.Message, 1001 );
+									RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/ToolBand extension: " + ex.Message, 1001 );
 									rc = false;
 								}
 								break;
@@ -926,7 +926,7 @@ namespace AppVManifestClasses
 								string xRname = xR.Name;
 								this.UnknownStuff = xR.ReadOuterXml( );
 								rc = false;
-								RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/ToolBand extension: " + xRname, 1003 );
+								RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin/Registration/ToolBand extension: " + xRname, 1003 );
 								Added_Package.ManifestDebugToLog( 1, "CT_BrowserPluginToolBand:ReadXml: Unknown element=" + xRname );
 								break;
 						}
@@ -940,7 +940,7 @@ namespace AppVManifestClasses
 				}
 			}
 			catch( Exception ex ) {
-				RepackageAppV.RepackageAppv.DumpToEventlog( 1, "AppVManifest Parsing: Exception reading BrowserIAPP_SxSAssembly/Registration/ToolBand extension: " + ex.Message, 1001 );
+				RepackageAppV.RepackageAppv.DumpToEventlog( 1, "AppVManifest Parsing: Exception reading BrowserPlugin/Registration/ToolBand extension: " + ex.Message, 1001 );
 				rc = false;
 			}
 

@@ -256,7 +256,7 @@ namespace AppVManifestClasses
                                         }
                                         catch (Exception eee)
                                         {
-                                            RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading Subcategory attribute of BrowserIAPP_SxSAssembly extension: " + eee.Message, 1002);
+                                            RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading Subcategory attribute of BrowserPlugin extension: " + eee.Message, 1002);
                                             parsedok = false;
                                         }
                                         break;
@@ -271,7 +271,7 @@ namespace AppVManifestClasses
                                         }
                                         catch (Exception eee)
                                         {
-                                            RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly extension: " + eee.Message, 1001);
+                                            RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin extension: " + eee.Message, 1001);
                                             parsedok = false;
                                         }
                                         break;
@@ -286,7 +286,7 @@ namespace AppVManifestClasses
                                         }
                                         catch (Exception eee)
                                         {
-                                            RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly extension: " + eee.Message, 1001);
+                                            RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin extension: " + eee.Message, 1001);
                                             parsedok = false;
                                         }
                                         break;
@@ -298,7 +298,7 @@ namespace AppVManifestClasses
                                         }
                                         catch (Exception eee)
                                         {
-                                            RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly extension: " + eee.Message, 1001);
+                                            RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin extension: " + eee.Message, 1001);
                                             parsedok = false;
                                         }
                                         break;
@@ -308,7 +308,7 @@ namespace AppVManifestClasses
                                         var name = xR.Name;
                                         UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                         parsedok = false;
-                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly extension: " + name, 1003);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin extension: " + name, 1003);
                                         Added_Package.ManifestDebugToLog(1, "CT_BrowserPlugin:ReadXml: Unknown element=" + name);
                                         break;
                                 }
@@ -330,7 +330,7 @@ namespace AppVManifestClasses
             }
             catch (Exception eee)
             {
-                RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading BrowserIAPP_SxSAssembly extension: " + eee.Message, 1001);
+                RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading BrowserPlugin extension: " + eee.Message, 1001);
                 parsedok = false;
             }
             return parsedok;

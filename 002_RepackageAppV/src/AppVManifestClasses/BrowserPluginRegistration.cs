@@ -108,7 +108,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception e)
                                     {
-                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
                                         ret = false;
                                     }
                                     break;
@@ -121,7 +121,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception e)
                                     {
-                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
                                         ret = false;
                                     }
                                     break;
@@ -134,7 +134,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception e)
                                     {
-                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
                                         ret = false;
                                     }
                                     break;
@@ -147,7 +147,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception e)
                                     {
-                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
                                         ret = false;
                                     }
                                     break;
@@ -160,7 +160,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception e)
                                     {
-                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
                                         ret = false;
                                     }
                                     break;
@@ -168,7 +168,7 @@ namespace AppVManifestClasses
                                     String unexpected = xR.Name;
                                     UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     ret = false;
-                                    RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration extension: " + unexpected, (int)RepackageAppv.LOGEVENTS.MANIFEST_UNKNOWNEXTENSION);
+                                    RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin/Registration extension: " + unexpected, (int)RepackageAppv.LOGEVENTS.MANIFEST_UNKNOWNEXTENSION);
                                     Added_Package.ManifestDebugToLog(1, this.GetType().Name + ":ReadXml: Unknown element=" + unexpected);
                                     break;
                             }
@@ -185,7 +185,7 @@ namespace AppVManifestClasses
             }
             catch (System.Exception e)
             {
-                RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading BrowserIAPP_SxSAssembly/Registration extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
+                RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading BrowserPlugin/Registration extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
                 ret = false;
             }
             return  ret;
@@ -292,7 +292,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception e)
                                     {
-                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExplorerBar extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExplorerBar extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
                                         ret = false;
                                     }
                                     break;
@@ -305,7 +305,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception e)
                                     {
-                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExplorerBar extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExplorerBar extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
                                         ret = false;
                                     }
                                     break;
@@ -313,7 +313,7 @@ namespace AppVManifestClasses
                                     String unexpected = xR.Name;
                                     UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     ret = false;
-                                    RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExplorerBar extension: " + unexpected, (int)RepackageAppv.LOGEVENTS.MANIFEST_UNKNOWNEXTENSION);
+                                    RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin/Registration/BrowserExplorerBar extension: " + unexpected, (int)RepackageAppv.LOGEVENTS.MANIFEST_UNKNOWNEXTENSION);
                                     Added_Package.ManifestDebugToLog(1, this.GetType().Name + ":ReadXml: Unknown element=" + unexpected);
                                     break;
                             }
@@ -330,7 +330,7 @@ namespace AppVManifestClasses
             }
             catch (System.Exception e)
             {
-                RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading BrowserIAPP_SxSAssembly/Registration/BrowserExplorerBar extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
+                RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading BrowserPlugin/Registration/BrowserExplorerBar extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
                 ret = false;
             }
             return  ret;
@@ -419,7 +419,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception e)
                                     {
-                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExplorerBar/Location extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExplorerBar/Location extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
                                         ret = false;
                                     }
                                     break;
@@ -432,7 +432,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception e)
                                     {
-                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExplorerBar/Location extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExplorerBar/Location extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
                                         ret = false;
                                     }
                                     break;
@@ -440,7 +440,7 @@ namespace AppVManifestClasses
                                     String unexpected = xR.Name;
                                     UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     ret = false;
-                                    RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExplorerBar/Location extension: " + unexpected, (int)RepackageAppv.LOGEVENTS.MANIFEST_UNKNOWNEXTENSION);
+                                    RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin/Registration/BrowserExplorerBar/Location extension: " + unexpected, (int)RepackageAppv.LOGEVENTS.MANIFEST_UNKNOWNEXTENSION);
                                     Added_Package.ManifestDebugToLog(1, this.GetType().Name + ":ReadXml: Unknown element=" + unexpected);
                                     break;
                             }
@@ -457,7 +457,7 @@ namespace AppVManifestClasses
             }
             catch (System.Exception e)
             {
-                RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading BrowserIAPP_SxSAssembly/Registration/BrowserExplorerBar/Location extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
+                RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading BrowserPlugin/Registration/BrowserExplorerBar/Location extension: " + e.Message, (int)RepackageAppv.LOGEVENTS.MANIFEST_PARSE_EXCEPTION);
                 ret = false;
             }
             return  ret;

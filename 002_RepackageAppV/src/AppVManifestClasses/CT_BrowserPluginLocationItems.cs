@@ -96,7 +96,7 @@ namespace AppVManifestClasses {
               return ManifestStatics.GetIconFromSource(RememberingIngredientTempFolder.IngredientTempFolder + @"\Root\VFS\" + iconField.Replace("[{", "").Replace("}]", "").Replace("\"", ""));
             }
           }
-          catch (System.Exception ex) { RepackageAppv.DumpToEventlog(1, "Analyzer (BrowserIAPP_SxSAssembly-1) exception: " + ex.Message, 1); }
+          catch (System.Exception ex) { RepackageAppv.DumpToEventlog(1, "Analyzer (BrowserPlugin-1) exception: " + ex.Message, 1); }
           return null;
         }
       }
@@ -110,7 +110,7 @@ namespace AppVManifestClasses {
               return ManifestStatics.GetIconFromSource(RememberingIngredientTempFolder.IngredientTempFolder + @"\Root\VFS\" + hotIconField.Replace("[{", "").Replace("}]", "").Replace("\"", ""));
             }
           }
-          catch (System.Exception ex) { RepackageAppv.DumpToEventlog(1, "Analyzer (BrowserIAPP_SxSAssembly-2) exception: " + ex.Message, 1); }
+          catch (System.Exception ex) { RepackageAppv.DumpToEventlog(1, "Analyzer (BrowserPlugin-2) exception: " + ex.Message, 1); }
           return null;
         }
       }
@@ -285,7 +285,7 @@ namespace AppVManifestClasses {
                   }
                   catch (System.Exception ex)
                   { 
-                    RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading Register Attribute of BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001);
+                    RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading Register Attribute of BrowserPlugin/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001);
                     retVal = false;
                   }
                 }
@@ -294,77 +294,77 @@ namespace AppVManifestClasses {
               case "NAME":
                 try {
                   Name = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name);
-                } catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
+                } catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
                 break;
 
               case "CLASSID":
                 try {
                   ClassId = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name);
                 }
-                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
+                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
                 break;
 
               case "CLASSIDEXTENSION":
                 try {
                   ClassIdExtension = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name);
                 }
-                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
+                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
                 break;
 
               case "BANDCLASSID":
                 try {
                   BandClassId = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name);
                 }
-                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
+                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
                 break;
 
               case "EXEC":
                 try {
                   Exec = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name);
                 }
-                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
+                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
                 break;
 
               case "SCRIPT":
                 try {
                   Script = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name);
                 }
-                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
+                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
                 break;
 
               case "BUTTONTEXT":
                 try {
                   ButtonText = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name);
                 }
-                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
+                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
                 break;
 
               case "DEFAULTVISIBLE":
                 try {
                   DefaultVisible = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name);
                 }
-                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
+                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
                 break;
 
               case "ICON":
                 try {
                   Icon = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name);
                 }
-                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
+                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
                 break;
 
               case "HOTICON":
                 try {
                   HotIcon = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name);
                 }
-                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
+                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
                 break;
 
               case "TOOLTIP":
                 try {
                   ToolTip = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name);
                 }
-                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
+                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
                 break;
 
               case "MENUTEXT":
@@ -378,21 +378,21 @@ namespace AppVManifestClasses {
                 try {
                   MenuStatusBar = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name);
                 }
-                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
+                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
                 break;
 
               case "MENUCUSTOMIZE":
                 try {
                   MenuCustomize = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name);
                 }
-                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
+                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
                 break;
 
               default:
                   string unk = xR.Name;
                   UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                   retVal = false;
-                  RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location/XItem extension: " + unk, 1003);
+                  RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin/Registration/BrowserExtension/Location/XItem extension: " + unk, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_BrowserPluginBrowserExtensionLocationItem:ReadXml: Unknown element=" + unk);
                   break;
               }
@@ -414,7 +414,7 @@ namespace AppVManifestClasses {
         }  }
         catch (System.Exception ex)
         {
-          RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading BrowserIAPP_SxSAssembly/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001);
+          RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading BrowserPlugin/Registration/BrowserExtension/Location/XItem extension: " + ex.Message, 1001);
           retVal = false;
         }
         return retVal;
@@ -473,7 +473,7 @@ namespace AppVManifestClasses {
               try { byte bb = System.Convert.ToByte(b, 16);
                     l.Add(bb);
               }
-              catch (System.Exception ex) { RepackageAppv.DumpToEventlog(1, "Analyzer (BrowserIAPP_SxSAssembly-3) exception: " + ex.Message, 1);  problem = true; break; }
+              catch (System.Exception ex) { RepackageAppv.DumpToEventlog(1, "Analyzer (BrowserPlugin-3) exception: " + ex.Message, 1);  problem = true; break; }
             }
             barSizeField = l.ToArray();
           } else {
@@ -533,7 +533,7 @@ namespace AppVManifestClasses {
                     }
                   }
                   catch (System.Exception ex)
-                  { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading Register attribute of BrowserIAPP_SxSAssembly/Registration/BrowserExplorerBar/Location/XItem extension: " + ex.Message, 1002);
+                  { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading Register attribute of BrowserPlugin/Registration/BrowserExplorerBar/Location/XItem extension: " + ex.Message, 1002);
                     retVal = false;
                   }
                 }
@@ -549,7 +549,7 @@ namespace AppVManifestClasses {
                     BarSize[i++] = System.Convert.ToByte(hexValInBinHex.Substring(j, 2), 16);
                   }
                 }
-                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExplorerBar/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
+                catch (System.Exception ex) { RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserExplorerBar/Location/XItem extension: " + ex.Message, 1001); retVal = false; }
                 break;
 
 
@@ -557,7 +557,7 @@ namespace AppVManifestClasses {
                 string unk = xR.Name;
                 UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                 retVal = false;
-                RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserIAPP_SxSAssembly/Registration/BrowserExplorerBar/Location/XItem extension: " + unk, 1003);
+                RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin/Registration/BrowserExplorerBar/Location/XItem extension: " + unk, 1003);
                 Added_Package.ManifestDebugToLog(1, "CT_BrowserPluginExplorerBarLocationItem:ReadXml: Unknown element=" + unk);
                 break;
               }
@@ -578,7 +578,7 @@ namespace AppVManifestClasses {
             }
         }  }
         catch (System.Exception ex)
-        { RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading BrowserIAPP_SxSAssembly/Registration/BrowserExplorerBar/Location/XItem extension: " + ex.Message, 1001);
+        { RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading BrowserPlugin/Registration/BrowserExplorerBar/Location/XItem extension: " + ex.Message, 1001);
           retVal = false;
         }
         return retVal;

@@ -239,7 +239,7 @@ namespace SellaLor
 
         private void Display_Tab_Improvement_Plugins()
         {
-            Display_IAPP_SxSAssemblyItems.Children.Clear();
+            Display_PluginItems.Children.Clear();
             if ((_PackageAnalysis.Analyzed_Plugins.Items.Count == 0) && (_PackageAnalysis.Analyzed_Plugins.Containers.Count == 0))
             {
                 TextBlock TB = new TextBlock();
@@ -248,7 +248,7 @@ namespace SellaLor
                 TB.FontSize = ImprovementsFontSize;
                 TB.FontFamily = ImprovementsFontFamily;
                 TB.Foreground = ImprovementsColor;
-                Display_IAPP_SxSAssemblyItems.Children.Add(TB);
+                Display_PluginItems.Children.Add(TB);
             }
             else
             {
@@ -260,7 +260,7 @@ namespace SellaLor
                     TB.FontSize = ImprovementsFontSize;
                     TB.FontFamily = ImprovementsFontFamily;
                     TB.Foreground = ImprovementsColor;
-                    Display_IAPP_SxSAssemblyItems.Children.Add(TB);
+                    Display_PluginItems.Children.Add(TB);
                 }
                 foreach (Analyzed_PluginContainer item in _PackageAnalysis.Analyzed_Plugins.Containers)
                 {
@@ -272,13 +272,13 @@ namespace SellaLor
                         TB.FontSize = ImprovementsFontSize;
                         TB.FontFamily = ImprovementsFontFamily;
                         TB.Foreground = ImprovementsColor;
-                        Display_IAPP_SxSAssemblyItems.Children.Add(TB);
+                        Display_PluginItems.Children.Add(TB);
                     }
                     else
                     {
                         TextBlock TB = new TextBlock();
                         TB.Text = "[MERGE_LOCAL] " + item.Path;
-                        Display_IAPP_SxSAssemblyItems.Children.Add(TB);
+                        Display_PluginItems.Children.Add(TB);
                     }
                 }
             }

@@ -18,7 +18,7 @@ namespace SellaLor
         private ImageSource ImageSourceInfo24;
         private ImageSource ImageSourcePlus24;
         private ImageSource ImageSourceInfo12;
-        private ImageSource ImageSourceIAPP_SxSAssemblyInfo;
+        private ImageSource ImageSourcePluginInfo;
         private ImageSource ImageSourceIssueCaution;
         private ImageSource ImageSourceIssueError;
         private ImageSource ImageSourceIssueOK;

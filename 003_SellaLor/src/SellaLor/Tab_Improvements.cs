@@ -26,7 +26,7 @@ namespace SellaLor
             ImageSourceIssueOK = ImageSourceFromEmbeddedIcon(assembly, "SellaLor.Icons.IssueOK.ico");
             ImageSourceIssueCleanup = ImageSourceFromEmbeddedIcon(assembly, "SellaLor.Icons.IconCleanup.ico");
             ImageSourceInfo12 = ImageSourceFromEmbeddedIcon(assembly, "SellaLor.Icons.Info.ico");
-            ImageSourceIAPP_SxSAssemblyInfo = ImageSourceFromEmbeddedIcon(assembly, "SellaLor.Icons.Info.ico");
+            ImageSourcePluginInfo = ImageSourceFromEmbeddedIcon(assembly, "SellaLor.Icons.Info.ico");
             string assname = assembly.GetName().Name;
 
             System.Windows.Controls.Image img = new System.Windows.Controls.Image();
@@ -34,7 +34,7 @@ namespace SellaLor
             Improvements_Info.Content = img;
 
             System.Windows.Controls.Image img2 = new System.Windows.Controls.Image();
-            img2.Source = ImageSourceIAPP_SxSAssemblyInfo;
+            img2.Source = ImageSourcePluginInfo;
             Improvements_Plugins_Info.Content = img2;
         }
 
@@ -119,7 +119,7 @@ namespace SellaLor
             Expander_Fix_VCRuntimes.Header = "VC++ Runtime Publishing Fix/Cleanup";
             Expander_Fix_VCRuntimes.Content = "";
 
-            Display_IAPP_SxSAssemblyItems.Children.Clear();
+            Display_PluginItems.Children.Clear();
 
             Expander_Fix_KeysAndFolders.Header = "Key/Folder Merge/Override/Delete Fix - up";
             Expander_Fix_KeysAndFolders.Content = "";

@@ -20,17 +20,17 @@ namespace SellaLor.UserControls
         public void SetBhoList(List<IAPP_BrowserPlugin> iaitems)
         {
             this._Items = iaitems;
-            this.T_BroswerIAPP_SxSAssembly_BHOsList.ItemsSource = this._Items;
-            this.T_BroswerIAPP_SxSAssembly_BHOsList.InvalidateVisual();
+            this.T_BrowserPlugin_BHOsList.ItemsSource = this._Items;
+            this.T_BrowserPlugin_BHOsList.InvalidateVisual();
             if ((this._Items == null) || (this._Items.Count == 0))
             {
-                this.T_NoBroswerIAPP_SxSAssembly_BHOs.Visibility = System.Windows.Visibility.Visible;
-                this.T_BroswerIAPP_SxSAssembly_BHOsList.Visibility = System.Windows.Visibility.Hidden;
+                this.T_NoBrowserPlugin_BHOs.Visibility = System.Windows.Visibility.Visible;
+                this.T_BrowserPlugin_BHOsList.Visibility = System.Windows.Visibility.Hidden;
             }
             else
             {
-                this.T_NoBroswerIAPP_SxSAssembly_BHOs.Visibility = System.Windows.Visibility.Hidden;
-                this.T_BroswerIAPP_SxSAssembly_BHOsList.Visibility = System.Windows.Visibility.Visible;
+                this.T_NoBrowserPlugin_BHOs.Visibility = System.Windows.Visibility.Hidden;
+                this.T_BrowserPlugin_BHOsList.Visibility = System.Windows.Visibility.Visible;
             }
         }
 
@@ -41,16 +41,16 @@ namespace SellaLor.UserControls
             this.SetBhoList(iaitems);
         }
 
-        private void T_BroswerIAPP_SxSAssembly_BHOsList_SizeChanged(object sender, System.Windows.SizeChangedEventArgs e)
+        private void T_BrowserPlugin_BHOsList_SizeChanged(object sender, System.Windows.SizeChangedEventArgs e)
         {
             try
             {
-                this.T_NoBroswerIAPP_SxSAssembly_BHOs.Width = e.NewSize.Width - 20.0;
-                this.T_BroswerIAPP_SxSAssembly_BHOsList.Height = e.NewSize.Height;
+                this.T_NoBrowserPlugin_BHOs.Width = e.NewSize.Width - 20.0;
+                this.T_BrowserPlugin_BHOsList.Height = e.NewSize.Height;
             }
             catch (Exception exception)
             {
-                MainWindow.DumpToEventlog(3, "T_BroswerIAPP_SxSAssembly_BHOsList_SizeChanged: " + exception.Message, 3);
+                MainWindow.DumpToEventlog(3, "T_BrowserPlugin_BHOsList_SizeChanged: " + exception.Message, 3);
             }
         }
     }

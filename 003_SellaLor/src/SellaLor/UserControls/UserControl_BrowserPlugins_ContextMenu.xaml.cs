@@ -28,18 +28,18 @@ namespace SellaLor.UserControls
         {
             _Items = iaitems;
 
-            T_BroswerIAPP_SxSAssembly_ContextMenusList.ItemsSource = _Items;
-            T_BroswerIAPP_SxSAssembly_ContextMenusList.InvalidateVisual();
+            T_BrowserPlugin_ContextMenusList.ItemsSource = _Items;
+            T_BrowserPlugin_ContextMenusList.InvalidateVisual();
 
             if ((_Items == null) || (_Items.Count == 0))
             {
-                T_NoBroswerIAPP_SxSAssembly_ContextMenus.Visibility = Visibility.Visible;
-                T_BroswerIAPP_SxSAssembly_ContextMenusList.Visibility = Visibility.Collapsed;
+                T_NoBrowserPlugin_ContextMenus.Visibility = Visibility.Visible;
+                T_BrowserPlugin_ContextMenusList.Visibility = Visibility.Collapsed;
             }
             else
             {
-                T_NoBroswerIAPP_SxSAssembly_ContextMenus.Visibility = Visibility.Collapsed;
-                T_BroswerIAPP_SxSAssembly_ContextMenusList.Visibility = Visibility.Visible;
+                T_NoBrowserPlugin_ContextMenus.Visibility = Visibility.Collapsed;
+                T_BrowserPlugin_ContextMenusList.Visibility = Visibility.Visible;
             }
         }
 
@@ -50,16 +50,16 @@ namespace SellaLor.UserControls
             SetContextMenuList(iaitems);
         }
 
-        private void T_BroswerIAPP_SxSAssembly_ContextMenusList_SizeChanged(object sender, SizeChangedEventArgs e)
+        private void T_BrowserPlugin_ContextMenusList_SizeChanged(object sender, SizeChangedEventArgs e)
         {
             try
             {
-                T_NoBroswerIAPP_SxSAssembly_ContextMenus.Width = e.NewSize.Width - 20;
-                T_BroswerIAPP_SxSAssembly_ContextMenusList.Height = e.NewSize.Height;
+                T_NoBrowserPlugin_ContextMenus.Width = e.NewSize.Width - 20;
+                T_BrowserPlugin_ContextMenusList.Height = e.NewSize.Height;
             }
             catch (Exception ex)
             {
-                MainWindow.DumpToEventlog(3, "T_BroswerIAPP_SxSAssembly_ContextMenusList_SizeChanged: " + ex.Message, 3);
+                MainWindow.DumpToEventlog(3, "T_BrowserPlugin_ContextMenusList_SizeChanged: " + ex.Message, 3);
                 return;
             }
         }

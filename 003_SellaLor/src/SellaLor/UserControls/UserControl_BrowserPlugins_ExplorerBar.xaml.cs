@@ -20,17 +20,17 @@ namespace SellaLor.UserControls
         public void SetExplorerBarList(List<IAPP_BrowserPlugin> iaitems)
         {
             this._Items = iaitems;
-            this.T_BroswerIAPP_SxSAssembly_ExplorerBarsList.ItemsSource = this._Items;
-            this.T_BroswerIAPP_SxSAssembly_ExplorerBarsList.InvalidateVisual();
+            this.T_BrowserPlugin_ExplorerBarsList.ItemsSource = this._Items;
+            this.T_BrowserPlugin_ExplorerBarsList.InvalidateVisual();
             if ((this._Items == null) || (this._Items.Count == 0))
             {
-                this.T_NoBroswerIAPP_SxSAssembly_ExplorerBars.Visibility = System.Windows.Visibility.Visible;
-                this.T_BroswerIAPP_SxSAssembly_ExplorerBarsList.Visibility = System.Windows.Visibility.Hidden;
+                this.T_NoBrowserPlugin_ExplorerBars.Visibility = System.Windows.Visibility.Visible;
+                this.T_BrowserPlugin_ExplorerBarsList.Visibility = System.Windows.Visibility.Hidden;
             }
             else
             {
-                this.T_NoBroswerIAPP_SxSAssembly_ExplorerBars.Visibility = System.Windows.Visibility.Hidden;
-                this.T_BroswerIAPP_SxSAssembly_ExplorerBarsList.Visibility = System.Windows.Visibility.Visible;
+                this.T_NoBrowserPlugin_ExplorerBars.Visibility = System.Windows.Visibility.Hidden;
+                this.T_BrowserPlugin_ExplorerBarsList.Visibility = System.Windows.Visibility.Visible;
             }
         }
 
@@ -41,16 +41,16 @@ namespace SellaLor.UserControls
             this.SetExplorerBarList(iaitems);
         }
 
-        private void T_BroswerIAPP_SxSAssembly_ExplorerBarsList_SizeChanged(object sender, System.Windows.SizeChangedEventArgs e)
+        private void T_BrowserPlugin_ExplorerBarsList_SizeChanged(object sender, System.Windows.SizeChangedEventArgs e)
         {
             try
             {
-                this.T_NoBroswerIAPP_SxSAssembly_ExplorerBars.Width = e.NewSize.Width - 20.0;
-                this.T_BroswerIAPP_SxSAssembly_ExplorerBarsList.Height = e.NewSize.Height;
+                this.T_NoBrowserPlugin_ExplorerBars.Width = e.NewSize.Width - 20.0;
+                this.T_BrowserPlugin_ExplorerBarsList.Height = e.NewSize.Height;
             }
             catch (Exception exception)
             {
-                MainWindow.DumpToEventlog(3, "T_BroswerIAPP_SxSAssembly_ExplorerBarsList_SizeChanged: " + exception.Message, 3);
+                MainWindow.DumpToEventlog(3, "T_BrowserPlugin_ExplorerBarsList_SizeChanged: " + exception.Message, 3);
             }
         }
     }

@@ -20,17 +20,17 @@ namespace SellaLor.UserControls
         public void SetToolBandList(List<IAPP_BrowserPlugin> iaitems)
         {
             this._Items = iaitems;
-            this.T_BroswerIAPP_SxSAssembly_ToolBandsList.ItemsSource = this._Items;
-            this.T_BroswerIAPP_SxSAssembly_ToolBandsList.InvalidateVisual();
+            this.T_BrowserPlugin_ToolBandsList.ItemsSource = this._Items;
+            this.T_BrowserPlugin_ToolBandsList.InvalidateVisual();
             if ((this._Items == null) || (this._Items.Count == 0))
             {
-                this.T_NoBroswerIAPP_SxSAssembly_ToolBands.Visibility = System.Windows.Visibility.Visible;
-                this.T_BroswerIAPP_SxSAssembly_ToolBandsList.Visibility = System.Windows.Visibility.Hidden;
+                this.T_NoBrowserPlugin_ToolBands.Visibility = System.Windows.Visibility.Visible;
+                this.T_BrowserPlugin_ToolBandsList.Visibility = System.Windows.Visibility.Hidden;
             }
             else
             {
-                this.T_NoBroswerIAPP_SxSAssembly_ToolBands.Visibility = System.Windows.Visibility.Hidden;
-                this.T_BroswerIAPP_SxSAssembly_ToolBandsList.Visibility = System.Windows.Visibility.Visible;
+                this.T_NoBrowserPlugin_ToolBands.Visibility = System.Windows.Visibility.Hidden;
+                this.T_BrowserPlugin_ToolBandsList.Visibility = System.Windows.Visibility.Visible;
             }
         }
 
@@ -41,16 +41,16 @@ namespace SellaLor.UserControls
             this.SetToolBandList(iaitems);
         }
 
-        private void T_BroswerIAPP_SxSAssembly_ToolBandsList_SizeChanged(object sender, System.Windows.SizeChangedEventArgs e)
+        private void T_BrowserPlugin_ToolBandsList_SizeChanged(object sender, System.Windows.SizeChangedEventArgs e)
         {
             try
             {
-                this.T_NoBroswerIAPP_SxSAssembly_ToolBands.Width = e.NewSize.Width - 20.0;
-                this.T_BroswerIAPP_SxSAssembly_ToolBandsList.Height = e.NewSize.Height;
+                this.T_NoBrowserPlugin_ToolBands.Width = e.NewSize.Width - 20.0;
+                this.T_BrowserPlugin_ToolBandsList.Height = e.NewSize.Height;
             }
             catch (Exception exception)
             {
-                MainWindow.DumpToEventlog(3, "T_BroswerIAPP_SxSAssembly_ToolBandsList_SizeChanged: " + exception.Message, 3);
+                MainWindow.DumpToEventlog(3, "T_BrowserPlugin_ToolBandsList_SizeChanged: " + exception.Message, 3);
             }
         }
     }
