@@ -67,7 +67,7 @@ namespace AppVManifestClasses {
 
         public bool ReadXml(System.Xml.XmlReader xR)
         {
-            bool bHString = true;
+            bool retval = true;
             try
             {
                 while (xR.Read())
@@ -84,32 +84,32 @@ namespace AppVManifestClasses {
                                     case "VERSIONNUMBER":
                                         try { VersionNumber = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name); }
                                         catch (System.Exception ex)
-                                        { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/TypeLibraries/TypeLIbrary/Versions/Version extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                        { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/TypeLibraries/TypeLIbrary/Versions/Version extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); retval = false; }
                                         break;
                                     case "NAME":
                                         try { Name = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name); }
-                                        catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/TypeLibraries/TypeLIbrary/Versions/Version extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                        catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/TypeLibraries/TypeLIbrary/Versions/Version extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); retval = false; }
                                         break;
                                     case "FLAGS":
                                         try { Flags = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name); }
-                                        catch { bHString = false; }
+                                        catch { retval = false; }
                                         break;
                                     case "HELPDIRECTORY":
                                         try { HelpDirectory = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name); }
-                                        catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/TypeLibraries/TypeLIbrary/Versions/Version extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                        catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/TypeLibraries/TypeLIbrary/Versions/Version extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); retval = false; }
                                         break;
                                     case "LIBRARIES":
                                         try
                                         {
                                             Libraries = new CT_TypeLibraryVersionList();
-                                            if (!Libraries.ReadXml(xR.ReadSubtree())) bHString = false;
+                                            if (!Libraries.ReadXml(xR.ReadSubtree())) retval = false;
                                         }
-                                        catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/TypeLibraries/TypeLIbrary/Versions/Version extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                        catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/TypeLibraries/TypeLIbrary/Versions/Version extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); retval = false; }
                                         break;
                                     default:
                                         string unknownElement = xR.Name;
                                         UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
-                                        bHString = false;
+                                        retval = false;
                                         RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/TypeLibraries/TypeLIbrary/Versions/Version extension: " + unknownElement, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParseUnknownElement);
                                         Added_Package.ManifestDebugToLog(1, "CT_TypeLibraryVersion:ReadXml: Unknown element=" + unknownElement);
                                         break;
@@ -120,7 +120,7 @@ namespace AppVManifestClasses {
                         case System.Xml.XmlNodeType.Whitespace: break;
                         case System.Xml.XmlNodeType.EndElement: break;
                         default:
-                            bHString = false;
+                            retval = false;
                             break;
                     }
                 }
@@ -128,25 +128,25 @@ namespace AppVManifestClasses {
             catch (System.Exception ex)
             {
                 RepackageAppV.RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading COM/TypeLibraries/TypeLIbrary/Versions/Version extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing);
-                bHString = false;
+                retval = false;
             }
 
-            return bHString;
+            return retval;
         }
         public bool WriteXml(System.Xml.XmlWriter xW)
         {
-            bool bHString = true;
+            bool retval = true;
 
             xW.WriteStartElement("appv", "Version", null);
             if (VersionNumber != null) { xW.WriteElementString("appv", "VersionNumber", null, VersionNumber); }
             if (Name != null) { xW.WriteElementString("appv", "Name", null, Name); }
             if (Flags != null) { xW.WriteElementString("appv", "Flags", null, Flags); }
             if (HelpDirectory != null) { xW.WriteElementString("appv", "HelpDirectory", null, HelpDirectory); }
-            if (Libraries != null && !Libraries.WriteXml(xW)) { bHString = false; }
+            if (Libraries != null && !Libraries.WriteXml(xW)) { retval = false; }
 
             xW.WriteEndElement();
 
-            return bHString;
+            return retval;
         }
     }
     
@@ -173,7 +173,7 @@ namespace AppVManifestClasses {
 
         public bool ReadXml(System.Xml.XmlReader xR)
         {
-            bool bHString = true;
+            bool retval = true;
             try
             {
                 while (xR.Read())
@@ -189,7 +189,7 @@ namespace AppVManifestClasses {
                                 try
                                 {
                                     CT_TypeLibraryVersionListEntry temp = new CT_TypeLibraryVersionListEntry();
-                                    if (!temp.ReadXml(xR.ReadSubtree())) { bHString = false; }
+                                    if (!temp.ReadXml(xR.ReadSubtree())) { retval = false; }
                                     else
                                     {
                                         int newIndex = 1;
@@ -207,13 +207,13 @@ namespace AppVManifestClasses {
                                         Library = tempEntry;
                                     }
                                 }
-                                catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/TypeLibraries/TypeLIbraryVersionList extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/TypeLibraries/TypeLIbraryVersionList extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); retval = false; }
                             }
                             else
                             {
                                 string unknownElement = xR.Name;
                                 UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
-                                bHString = false;
+                                retval = false;
                                 RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/TypeLibraries/TypeLIbraryVersionList extension: " + unknownElement, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParseUnknownElement);
                                 Added_Package.ManifestDebugToLog(1, "CT_TypeLibraryVersionList:ReadXml: Unknown element=" + unknownElement);
                             }
@@ -222,7 +222,7 @@ namespace AppVManifestClasses {
                         case System.Xml.XmlNodeType.Whitespace: break;
                         case System.Xml.XmlNodeType.EndElement: break;
                         default:
-                            bHString = false;
+                            retval = false;
                             break;
                     }
                 }
@@ -230,27 +230,27 @@ namespace AppVManifestClasses {
             catch (System.Exception ex)
             {
                 RepackageAppV.RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading COM/TypeLibraries/TypeLIbraryVersionList extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing);
-                bHString = false;
+                retval = false;
             }
 
-            return bHString;
+            return retval;
         }
         public bool WriteXml(System.Xml.XmlWriter xW)
         {
-            bool bHString = true;
+            bool retval = true;
 
             xW.WriteStartElement("appv", "Libraries", null);
             if (Library != null)
             {
                 foreach (CT_TypeLibraryVersionListEntry temp in Library)
                 {
-                    if (!temp.WriteXml(xW)) { bHString = false; }
+                    if (!temp.WriteXml(xW)) { retval = false; }
                 }
             }
 
             xW.WriteEndElement();
 
-            return bHString;
+            return retval;
         }
     }
     
@@ -298,7 +298,7 @@ namespace AppVManifestClasses {
 
         public bool ReadXml(System.Xml.XmlReader xR)
         {
-            bool bHString = true;
+            bool retval = true;
             try
             {
                 while (xR.Read())
@@ -313,20 +313,20 @@ namespace AppVManifestClasses {
 
                                 case "INDEX":
                                     try { Index = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name); }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/TypeLibraries/TypeLIbraryVersionList/Entry extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/TypeLibraries/TypeLIbraryVersionList/Entry extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); retval = false; }
                                     break;
                                 case "WIN32":
                                     try { Win32 = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name); }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/TypeLibraries/TypeLIbraryVersionList/Entry extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/TypeLibraries/TypeLIbraryVersionList/Entry extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); retval = false; }
                                     break;
                                 case "WIN64":
                                     try { Win64 = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name); }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/TypeLibraries/TypeLIbraryVersionList/Entry extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/TypeLibraries/TypeLIbraryVersionList/Entry extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); retval = false; }
                                     break;
                                 default:
                                     string unknownElement = xR.Name;
                                     UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
-                                    bHString = false;
+                                    retval = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/TypeLibraries/TypeLIbraryVersionList/Entry extension: " + unknownElement, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParseUnknownElement);
                                     Added_Package.ManifestDebugToLog(1, "CT_TypeLibraryVersionListEntry:ReadXml: Unknown element=" + unknownElement);
                                     break;
@@ -336,7 +336,7 @@ namespace AppVManifestClasses {
                         case System.Xml.XmlNodeType.Whitespace: break;
                         case System.Xml.XmlNodeType.EndElement: break;
                         default:
-                            bHString = false;
+                            retval = false;
                             break;
                     }
                 }
@@ -344,14 +344,14 @@ namespace AppVManifestClasses {
             catch (System.Exception ex)
             {
                 RepackageAppV.RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading COM/TypeLibraries/TypeLIbraryVersionList/Entry extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing);
-                bHString = false;
+                retval = false;
             }
 
-            return bHString;
+            return retval;
         }
         public bool WriteXml(System.Xml.XmlWriter xW)
         {
-            bool bHString = true;
+            bool retval = true;
 
             xW.WriteStartElement("appv", "Library", null);
             if (Index != null) { xW.WriteElementString("appv", "Index", null, Index); }
@@ -360,7 +360,7 @@ namespace AppVManifestClasses {
 
             xW.WriteEndElement();
 
-            return bHString;
+            return retval;
         }
     }
     
@@ -410,7 +410,7 @@ namespace AppVManifestClasses {
         private bool processingsubelements;
         public bool ReadXml(System.Xml.XmlReader xR)
         {
-            bool bHString = true;
+            bool retval = true;
             try
             {
                 while (xR.Read())
@@ -424,23 +424,23 @@ namespace AppVManifestClasses {
                                     if (processingsubelements) // Parent element is same name
                                     {
                                         try { AppId = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name); }
-                                        catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/AppIDs/AppID extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                        catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/AppIDs/AppID extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); retval = false; }
                                     }
                                     processingsubelements = true;
                                     break;
                                 case "NAME":
                                     processingsubelements = true;
                                     try { Name = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name); }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/AppIDs/AppID extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/AppIDs/AppID extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); retval = false; }
                                     break;
                                 case "RUNAS":
                                     try { RunAs = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name); }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/AppIDs/AppID extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/AppIDs/AppID extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); retval = false; }
                                     break;
                                 default:
                                     string unknownElement = xR.Name;
                                     UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
-                                    bHString = false;
+                                    retval = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/AppIDs/AppID extension: " + unknownElement, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParseUnknownElement);
                                     Added_Package.ManifestDebugToLog(1, "CT_AppId:ReadXml: Unknown element=" + unknownElement);
                                     break;
@@ -450,7 +450,7 @@ namespace AppVManifestClasses {
                         case System.Xml.XmlNodeType.Whitespace: break;
                         case System.Xml.XmlNodeType.EndElement: break;
                         default:
-                            bHString = false;
+                            retval = false;
                             break;
                     }
                 }
@@ -458,14 +458,14 @@ namespace AppVManifestClasses {
             catch (System.Exception ex)
             {
                 RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading COM/AppIDs/AppID extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing);
-                bHString = false;
+                retval = false;
             }
 
-            return bHString;
+            return retval;
         }
         public bool WriteXml(System.Xml.XmlWriter xW)
         {
-            bool bHString = true;
+            bool retval = true;
 
             xW.WriteStartElement("appv", "AppId", null);
             if (Name != null) { xW.WriteElementString("appv", "Name", null, Name); }
@@ -474,7 +474,7 @@ namespace AppVManifestClasses {
 
             xW.WriteEndElement();
 
-            return bHString;
+            return retval;
         }
     }
     
@@ -562,7 +562,7 @@ namespace AppVManifestClasses {
         }
         public bool ReadXml(System.Xml.XmlReader xR)
         {
-            bool bHString = true;
+            bool retval = true;
             try
             {
                 while (xR.Read())
@@ -589,12 +589,12 @@ namespace AppVManifestClasses {
                                                 break;
                                         }
                                     }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); retval = false; }
                                     break;
 
                                 case "TARGET":
                                     try { Target = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name); }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); retval = false; }
                                     break;
                                 case "CONTEXTS":
                                     try
@@ -602,7 +602,7 @@ namespace AppVManifestClasses {
                                         Contexts = (uint)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         ContextsSpecified = true;
                                     }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); retval = false; }
                                     break;
                                 case "FLAGS":
                                     try
@@ -610,12 +610,12 @@ namespace AppVManifestClasses {
                                         Flags = (uint)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         FlagsSpecified = true;
                                     }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); retval = false; }
                                     break;
                                 default:
                                     string unknownElement = xR.Name;
                                     UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
-                                    bHString = false;
+                                    retval = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location/XItem extension: " + unknownElement, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParseUnknownElement);
                                     Added_Package.ManifestDebugToLog(1, "CT_BrowserPluginBrowserContextMenuLocationItem:ReadXml: Unknown element=" + unknownElement);
                                     break;
@@ -625,7 +625,7 @@ namespace AppVManifestClasses {
                         case System.Xml.XmlNodeType.Whitespace: break;
                         case System.Xml.XmlNodeType.EndElement: break;
                         default:
-                            bHString = false;
+                            retval = false;
                             break;
                     }
                 }
@@ -633,10 +633,10 @@ namespace AppVManifestClasses {
             catch (System.Exception ex)
             {
                 RepackageAppV.RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading BrowserPlugin/Registration/BrowserContextMenu/Location/XItem extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing);
-                bHString = false;
+                retval = false;
             }
 
-            return bHString;
+            return retval;
         }
         public bool WriteXml(System.Xml.XmlWriter xW, string parent)
         {
@@ -688,7 +688,7 @@ namespace AppVManifestClasses {
         }
         public bool ReadXml(System.Xml.XmlReader xR)
         {
-            bool bHString = true;
+            bool retval = true;
             try
             {
                 while (xR.Read())
@@ -705,22 +705,22 @@ namespace AppVManifestClasses {
                                     try
                                     {
                                         x86 = new CT_BrowserPluginBrowserContextMenuLocationItem();
-                                        if (!x86.ReadXml(xR.ReadSubtree())) bHString = false;
+                                        if (!x86.ReadXml(xR.ReadSubtree())) retval = false;
                                     }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); retval = false; }
                                     break;
                                 case "X64":
                                     try
                                     {
                                         x64 = new CT_BrowserPluginBrowserContextMenuLocationItem();
-                                        if (!x64.ReadXml(xR.ReadSubtree())) bHString = false;
+                                        if (!x64.ReadXml(xR.ReadSubtree())) retval = false;
                                     }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); retval = false; }
                                     break;
                                 default:
                                     string unknownElement = xR.Name;
                                     UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
-                                    bHString = false;
+                                    retval = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin/Registration/BrowserContextMenu/Location extension: " + unknownElement, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParseUnknownElement);
                                     Added_Package.ManifestDebugToLog(1, "CT_BrowserPluginBrowserContextMenuLocation:ReadXml: Unknown element=" + unknownElement);
                                     break;
@@ -730,7 +730,7 @@ namespace AppVManifestClasses {
                         case System.Xml.XmlNodeType.Whitespace: break;
                         case System.Xml.XmlNodeType.EndElement: break;
                         default:
-                            bHString = false;
+                            retval = false;
                             break;
                     }
                 }
@@ -738,23 +738,23 @@ namespace AppVManifestClasses {
             catch (System.Exception ex)
             {
                 RepackageAppV.RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading BrowserPlugin/Registration/BrowserContextMenu/Location extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing);
-                bHString = false;
+                retval = false;
             }
 
-            return bHString;
+            return retval;
         }
         public bool WriteXml(System.Xml.XmlWriter xW)
         {
-            bool bHString = true;
+            bool retval = true;
 
             xW.WriteStartElement("appv", "Location", null);
 
-            if (this.x86 != null && !this.x86.WriteXml(xW, "x86")) { bHString = false; }
-            if (this.x64 != null && !this.x64.WriteXml(xW, "x64")) { bHString = false; }
+            if (this.x86 != null && !this.x86.WriteXml(xW, "x86")) { retval = false; }
+            if (this.x64 != null && !this.x64.WriteXml(xW, "x64")) { retval = false; }
 
             xW.WriteEndElement();
 
-            return bHString;
+            return retval;
         }
     }
     
@@ -790,7 +790,7 @@ namespace AppVManifestClasses {
         }
         public bool ReadXml(System.Xml.XmlReader xR)
         {
-            bool bHString = true;
+            bool retval = true;
             try
             {
                 while (xR.Read())
@@ -805,20 +805,20 @@ namespace AppVManifestClasses {
 
                                 case "ID":
                                     try { Id = StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name); }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); retval = false; }
                                     break;
                                 case "LOCATION":
                                     try
                                     {
                                         Location = new CT_BrowserPluginBrowserContextMenuLocation();
-                                        if (!Location.ReadXml(xR.ReadSubtree())) bHString = false;
+                                        if (!Location.ReadXml(xR.ReadSubtree())) retval = false;
                                     }
-                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); bHString = false; }
+                                    catch (System.Exception ex) { RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of BrowserPlugin/Registration/BrowserContextMenu extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing); retval = false; }
                                     break;
                                 default:
                                     string unknownElement = xR.Name;
                                     UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
-                                    bHString = false;
+                                    retval = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin/Registration/BrowserContextMenu extension: " + unknownElement, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParseUnknownElement);
                                     Added_Package.ManifestDebugToLog(1, "CT_BrowserPluginBrowserContextMenu:ReadXml: Unknown element=" + unknownElement);
                                     break;
@@ -828,7 +828,7 @@ namespace AppVManifestClasses {
                         case System.Xml.XmlNodeType.Whitespace: break;
                         case System.Xml.XmlNodeType.EndElement: break;
                         default:
-                            bHString = false;
+                            retval = false;
                             break;
                     }
                 }
@@ -836,23 +836,23 @@ namespace AppVManifestClasses {
             catch (System.Exception ex)
             {
                 RepackageAppV.RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading sub-element of BrowserPlugin/Registration/BrowserContextMenu extension: " + ex.Message, (int)RepackageAppV.RepackageAppv.EventIDs.AppvManifestParsing);
-                bHString = false;
+                retval = false;
             }
 
-            return bHString;
+            return retval;
         }
         public bool WriteXml(System.Xml.XmlWriter xW)
         {
-            bool bHString = true;
+            bool retval = true;
 
             xW.WriteStartElement("appv", "BrowserContextMenu", null);
 
             if (this.Id != null) { xW.WriteElementString("appv", "Id", null, this.Id); }
-            if (this.Location != null && !this.Location.WriteXml(xW)) { bHString = false; }
+            if (this.Location != null && !this.Location.WriteXml(xW)) { retval = false; }
 
             xW.WriteEndElement();
 
-            return bHString;
+            return retval;
         }
     }
 }

@@ -234,11 +234,11 @@ namespace RepackageAppV
                                     if (item.LongName.ToUpper().StartsWith(scan.Exclusion.Substring(0, scan.Exclusion.Length - 1).ToUpper()))
                                     {
                                         bool found = false;
-                                        foreach (Analyzed_FileSystemFlotsamMarkedFolder xxx in lastfmr)
+                                        foreach (Analyzed_FileSystemFlotsamMarkedFolder markedFolder in lastfmr)
                                         {
-                                            if (xxx.FolderIngredient.ToUpper().Equals(item.LongName.ToUpper()))
+                                            if (markedFolder.FolderIngredient.ToUpper().Equals(item.LongName.ToUpper()))
                                             {
-                                                xxx.IsMarkedOverride = true;
+                                                markedFolder.IsMarkedOverride = true;
                                                 found = true;
                                                 break;
                                             }
@@ -251,9 +251,9 @@ namespace RepackageAppV
                                 }
                             }
                             // solid add
-                            foreach (Analyzed_FileSystemFlotsamMarkedFolder vvv in lastfmr)
+                            foreach (Analyzed_FileSystemFlotsamMarkedFolder markedFolder in lastfmr)
                             {
-                                _Analyzed_FileSystemFlotsam.MarkedFoldersForRemoval.Add(vvv);
+                                _Analyzed_FileSystemFlotsam.MarkedFoldersForRemoval.Add(markedFolder);
                                 isreferenced = true;
                             }
                             #endregion
@@ -485,7 +485,7 @@ namespace RepackageAppV
 
             // shellshortcuts:File
             // shellshortcuts:Icon
-            string relative_local_API = name.Replace("{[", "").Replace("]}", "").Replace("[{", "").Replace("}]", "").Replace("\"", "").ToUpper();
+            string normalizedName = name.Replace("{[", "").Replace("]}", "").Replace("[{", "").Replace("}]", "").Replace("\"", "").ToUpper();
             if (iashortcuts != null && iashortcuts.Items.Count > 0)
             {
                 foreach (IAPP_Shortcut ls in iashortcuts.Items)
@@ -493,14 +493,14 @@ namespace RepackageAppV
                     try
                     {
                         string target = NormalizeName(ls.CTShortcut.Icon);
-                        if (target.Equals(relative_local_API))
+                        if (target.Equals(normalizedName))
                         {
                             foundref = true;
                             return foundref;
                         }
                         else if (target.Length > 7)
                         {
-                            if (target.Substring(0, target.Length - 6).Equals(relative_local_API))
+                            if (target.Substring(0, target.Length - 6).Equals(normalizedName))
                             {
                                 if (target.EndsWith(".ICO"))
                                 {
@@ -516,7 +516,7 @@ namespace RepackageAppV
                     }
                     try
                     {
-                        if (NormalizeName(ls.CTShortcut.Target).Equals(relative_local_API))
+                        if (NormalizeName(ls.CTShortcut.Target).Equals(normalizedName))
                         {
                             foundref = true;
                             return foundref;
@@ -537,7 +537,7 @@ namespace RepackageAppV
                     try
                     {
                         string target = NormalizeName(ls.CtItem.Path);
-                        if (relative_local_API.Equals(target))
+                        if (normalizedName.Equals(target))
                         {
                             foundref = true;
                             return foundref;
@@ -560,7 +560,7 @@ namespace RepackageAppV
                         ls.CtItem.ApplicationURLProtocol.DefaultIcon.Length > 0)
                     {
                         string target = NormalizeName(ls.CtItem.ApplicationURLProtocol.DefaultIcon);
-                        if (relative_local_API.Equals(target))
+                        if (normalizedName.Equals(target))
                         {
                             foundref = true;
                             return foundref;
@@ -582,7 +582,7 @@ namespace RepackageAppV
                             ls.CtItem.Registration.BrowserExtension.Location.x86.Icon.Length > 0)
                         {
                             target = NormalizeName(ls.CtItem.Registration.BrowserExtension.Location.x86.Icon);
-                            if (relative_local_API.Equals(target))
+                            if (normalizedName.Equals(target))
                             {
                                 foundref = true;
                                 return foundref;
@@ -595,7 +595,7 @@ namespace RepackageAppV
                         {
                             target = ls.CtItem.Registration.BrowserExtension.Location.x86.HotIcon.
                                 Replace("{[", "").Replace("]}", "").Replace("\"", "").ToUpper();
-                            if (relative_local_API.Equals(target))
+                            if (normalizedName.Equals(target))
                             {
                                 foundref = true;
                                 return foundref;
@@ -607,7 +607,7 @@ namespace RepackageAppV
                             ls.CtItem.Registration.BrowserExtension.Location.x64.Icon.Length > 0)
                         {
                             target = NormalizeName(ls.CtItem.Registration.BrowserExtension.Location.x64.Icon);
-                            if (relative_local_API.Equals(target))
+                            if (normalizedName.Equals(target))
                             {
                                 foundref = true;
                                 return foundref;
@@ -619,7 +619,7 @@ namespace RepackageAppV
                             ls.CtItem.Registration.BrowserExtension.Location.x64.HotIcon.Length > 0)
                         {
                             target = NormalizeName(ls.CtItem.Registration.BrowserExtension.Location.x64.HotIcon);
-                            if (relative_local_API.Equals(target))
+                            if (normalizedName.Equals(target))
                             {
                                 foundref = true;
                                 return foundref;
@@ -1093,21 +1093,21 @@ namespace RepackageAppV
             #endregion
 
             #region Scheduled Tasks
-            VRegKey BelmST32 = vreg.FindKey(@"Registry\Machine\Software\Microsoft\Windows NT\CurrentVersion\Schedule");
+            VRegKey Schedule32 = vreg.FindKey(@"Registry\Machine\Software\Microsoft\Windows NT\CurrentVersion\Schedule");
             VRegKey T32 = vreg.FindKey(@"Registry\Machine\Software\Microsoft\Windows NT\CurrentVersion\Schedule\TaskCache\Tasks");
-            ProcessScheduledTaskNode(BelmST32, T32);
+            ProcessScheduledTaskNode(Schedule32, T32);
 
-            VRegKey BelmST32_32 = vreg.FindKey(@"Registry\Machine\Software\Wow3264Node\Microsoft\Windows NT\CurrentVersion\Schedule");
+            VRegKey Schedule32_32 = vreg.FindKey(@"Registry\Machine\Software\Wow3264Node\Microsoft\Windows NT\CurrentVersion\Schedule");
             VRegKey T32_32 = vreg.FindKey(@"Registry\Machine\Software\Wow3264Node\Microsoft\Windows NT\CurrentVersion\Schedule\TaskCache\Tasks");
-            ProcessScheduledTaskNode(BelmST32_32, T32_32);
+            ProcessScheduledTaskNode(Schedule32_32, T32_32);
 
-            VRegKey BelmST_U = vreg.FindKey(@"Registry\User\[{AppVCurrentUserSID}]\Software\Microsoft\Windows NT\CurrentVersion\Schedule");
+            VRegKey Schedule_U = vreg.FindKey(@"Registry\User\[{AppVCurrentUserSID}]\Software\Microsoft\Windows NT\CurrentVersion\Schedule");
             VRegKey T_U = vreg.FindKey(@"Registry\User\[{AppVCurrentUserSID}]\Software\Microsoft\Windows NT\CurrentVersion\Schedule\TaskCache\Tasks");
-            ProcessScheduledTaskNode(BelmST_U, T_U);
+            ProcessScheduledTaskNode(Schedule_U, T_U);
 
-            VRegKey BelmST_U_32 = vreg.FindKey(@"Registry\User\[{AppVCurrentUserSID}]\Software\Wow3264Node\Microsoft\Windows NT\CurrentVersion\Schedule");
+            VRegKey Schedule_U_32 = vreg.FindKey(@"Registry\User\[{AppVCurrentUserSID}]\Software\Wow3264Node\Microsoft\Windows NT\CurrentVersion\Schedule");
             VRegKey T_U_32 = vreg.FindKey(@"Registry\User\Software\[{AppVCurrentUserSID}]\Wow3264Node\Microsoft\Windows NT\CurrentVersion\Schedule\TaskCache\Tasks");
-            ProcessScheduledTaskNode(BelmST_U_32, T_U_32);
+            ProcessScheduledTaskNode(Schedule_U_32, T_U_32);
             #endregion
 
             #region Run
@@ -1158,9 +1158,9 @@ namespace RepackageAppV
                 catch { }
             }
         }
-        private void ProcessScheduledTaskNode(VRegKey belmST, VRegKey Tasks)
+        private void ProcessScheduledTaskNode(VRegKey schedule, VRegKey Tasks)
         {
-            if (belmST != null && belmST.SubKeys.Count > 0 && Tasks != null && Tasks.SubKeys.Count > 0)
+            if (schedule != null && schedule.SubKeys.Count > 0 && Tasks != null && Tasks.SubKeys.Count > 0)
             {
                 foreach (VRegKey ss in Tasks.SubKeys)
                 {
@@ -1358,11 +1358,11 @@ namespace RepackageAppV
                             if (item.LongName.ToUpper().StartsWith(scan.Substring(0, scan.Length - 1).ToUpper()))
                             {
                                 bool found = false;
-                                foreach (Analyzed_WmiPerfFlotsamMarkedFolder xxx in lastfmr)
+                                foreach (Analyzed_WmiPerfFlotsamMarkedFolder markedFolder in lastfmr)
                                 {
-                                    if (xxx.FolderName.ToUpper().Equals(item.LongName.ToUpper()))
+                                    if (markedFolder.FolderName.ToUpper().Equals(item.LongName.ToUpper()))
                                     {
-                                        xxx.IsMarkedOverride = true;
+                                        markedFolder.IsMarkedOverride = true;
                                         found = true;
                                         break;
                                     }
@@ -1375,9 +1375,9 @@ namespace RepackageAppV
                         }
                     }
                     // solid add
-                    foreach (Analyzed_WmiPerfFlotsamMarkedFolder vvv in lastfmr)
+                    foreach (Analyzed_WmiPerfFlotsamMarkedFolder markedFolder in lastfmr)
                     {
-                        AnalyzedWmiFlotsam.FlotsamMarkedFolders.Add(vvv);
+                        AnalyzedWmiFlotsam.FlotsamMarkedFolders.Add(markedFolder);
                     }
                     #endregion
 

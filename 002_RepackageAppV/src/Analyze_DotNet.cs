@@ -334,7 +334,7 @@ namespace RepackageAppV
         {
 
             bool isDotNet = false;
-            UInt32 posCOM;
+            UInt32 peHeaderOffset;
             UInt16 posMD;
             UInt32[] udVirtAddresses = new UInt32[16];
             UInt32[] udSize = new UInt32[16];
@@ -344,8 +344,8 @@ namespace RepackageAppV
             //locate 60h as PE header pointer
             objFileStream.Position = 60;
             //go to PE header
-            posCOM = objBinaryReader.ReadUInt32();
-            objFileStream.Position = posCOM;
+            peHeaderOffset = objBinaryReader.ReadUInt32();
+            objFileStream.Position = peHeaderOffset;
             //COFF "PE/00/00" signature
             objBinaryReader.ReadUInt32();
             objBinaryReader.ReadUInt16();

@@ -43,7 +43,7 @@ namespace AppVManifestClasses
 
     public bool ReadXml(XmlReader xR)
     {
-      bool flag = true;
+      bool retval = true;
       try
       {
         this.ModeSpecified = false;
@@ -75,14 +75,14 @@ namespace AppVManifestClasses
                         this.ModeSpecified = true;
                         break;
                       default:
-                        flag = true;
+                        retval = true;
                         break;
                     }
                   }
                   catch (Exception ex)
                   {
                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + "Mode" + " attribute of ExtensionsConfiguration/COM element: " + ex.Message, 1002);
-                    flag = false;
+                    retval = false;
                   }
                   break;
                 case "INTEGRATEDCOMATTRIBUTES":
@@ -90,17 +90,17 @@ namespace AppVManifestClasses
                   {
                     this.IntegratedCOMAttributes = new CT_ExtConf_COMIntegratedCOMAttributes();
                     if (!this.IntegratedCOMAttributes.ReadXml(xR.ReadSubtree()))
-                      flag = false;
+                      retval = false;
                   }
                   catch (Exception ex)
                   {
                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading attributes of ExtensionsConfiguration/COM/IntegratedCOMAttributes element: " + ex.Message, 1002);
-                    flag = false;
+                    retval = false;
                   }
                   break;
                 default:
                   this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
-                  flag = false;
+                  retval = false;
                   RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ExtensionsConfiguration/COM element: " + xR.Name, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_ExtConf_COM:ReadXml: Unknown element=" + xR.Name);
                   break;
@@ -111,7 +111,7 @@ namespace AppVManifestClasses
             case XmlNodeType.EndElement:
               break;
             default:
-              flag = false;
+              retval = false;
               break;
           }
         }
@@ -119,24 +119,24 @@ namespace AppVManifestClasses
       catch (Exception ex)
       {
         RepackageAppV.RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading ExtensionsConfiguration/COM element: " + ex.Message, 1001);
-        flag = false;
+        retval = false;
       }
-      return flag;
+      return retval;
     }
 
     public bool WriteXml(XmlWriter xW)
     {
-      bool flag = true;
+      bool retval = true;
       if (this.ModeSpecified)
       {
-        xW.WriteStartElement("appv", "COM", (string) null);
+        xW.WriteStartElement("appv", "COM", null);
         if (this.ModeSpecified)
-          xW.WriteAttributeString("", "Mode", (string) null, this.Mode.ToString());
+          xW.WriteAttributeString("", "Mode", null, this.Mode.ToString());
         if (this.IntegratedCOMAttributes != null && !this.IntegratedCOMAttributes.WriteXml(xW))
-          flag = false;
+          retval = false;
         xW.WriteEndElement();
       }
-      return flag;
+      return retval;
     }
   }
 
@@ -183,7 +183,7 @@ namespace AppVManifestClasses
 
     public bool ReadXml(XmlReader xR)
     {
-      bool flag = true;
+      bool retval = true;
       try
       {
         this.OutOfProcessEnabledSpecified = false;
@@ -213,14 +213,14 @@ namespace AppVManifestClasses
                       this.OutOfProcessEnabledSpecified = true;
                       break;
                     default:
-                      flag = false;
+                      retval = false;
                       break;
                   }
                 }
                 catch (Exception ex)
                 {
                   RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + "OutOfProcessEnabled" + " attribute of ExtensionsConfiguration/COM/IntegratedAttributes element: " + ex.Message, 1002);
-                  flag = false;
+                  retval = false;
                 }
                 try
                 {
@@ -238,19 +238,19 @@ namespace AppVManifestClasses
                       this.InProcessEnabledSpecified = true;
                       break;
                     default:
-                      flag = false;
+                      retval = false;
                       break;
                   }
                 }
                 catch (Exception ex)
                 {
                   RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + "InProcessEnabled" + " attribute of ExtensionsConfiguration/COM/IntegratedAttributes element: " + ex.Message, 1002);
-                  flag = false;
+                  retval = false;
                 }
                 break;
               }
               this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
-              flag = false;
+              retval = false;
               RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ExtensionsConfiguration/COM/IntegratedAttributes element: " + xR.Name, 1001);
               Added_Package.ManifestDebugToLog(1, "CT_ExtConf_COMIntegratedCOMAttributes:ReadXml: Unknown element=" + xR.Name);
               break;
@@ -259,7 +259,7 @@ namespace AppVManifestClasses
             case XmlNodeType.EndElement:
               break;
             default:
-              flag = false;
+              retval = false;
               break;
           }
         }
@@ -267,21 +267,21 @@ namespace AppVManifestClasses
       catch (Exception ex)
       {
         RepackageAppV.RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading ExtensionsConfiguration/COM/" + "IntegratedAttributes" + " element: " + ex.Message, 1001);
-        flag = false;
+        retval = false;
       }
-      return flag;
+      return retval;
     }
 
     public bool WriteXml(XmlWriter xW)
     {
-      bool flag = true;
-      xW.WriteStartElement("appv", "IntegratedCOMAttributes", (string) null);
+      bool retval = true;
+      xW.WriteStartElement("appv", "IntegratedCOMAttributes", null);
       if (this.InProcessEnabledSpecified)
         xW.WriteAttributeString("InProcessEnabled", this.InProcessEnabled.ToString().ToLower());
       if (this.OutOfProcessEnabledSpecified)
         xW.WriteAttributeString("OutOfProcessEnabled", this.OutOfProcessEnabled.ToString().ToLower());
       xW.WriteEndElement();
-      return flag;
+      return retval;
     }
   }
 
@@ -332,7 +332,7 @@ namespace AppVManifestClasses
 
     public bool ReadXml(XmlReader xR)
     {
-      bool flag = true;
+      bool retval = true;
       try
       {
         while (xR.Read())
@@ -353,7 +353,7 @@ namespace AppVManifestClasses
                   catch (Exception ex)
                   {
                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of ActiveX/Registration/Location/XItem/LowRightsElevationPolicy extension: " + ex.Message, 1001);
-                    flag = false;
+                    retval = false;
                   }
                   break;
                 case "APPNAME":
@@ -364,7 +364,7 @@ namespace AppVManifestClasses
                   catch (Exception ex)
                   {
                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of ActiveX/Registration/Location/XItem/LowRightsElevationPolicy extension: " + ex.Message, 1001);
-                    flag = false;
+                    retval = false;
                   }
                   break;
                 case "APPPATH":
@@ -375,7 +375,7 @@ namespace AppVManifestClasses
                   catch (Exception ex)
                   {
                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of ActiveX/Registration/Location/XItem/LowRightsElevationPolicy extension: " + ex.Message, 1001);
-                    flag = false;
+                    retval = false;
                   }
                   break;
                 case "COMCLSID":
@@ -386,12 +386,12 @@ namespace AppVManifestClasses
                   catch (Exception ex)
                   {
                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of ActiveX/Registration/Location/XItem/LowRightsElevationPolicy extension: " + ex.Message, 1001);
-                    flag = false;
+                    retval = false;
                   }
                   break;
                 default:
                   this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
-                  flag = false;
+                  retval = false;
                   RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ActiveX/Registration/Location/XItem/LowRightsElevationPolicy extension: " + xR.Name, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_LowRightsElevationPolicy:ReadXml: Unknown element=" + xR.Name);
                   break;
@@ -402,7 +402,7 @@ namespace AppVManifestClasses
             case XmlNodeType.EndElement:
               break;
             default:
-              flag = false;
+              retval = false;
               break;
           }
         }
@@ -410,26 +410,26 @@ namespace AppVManifestClasses
       catch (Exception ex)
       {
         RepackageAppV.RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading " + "ActiveX/Registration/Location/XItem/LowRightsElevationPolicy" + " extension: " + ex.Message, 1001);
-        flag = false;
+        retval = false;
       }
-      return flag;
+      return retval;
     }
 
     public bool WriteXml(XmlWriter xW)
     {
-      string str = "appv";
-      bool flag = true;
-      xW.WriteStartElement(str, "LowRightsElevationPolicy", (string) null);
+      string prefix = "appv";
+      bool retval = true;
+      xW.WriteStartElement(prefix, "LowRightsElevationPolicy", null);
       if (this.PolicySpecified)
-        xW.WriteElementString(str, "Policy", (string) null, this.Policy.ToString());
+        xW.WriteElementString(prefix, "Policy", null, this.Policy.ToString());
       if (this.AppPath != null)
-        xW.WriteElementString(str, "AppPath", (string) null, this.AppPath);
+        xW.WriteElementString(prefix, "AppPath", null, this.AppPath);
       if (this.AppName != null)
-        xW.WriteElementString(str, "AppName", (string) null, this.AppName);
+        xW.WriteElementString(prefix, "AppName", null, this.AppName);
       if (this.COMCLSID != null)
-        xW.WriteElementString(str, "COMCLSID", (string) null, this.COMCLSID);
+        xW.WriteElementString(prefix, "COMCLSID", null, this.COMCLSID);
       xW.WriteEndElement();
-      return flag;
+      return retval;
     }
   }
 
@@ -473,7 +473,7 @@ namespace AppVManifestClasses
 
     public bool ReadXml(XmlReader xR)
     {
-      bool flag = true;
+      bool retval = true;
       try
       {
         while (xR.Read())
@@ -493,7 +493,7 @@ namespace AppVManifestClasses
                   catch (Exception ex)
                   {
                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of ActiveX/Registration/Location/XItem/InternetExplorer/AxCompatibility/Class extension: " + ex.Message, 1001);
-                    flag = false;
+                    retval = false;
                   }
                   break;
                 case "ALTERNATECLASSID":
@@ -504,7 +504,7 @@ namespace AppVManifestClasses
                   catch (Exception ex)
                   {
                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of ActiveX/Registration/Location/XItem/InternetExplorer/AxCompatibility/Class extension: " + ex.Message, 1001);
-                    flag = false;
+                    retval = false;
                   }
                   break;
                 case "COMPATIBILITYFLAGS":
@@ -516,12 +516,12 @@ namespace AppVManifestClasses
                   catch (Exception ex)
                   {
                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of ActiveX/Registration/Location/XItem/InternetExplorer/AxCompatibility/Class extension: " + ex.Message, 1001);
-                    flag = false;
+                    retval = false;
                   }
                   break;
                 default:
                   this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
-                  flag = false;
+                  retval = false;
                   RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ActiveX/Registration/Location/XItem/InternetExplorer/AxCompatibility/Class extension: " + xR.Name, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_CompatibilityClass:ReadXml: Unknown element=" + xR.Name);
                   break;
@@ -532,7 +532,7 @@ namespace AppVManifestClasses
             case XmlNodeType.EndElement:
               break;
             default:
-              flag = false;
+              retval = false;
               break;
           }
         }
@@ -540,24 +540,24 @@ namespace AppVManifestClasses
       catch (Exception ex)
       {
         RepackageAppV.RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading " + "ActiveX/Registration/Location/XItem/InternetExplorer/AxCompatibility/Class" + " extension: " + ex.Message, 1001);
-        flag = false;
+        retval = false;
       }
-      return flag;
+      return retval;
     }
 
     public bool WriteXml(XmlWriter xW)
     {
-      string str = "appv";
-      bool flag = true;
-      xW.WriteStartElement(str, "Class", (string) null);
+      string prefix = "appv";
+      bool retval = true;
+      xW.WriteStartElement(prefix, "Class", null);
       if (this.ClassId != null)
-        xW.WriteElementString(str, "ClassId", (string) null, this.ClassId);
+        xW.WriteElementString(prefix, "ClassId", null, this.ClassId);
       if (this.AlternateClassId != null)
-        xW.WriteElementString(str, "AlternateClassId", (string) null, this.AlternateClassId);
+        xW.WriteElementString(prefix, "AlternateClassId", null, this.AlternateClassId);
       if (this.CompatibilityFlagsSpecified)
-        xW.WriteElementString(str, "CompatibilityFlags", (string) null, this.CompatibilityFlags.ToString());
+        xW.WriteElementString(prefix, "CompatibilityFlags", null, this.CompatibilityFlags.ToString());
       xW.WriteEndElement();
-      return flag;
+      return retval;
     }
   }
 
@@ -579,7 +579,7 @@ namespace AppVManifestClasses
 
     public bool ReadXml(XmlReader xR)
     {
-      bool flag = true;
+      bool retval = true;
       try
       {
         while (xR.Read())
@@ -597,7 +597,7 @@ namespace AppVManifestClasses
                     this.Class = new CT_CompatibilityClass();
                     if (!this.Class.ReadXml(xR.ReadSubtree()))
                     {
-                      flag = false;
+                      retval = false;
                       break;
                     }
                     else
@@ -606,12 +606,12 @@ namespace AppVManifestClasses
                   catch (Exception ex)
                   {
                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of ActiveX/Registration/Location/XItem/InternetExplorer/AxCompatibility extension: " + ex.Message, 1001);
-                    flag = false;
+                    retval = false;
                     break;
                   }
                 default:
                   this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
-                  flag = false;
+                  retval = false;
                   RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ActiveX/Registration/Location/XItem/InternetExplorer/AxCompatibility extension: " + xR.Name, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_ActiveXCompatibility:ReadXml: Unknown element=" + xR.Name);
                   break;
@@ -622,7 +622,7 @@ namespace AppVManifestClasses
             case XmlNodeType.EndElement:
               break;
             default:
-              flag = false;
+              retval = false;
               break;
           }
         }
@@ -630,19 +630,19 @@ namespace AppVManifestClasses
       catch (Exception ex)
       {
         RepackageAppV.RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading " + "ActiveX/Registration/Location/XItem/InternetExplorer/AxCompatibility" + " extension: " + ex.Message, 1001);
-        flag = false;
+        retval = false;
       }
-      return flag;
+      return retval;
     }
 
     public bool WriteXml(XmlWriter xW)
     {
-      bool flag = true;
-      xW.WriteStartElement("appv", "ActiveXCompatibility", (string) null);
+      bool retval = true;
+      xW.WriteStartElement("appv", "ActiveXCompatibility", null);
       if (this.Class != null && !this.Class.WriteXml(xW))
-        flag = false;
+        retval = false;
       xW.WriteEndElement();
-      return flag;
+      return retval;
     }
   }
 
@@ -671,7 +671,7 @@ namespace AppVManifestClasses
 
     public bool ReadXml(XmlReader xR)
     {
-      bool flag = true;
+      bool retval = true;
       try
       {
         while (xR.Read())
@@ -688,12 +688,12 @@ namespace AppVManifestClasses
                   {
                     this.ActiveXCompatibility = new CT_ActiveXCompatibility();
                     if (!this.ActiveXCompatibility.ReadXml(xR.ReadSubtree()))
-                      flag = false;
+                      retval = false;
                   }
                   catch (Exception ex)
                   {
                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of ActiveX/Registration/Location/XItem/InternetExplorer extension: " + ex.Message, 1001);
-                    flag = false;
+                    retval = false;
                   }
                   break;
                 case "LOWRIGHTSELEVATIONPOLICY":
@@ -701,17 +701,17 @@ namespace AppVManifestClasses
                   {
                     this.LowRightsElevationPolicy = new CT_LowRightsElevationPolicy();
                     if (!this.LowRightsElevationPolicy.ReadXml(xR.ReadSubtree()))
-                      flag = false;
+                      retval = false;
                   }
                   catch (Exception ex)
                   {
                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of ActiveX/Registration/Location/XItem/InternetExplorer extension: " + ex.Message, 1001);
-                    flag = false;
+                    retval = false;
                   }
                   break;
                 default:
                   this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
-                  flag = false;
+                  retval = false;
                   RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ActiveX/Registration/Location/XItem/InternetExplorer extension: " + xR.Name, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_InternetExplorer:ReadXml: Unknown element=" + xR.Name);
                   break;
@@ -722,7 +722,7 @@ namespace AppVManifestClasses
             case XmlNodeType.EndElement:
               break;
             default:
-              flag = false;
+              retval = false;
               break;
           }
         }
@@ -730,22 +730,22 @@ namespace AppVManifestClasses
       catch (Exception ex)
       {
         RepackageAppV.RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading " + "ActiveX/Registration/Location/XItem/InternetExplorer" + " extension: " + ex.Message, 1001);
-        flag = false;
+        retval = false;
       }
-      return flag;
+      return retval;
     }
 
     public bool WriteXml(XmlWriter xW)
     {
-      string str = "appv";
-      bool flag = true;
-      xW.WriteStartElement(str, "InternetExplorer", (string) null);
+      string prefix = "appv";
+      bool retval = true;
+      xW.WriteStartElement(prefix, "InternetExplorer", null);
       if (this.ActiveXCompatibility != null && !this.ActiveXCompatibility.WriteXml(xW))
-        flag = false;
+        retval = false;
       if (this.LowRightsElevationPolicy != null && !this.LowRightsElevationPolicy.WriteXml(xW))
-        flag = false;
+        retval = false;
       xW.WriteEndElement();
-      return flag;
+      return retval;
     }
   }
 
@@ -768,7 +768,7 @@ namespace AppVManifestClasses
 
     public bool ReadXml(XmlReader xR)
     {
-      bool flag = true;
+      bool retval = true;
       try
       {
         while (xR.Read())
@@ -783,25 +783,25 @@ namespace AppVManifestClasses
                 case "FILEEXTENSION":
                   try
                   {
-                    CT_FileExtension ctFileExtension1 = new CT_FileExtension();
-                    if (!ctFileExtension1.ReadXml(xR.ReadSubtree()))
+                    CT_FileExtension newExtension = new CT_FileExtension();
+                    if (!newExtension.ReadXml(xR.ReadSubtree()))
                     {
-                      flag = false;
+                      retval = false;
                       break;
                     }
                     else
                     {
-                      int num1 = 1;
+                      int newSize = 1;
                       if (this.FileExtension != null)
-                        num1 = this.FileExtension.Length + 1;
-                      CT_FileExtension[] ctFileExtensionArray = new CT_FileExtension[num1];
-                      int num2 = 0;
+                        newSize = this.FileExtension.Length + 1;
+                      CT_FileExtension[] ctFileExtensionArray = new CT_FileExtension[newSize];
+                      int next = 0;
                       if (this.FileExtension != null)
                       {
                         for (int index = 0; index < this.FileExtension.Length; ++index)
-                          ctFileExtensionArray[num2++] = this.FileExtension[index];
+                          ctFileExtensionArray[next++] = this.FileExtension[index];
                       }
-                      ctFileExtensionArray[num2] = ctFileExtension1;
+                      ctFileExtensionArray[next] = newExtension;
                       this.FileExtension = ctFileExtensionArray;
                       break;
                     }
@@ -809,12 +809,12 @@ namespace AppVManifestClasses
                   catch (Exception ex)
                   {
                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of ActiveX/Registration/Location/XItem/FileExtensions extension: " + ex.Message, 1001);
-                    flag = false;
+                    retval = false;
                     break;
                   }
                 default:
                   this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
-                  flag = false;
+                  retval = false;
                   RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ActiveX/Registration/Location/XItem/FileExtensions extension: " + xR.Name, 1003);
                   Added_Package.ManifestDebugToLog(1, "CT_FileExtensions:ReadXml: Unknown element=" + xR.Name);
                   break;
@@ -825,7 +825,7 @@ namespace AppVManifestClasses
             case XmlNodeType.EndElement:
               break;
             default:
-              flag = false;
+              retval = false;
               break;
           }
         }
@@ -833,25 +833,25 @@ namespace AppVManifestClasses
       catch (Exception ex)
       {
         RepackageAppV.RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading " + "ActiveX/Registration/Location/XItem/FileExtensions" + " extension: " + ex.Message, 1001);
-        flag = false;
+        retval = false;
       }
-      return flag;
+      return retval;
     }
 
     public bool WriteXml(XmlWriter xW)
     {
-      bool flag = true;
-      xW.WriteStartElement("appv", "FileExtensions", (string) null);
+      bool retval = true;
+      xW.WriteStartElement("appv", "FileExtensions", null);
       if (this.FileExtension != null && this.FileExtension.Length != 0)
       {
         foreach (CT_FileExtension ctFileExtension in this.FileExtension)
         {
           if (!ctFileExtension.WriteXml(xW))
-            flag = false;
+            retval = false;
         }
       }
       xW.WriteEndElement();
-      return flag;
+      return retval;
     }
   }
 }

@@ -52,8 +52,8 @@ namespace RepackageAppV
             {
                 try
                 {
-                    string toHack = StaticClass.Reg_DataArrayToString(Key.FindSubItem("EventMessageFile").Data);
-                    if (null != toHack && toHack.Length > 0)
+                    string eventMessageFile = StaticClass.Reg_DataArrayToString(Key.FindSubItem("EventMessageFile").Data);
+                    if (null != eventMessageFile && eventMessageFile.Length > 0)
                     {
                         this.CommonData.Detected = true;
                     }

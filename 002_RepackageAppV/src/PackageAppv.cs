@@ -22,12 +22,12 @@ namespace RepackageAppV {
             xW.WriteStartElement("Shortcuts");
             xW.WriteAttributeString("Enabled", "true");
 
-            bool spit = false;
+            bool wroteExtensions = false;
             try {
-                foreach (CT_Extension T1 in MemoryManifest.Extensions.ExtensionList) {
-                    if (T1.Category == ST_ExtensionCategory.AppVShortcut && ((CT_Shortcut)T1.Item).UIEditing_IsEnabled) {
-                        if (!spit) {
-                            spit = true;
+                foreach (CT_Extension extension in MemoryManifest.Extensions.ExtensionList) {
+                    if (extension.Category == ST_ExtensionCategory.AppVShortcut && ((CT_Shortcut)extension.Item).UIEditing_IsEnabled) {
+                        if (!wroteExtensions) {
+                            wroteExtensions = true;
                             XmlWriteWhiteSpace(xW, true, level + 2);
                             xW.WriteStartElement("Extensions");
                         }
@@ -35,57 +35,57 @@ namespace RepackageAppV {
                         xW.WriteStartElement("Extension");
                         xW.WriteAttributeString("Category", "AppV.Shortcut");
 
-                        if (T1.Item is CT_Shortcut T2) {
+                        if (extension.Item is CT_Shortcut shortcut) {
                             XmlWriteWhiteSpace(xW, true, level + 4);
                             xW.WriteStartElement("Shortcut", null);
 
-                            if (T2.File != null) {
+                            if (shortcut.File != null) {
                                 XmlWriteWhiteSpace(xW, true, level + 5);
-                                xW.WriteElementString("File", null, T2.File);
+                                xW.WriteElementString("File", null, shortcut.File);
                             }
-                            if (T2.Target != null) {
+                            if (shortcut.Target != null) {
                                 XmlWriteWhiteSpace(xW, true, level + 5);
-                                xW.WriteElementString("Target", null, T2.Target);
+                                xW.WriteElementString("Target", null, shortcut.Target);
                             }
-                            if (T2.Icon != null) {
+                            if (shortcut.Icon != null) {
                                 XmlWriteWhiteSpace(xW, true, level + 5);
-                                xW.WriteElementString("Icon", null, T2.Icon);
+                                xW.WriteElementString("Icon", null, shortcut.Icon);
                             }
-                            if (T2.Arguments != null) {
+                            if (shortcut.Arguments != null) {
                                 XmlWriteWhiteSpace(xW, true, level + 5);
-                                xW.WriteElementString("Arguments", null, T2.Arguments);
+                                xW.WriteElementString("Arguments", null, shortcut.Arguments);
                             }
-                            if (T2.WorkingDirectory != null) {
+                            if (shortcut.WorkingDirectory != null) {
                                 XmlWriteWhiteSpace(xW, true, level + 5);
-                                xW.WriteElementString("WorkingDirectory", null, T2.WorkingDirectory);
+                                xW.WriteElementString("WorkingDirectory", null, shortcut.WorkingDirectory);
                             }
-                            if (T2.AppUserModelId != null) {
+                            if (shortcut.AppUserModelId != null) {
                                 XmlWriteWhiteSpace(xW, true, level + 5);
-                                xW.WriteElementString("AppUserModelId", null, T2.AppUserModelId);
+                                xW.WriteElementString("AppUserModelId", null, shortcut.AppUserModelId);
                             }
-                            if (T2.Description != null) {
+                            if (shortcut.Description != null) {
                                 XmlWriteWhiteSpace(xW, true, level + 5);
-                                T2.Description.WriteXml(xW, "", "Description");
+                                shortcut.Description.WriteXml(xW, "", "Description");
                             }
-                            if (T2.AppUserModelStartPinOptionSpecified) {
+                            if (shortcut.AppUserModelStartPinOptionSpecified) {
                                 XmlWriteWhiteSpace(xW, true, level + 5);
-                                xW.WriteElementString("AppUserModelStartPinOption", null, T2.AppUserModelStartPinOption.ToString().ToLower(CultureInfo.CurrentCulture));
+                                xW.WriteElementString("AppUserModelStartPinOption", null, shortcut.AppUserModelStartPinOption.ToString().ToLower(CultureInfo.CurrentCulture));
                             }
-                            if (T2.AppUserModelExcludeFromShowInNewInstallSpecified) {
+                            if (shortcut.AppUserModelExcludeFromShowInNewInstallSpecified) {
                                 XmlWriteWhiteSpace(xW, true, level + 5);
-                                xW.WriteElementString("AppUserModelExcludeFromShowInNewInstall", null, T2.AppUserModelExcludeFromShowInNewInstall.ToString().ToLower(CultureInfo.CurrentCulture));
+                                xW.WriteElementString("AppUserModelExcludeFromShowInNewInstall", null, shortcut.AppUserModelExcludeFromShowInNewInstall.ToString().ToLower(CultureInfo.CurrentCulture));
                             }
-                            if (T2.HotkeySpecified) {
+                            if (shortcut.HotkeySpecified) {
                                 XmlWriteWhiteSpace(xW, true, level + 5);
-                                xW.WriteElementString("Hotkey", null, T2.Hotkey.ToString().ToLower(CultureInfo.CurrentCulture));
+                                xW.WriteElementString("Hotkey", null, shortcut.Hotkey.ToString().ToLower(CultureInfo.CurrentCulture));
                             }
-                            if (T2.ShowCommandSpecified) {
+                            if (shortcut.ShowCommandSpecified) {
                                 XmlWriteWhiteSpace(xW, true, level + 5);
-                                xW.WriteElementString("ShowCommand", null, T2.ShowCommand.ToString());
+                                xW.WriteElementString("ShowCommand", null, shortcut.ShowCommand.ToString());
                             }
-                            if (T2.ApplicationId != null) {
+                            if (shortcut.ApplicationId != null) {
                                 XmlWriteWhiteSpace(xW, true, level + 5);
-                                xW.WriteElementString("ApplicationId", null, T2.ApplicationId);
+                                xW.WriteElementString("ApplicationId", null, shortcut.ApplicationId);
                             }
                             XmlWriteWhiteSpace(xW, true, level + 4);
                             xW.WriteEndElement();
@@ -100,7 +100,7 @@ namespace RepackageAppV {
             }
 
             //Closing Tags
-            if (spit) {
+            if (wroteExtensions) {
                 XmlWriteWhiteSpace(xW, true, level + 2);
                 xW.WriteEndElement();//</Extensions>
             }
@@ -154,178 +154,178 @@ namespace RepackageAppV {
             xW.WriteStartElement("FileTypeAssociations");
             xW.WriteAttributeString("Enabled", "true");
 
-            bool spit = false;
+            bool wroteExtensions = false;
             try {
-                foreach (CT_Extension T1 in MemoryManifest.Extensions.ExtensionList) {
-                    if (T1.Category == ST_ExtensionCategory.AppVFileTypeAssociation && ((CT_FileTypeAssociation)T1.Item).UIEditing_IsEnabled) {
-                        if (!spit) {
-                            spit = true;
+                foreach (CT_Extension extension in MemoryManifest.Extensions.ExtensionList) {
+                    if (extension.Category == ST_ExtensionCategory.AppVFileTypeAssociation && ((CT_FileTypeAssociation)extension.Item).UIEditing_IsEnabled) {
+                        if (!wroteExtensions) {
+                            wroteExtensions = true;
                             XmlWriteWhiteSpace(xW, true, level + 2);
                             xW.WriteStartElement("Extensions");
                         }
                         XmlWriteWhiteSpace(xW, true, level + 3);
                         xW.WriteStartElement("Extension");
                         xW.WriteAttributeString("Category", "AppV.FileTypeAssociation");
-                        if (T1.Item is CT_FileTypeAssociation DT2) {
+                        if (extension.Item is CT_FileTypeAssociation fta) {
                             XmlWriteWhiteSpace(xW, true, level + 4);
                             xW.WriteStartElement("FileTypeAssociation", null);
-                            if (DT2.FileExtension != null) {
+                            if (fta.FileExtension != null) {
                                 XmlWriteWhiteSpace(xW, true, level + 5);
                                 xW.WriteStartElement("FileExtension", null);
-                                if (DT2.FileExtension.MimeAssociationSpecified) {
-                                    xW.WriteAttributeString("MimeAssociation", DT2.FileExtension.MimeAssociation.ToString().ToLower(CultureInfo.CurrentCulture));
+                                if (fta.FileExtension.MimeAssociationSpecified) {
+                                    xW.WriteAttributeString("MimeAssociation", fta.FileExtension.MimeAssociation.ToString().ToLower(CultureInfo.CurrentCulture));
                                 }
-                                if (DT2.FileExtension.Name != null) {
+                                if (fta.FileExtension.Name != null) {
                                     XmlWriteWhiteSpace(xW, true, level + 6);
-                                    xW.WriteElementString("Name", null, DT2.FileExtension.Name);
+                                    xW.WriteElementString("Name", null, fta.FileExtension.Name);
                                 }
-                                if (DT2.FileExtension.ProgId != null) {
+                                if (fta.FileExtension.ProgId != null) {
                                     XmlWriteWhiteSpace(xW, true, level + 6);
-                                    xW.WriteElementString("ProgId", null, DT2.FileExtension.ProgId);
+                                    xW.WriteElementString("ProgId", null, fta.FileExtension.ProgId);
                                 }
-                                if (DT2.FileExtension.ProgIdShellNew != null) {
+                                if (fta.FileExtension.ProgIdShellNew != null) {
                                     XmlWriteWhiteSpace(xW, true, level + 6);
-                                    DT2.FileExtension.ProgIdShellNew.WriteXml(xW, "ProgIdShellNew", "");
+                                    fta.FileExtension.ProgIdShellNew.WriteXml(xW, "ProgIdShellNew", "");
                                 }
-                                if (DT2.FileExtension.PerceivedType != null) {
+                                if (fta.FileExtension.PerceivedType != null) {
                                     XmlWriteWhiteSpace(xW, true, level + 6);
-                                    xW.WriteElementString("PerceivedType", null, DT2.FileExtension.PerceivedType);
+                                    xW.WriteElementString("PerceivedType", null, fta.FileExtension.PerceivedType);
                                 }
-                                if (DT2.FileExtension.ContentType != null) {
+                                if (fta.FileExtension.ContentType != null) {
                                     XmlWriteWhiteSpace(xW, true, level + 6);
-                                    xW.WriteElementString("ContentType", null, DT2.FileExtension.ContentType);
+                                    xW.WriteElementString("ContentType", null, fta.FileExtension.ContentType);
                                 }
-                                if (DT2.FileExtension.OpenWithList != null && DT2.FileExtension.OpenWithList.Length != 0) {
+                                if (fta.FileExtension.OpenWithList != null && fta.FileExtension.OpenWithList.Length != 0) {
                                     XmlWriteWhiteSpace(xW, true, level + 6);
                                     xW.WriteStartElement("OpenWithList", null);
-                                    foreach (String ST18 in DT2.FileExtension.OpenWithList) {
+                                    foreach (String applicationName in fta.FileExtension.OpenWithList) {
                                         XmlWriteWhiteSpace(xW, true, level + 7);
-                                        xW.WriteElementString("ApplicationName", null, ST18);
+                                        xW.WriteElementString("ApplicationName", null, applicationName);
                                     }
                                     XmlWriteWhiteSpace(xW, true, level + 6);
                                     xW.WriteEndElement();
                                 }
-                                if (DT2.FileExtension.OpenWithProgIds != null && DT2.FileExtension.OpenWithProgIds.Length > 0) {
+                                if (fta.FileExtension.OpenWithProgIds != null && fta.FileExtension.OpenWithProgIds.Length > 0) {
                                     XmlWriteWhiteSpace(xW, true, level + 6);
                                     xW.WriteStartElement("OpenWithProgIds", null);
-                                    foreach (String ProgId in DT2.FileExtension.OpenWithProgIds) {
+                                    foreach (String ProgId in fta.FileExtension.OpenWithProgIds) {
                                         XmlWriteWhiteSpace(xW, true, level + 7);
                                         xW.WriteElementString("ProgId", null, ProgId);
                                     }
                                     XmlWriteWhiteSpace(xW, true, level + 6);
                                     xW.WriteEndElement();
                                 }
-                                if (DT2.FileExtension.ShellNew != null) {
+                                if (fta.FileExtension.ShellNew != null) {
                                     XmlWriteWhiteSpace(xW, true, level + 6);
-                                    DT2.FileExtension.ShellNew.WriteXml(xW, "ShellNew", "");
+                                    fta.FileExtension.ShellNew.WriteXml(xW, "ShellNew", "");
                                 }
-                                if (DT2.FileExtension.PreviewHandler != null) {
+                                if (fta.FileExtension.PreviewHandler != null) {
                                     XmlWriteWhiteSpace(xW, true, level + 6);
-                                    DT2.FileExtension.PreviewHandler.WriteXml(xW, "");
+                                    fta.FileExtension.PreviewHandler.WriteXml(xW, "");
                                 }
                                 XmlWriteWhiteSpace(xW, true, level + 5);
                                 xW.WriteEndElement();
                             }
-                            if (DT2.ProgId != null) {
+                            if (fta.ProgId != null) {
                                 XmlWriteWhiteSpace(xW, true, level + 4);
                                 xW.WriteStartElement("ProgId", null);
-                                if (DT2.ProgId.Name != null) {
+                                if (fta.ProgId.Name != null) {
                                     XmlWriteWhiteSpace(xW, true, level + 5);
-                                    xW.WriteElementString("Name", null, DT2.ProgId.Name);
+                                    xW.WriteElementString("Name", null, fta.ProgId.Name);
                                 }
-                                if (DT2.ProgId.Description != null) {
+                                if (fta.ProgId.Description != null) {
                                     XmlWriteWhiteSpace(xW, true, level + 5);
-                                    DT2.ProgId.Description.WriteXml(xW, "", "Description");
+                                    fta.ProgId.Description.WriteXml(xW, "", "Description");
                                 }
-                                if (DT2.ProgId.FriendlyTypeName != null) {
+                                if (fta.ProgId.FriendlyTypeName != null) {
                                     XmlWriteWhiteSpace(xW, true, level + 5);
-                                    DT2.ProgId.FriendlyTypeName.WriteXml(xW, "", "FriendlyTypeName");
+                                    fta.ProgId.FriendlyTypeName.WriteXml(xW, "", "FriendlyTypeName");
                                 }
-                                if (DT2.ProgId.EditFlagsSpecified) {
+                                if (fta.ProgId.EditFlagsSpecified) {
                                     XmlWriteWhiteSpace(xW, true, level + 5);
-                                    xW.WriteElementString("EditFlags", null, DT2.ProgId.EditFlags.ToString());
+                                    xW.WriteElementString("EditFlags", null, fta.ProgId.EditFlags.ToString());
                                 }
-                                if (DT2.ProgId.DefaultIcon != null) {
+                                if (fta.ProgId.DefaultIcon != null) {
                                     XmlWriteWhiteSpace(xW, true, level + 5);
-                                    xW.WriteElementString("DefaultIcon", null, DT2.ProgId.DefaultIcon);
+                                    xW.WriteElementString("DefaultIcon", null, fta.ProgId.DefaultIcon);
                                 }
-                                if (DT2.ProgId.AppUserModelId != null) {
+                                if (fta.ProgId.AppUserModelId != null) {
                                     XmlWriteWhiteSpace(xW, true, level + 5);
-                                    xW.WriteElementString("AppUserModelId", null, DT2.ProgId.AppUserModelId);
+                                    xW.WriteElementString("AppUserModelId", null, fta.ProgId.AppUserModelId);
                                 }
-                                if (DT2.ProgId.InfoTip != null) {
+                                if (fta.ProgId.InfoTip != null) {
                                     XmlWriteWhiteSpace(xW, true, level + 5);
-                                    xW.WriteElementString("InfoTip", null, DT2.ProgId.InfoTip);
+                                    xW.WriteElementString("InfoTip", null, fta.ProgId.InfoTip);
                                 }
-                                if (DT2.ProgId.BrowserFlagsSpecified) {
+                                if (fta.ProgId.BrowserFlagsSpecified) {
                                     XmlWriteWhiteSpace(xW, true, level + 5);
-                                    xW.WriteElementString("BrowserFlags", null, DT2.ProgId.BrowserFlags.ToString());
+                                    xW.WriteElementString("BrowserFlags", null, fta.ProgId.BrowserFlags.ToString());
                                 }
-                                if (DT2.ProgId.CurrentVersionProgId != null) {
+                                if (fta.ProgId.CurrentVersionProgId != null) {
                                     XmlWriteWhiteSpace(xW, true, level + 5);
-                                    xW.WriteElementString("CurrentVersionProgId", null, DT2.ProgId.CurrentVersionProgId);
+                                    xW.WriteElementString("CurrentVersionProgId", null, fta.ProgId.CurrentVersionProgId);
                                 }
-                                if (DT2.ProgId.ShellCommands != null) {
+                                if (fta.ProgId.ShellCommands != null) {
                                     XmlWriteWhiteSpace(xW, true, level + 5);
                                     xW.WriteStartElement("ShellCommands");
-                                    if (DT2.ProgId.ShellCommands.DefaultCommand != null) {
+                                    if (fta.ProgId.ShellCommands.DefaultCommand != null) {
                                         XmlWriteWhiteSpace(xW, true, level + 6);
-                                        xW.WriteElementString("DefaultCommand", null, DT2.ProgId.ShellCommands.DefaultCommand);
+                                        xW.WriteElementString("DefaultCommand", null, fta.ProgId.ShellCommands.DefaultCommand);
                                     }
-                                    if (DT2.ProgId.ShellCommands.ShellCommand != null && DT2.ProgId.ShellCommands.ShellCommand.Length != 0) {
-                                        foreach (CT_ShellCommand C9 in DT2.ProgId.ShellCommands.ShellCommand) {
+                                    if (fta.ProgId.ShellCommands.ShellCommand != null && fta.ProgId.ShellCommands.ShellCommand.Length != 0) {
+                                        foreach (CT_ShellCommand shellCommand in fta.ProgId.ShellCommands.ShellCommand) {
                                             XmlWriteWhiteSpace(xW, true, level + 6);
                                             xW.WriteStartElement("ShellCommand", null);
-                                            if (C9.ApplicationId != null) {
+                                            if (shellCommand.ApplicationId != null) {
                                                 XmlWriteWhiteSpace(xW, true, level + 7);
-                                                xW.WriteElementString("ApplicationId", null, C9.ApplicationId);
+                                                xW.WriteElementString("ApplicationId", null, shellCommand.ApplicationId);
                                             }
-                                            if (C9.Name != null) {
+                                            if (shellCommand.Name != null) {
                                                 XmlWriteWhiteSpace(xW, true, level + 7);
-                                                C9.Name.WriteXml(xW, "", "Name");
+                                                shellCommand.Name.WriteXml(xW, "", "Name");
                                             }
-                                            if (C9.FriendlyName != null) {
+                                            if (shellCommand.FriendlyName != null) {
                                                 XmlWriteWhiteSpace(xW, true, level + 7);
-                                                C9.FriendlyName.WriteXml(xW, "", "FriendlyName");
+                                                shellCommand.FriendlyName.WriteXml(xW, "", "FriendlyName");
                                             }
-                                            if (C9.CommandLine != null) {
+                                            if (shellCommand.CommandLine != null) {
                                                 XmlWriteWhiteSpace(xW, true, level + 7);
-                                                xW.WriteElementString("CommandLine", null, C9.CommandLine);
+                                                xW.WriteElementString("CommandLine", null, shellCommand.CommandLine);
                                             }
-                                            if (C9.DropTargetClassId != null) {
+                                            if (shellCommand.DropTargetClassId != null) {
                                                 XmlWriteWhiteSpace(xW, true, level + 7);
-                                                xW.WriteElementString("DropTargetClassId", null, C9.DropTargetClassId);
+                                                xW.WriteElementString("DropTargetClassId", null, shellCommand.DropTargetClassId);
                                             }
-                                            if (C9.ExtendedSpecified) {
+                                            if (shellCommand.ExtendedSpecified) {
                                                 XmlWriteWhiteSpace(xW, true, level + 7);
-                                                xW.WriteElementString("Extended", null, C9.Extended.ToString().ToLower(CultureInfo.CurrentCulture));
+                                                xW.WriteElementString("Extended", null, shellCommand.Extended.ToString().ToLower(CultureInfo.CurrentCulture));
                                             }
-                                            if (C9.LegacyDisableSpecified) {
+                                            if (shellCommand.LegacyDisableSpecified) {
                                                 XmlWriteWhiteSpace(xW, true, level + 7);
-                                                xW.WriteElementString("LegacyDisable", null, C9.LegacyDisable.ToString().ToLower(CultureInfo.CurrentCulture));
+                                                xW.WriteElementString("LegacyDisable", null, shellCommand.LegacyDisable.ToString().ToLower(CultureInfo.CurrentCulture));
                                             }
-                                            if (C9.SuppressionPolicySpecified) {
+                                            if (shellCommand.SuppressionPolicySpecified) {
                                                 XmlWriteWhiteSpace(xW, true, level + 7);
-                                                xW.WriteElementString("SuppressionPolicy", null, C9.SuppressionPolicy.ToString());
+                                                xW.WriteElementString("SuppressionPolicy", null, shellCommand.SuppressionPolicy.ToString());
                                             }
-                                            if (C9.DdeExec != null) {
+                                            if (shellCommand.DdeExec != null) {
                                                 XmlWriteWhiteSpace(xW, true, level + 7);
                                                 xW.WriteStartElement("DdeExec");
-                                                if (C9.DdeExec.DdeCommand != null) {
+                                                if (shellCommand.DdeExec.DdeCommand != null) {
                                                     XmlWriteWhiteSpace(xW, true, level + 8);
-                                                    xW.WriteElementString("DdeCommand", null, C9.DdeExec.DdeCommand);
+                                                    xW.WriteElementString("DdeCommand", null, shellCommand.DdeExec.DdeCommand);
                                                 }
-                                                if (C9.DdeExec.Application != null) {
+                                                if (shellCommand.DdeExec.Application != null) {
                                                     XmlWriteWhiteSpace(xW, true, level + 8);
-                                                    xW.WriteElementString("Application", null, C9.DdeExec.Application);
+                                                    xW.WriteElementString("Application", null, shellCommand.DdeExec.Application);
                                                 }
-                                                if (C9.DdeExec.IfExec != null) {
+                                                if (shellCommand.DdeExec.IfExec != null) {
                                                     XmlWriteWhiteSpace(xW, true, level + 8);
-                                                    xW.WriteElementString("IfExec", null, C9.DdeExec.IfExec);
+                                                    xW.WriteElementString("IfExec", null, shellCommand.DdeExec.IfExec);
                                                 }
-                                                if (C9.DdeExec.Topic != null) {
+                                                if (shellCommand.DdeExec.Topic != null) {
                                                     XmlWriteWhiteSpace(xW, true, level + 8);
-                                                    xW.WriteElementString("Topic", null, C9.DdeExec.Topic);
+                                                    xW.WriteElementString("Topic", null, shellCommand.DdeExec.Topic);
                                                 }
                                                 XmlWriteWhiteSpace(xW, true, level + 7);
                                                 xW.WriteEndElement();
@@ -352,7 +352,7 @@ namespace RepackageAppV {
                 DumpToEventlog(1, "Config/FileTypeAssociation write exception: " + e.Message, 1);
             }
 
-            if (spit) {
+            if (wroteExtensions) {
                 XmlWriteWhiteSpace(xW, true, level + 2);
                 xW.WriteEndElement();//</Extensions>
             }

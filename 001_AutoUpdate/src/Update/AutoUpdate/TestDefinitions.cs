@@ -8,56 +8,56 @@ namespace AutoUpdatePackage
 		{
 			get
 			{
-				int num = 0;
+				int count = 0;
 				if (Tests.RemoveFTAs)
 				{
-					num++;
+					count++;
 				}
 				if (Tests.RemoveOSTags)
 				{
-					num++;
+					count++;
 				}
 				if (Tests.RemoveShortcuts)
 				{
-					num++;
+					count++;
 				}
 				if (Tests.RemoveURLs)
 				{
-					num++;
+					count++;
 				}
 				if (Tests.RemoveShellExtensions)
 				{
-					num++;
+					count++;
 				}
 				if (Tests.RemovePolicies)
 				{
-					num++;
+					count++;
 				}
 				if (Tests.RemoveBHOs)
 				{
-					num++;
+					count++;
 				}
 				if (Tests.RemoveSXSs)
 				{
-					num++;
+					count++;
 				}
 				if (Tests.ObjectsDoFix)
 				{
-					num++;
+					count++;
 				}
 				if (Tests.ComDoFix)
 				{
-					num++;
+					count++;
 				}
 				if (Tests.VFSDoFix)
 				{
-					num++;
+					count++;
 				}
 				if (Tests.SHORTNAMESDoFix)
 				{
-					num++;
+					count++;
 				}
-				return num;
+				return count;
 			}
 		}
 
@@ -72,25 +72,24 @@ namespace AutoUpdatePackage
 				{
 					return;
 				}
-				System.Xml.XmlNodeList childNodes = xmlDocument.ChildNodes;
-				foreach (System.Xml.XmlNode item in childNodes)
+				foreach (System.Xml.XmlNode fixupsNode in xmlDocument.ChildNodes)
 				{
-					if (!item.Name.ToUpper().Equals("FIXUPS") || !item.HasChildNodes)
+					if (!fixupsNode.Name.ToUpper().Equals("FIXUPS") || !fixupsNode.HasChildNodes)
 					{
 						System.Console.WriteLine("WARNING: Root node of Fixups.xml is not of type \"FixUps\". File Ignored.");
 						continue;
 					}
-					foreach (System.Xml.XmlNode childNode in item.ChildNodes)
+					foreach (System.Xml.XmlNode childNode in fixupsNode.ChildNodes)
 					{
 						if (childNode.Name.ToUpper().Equals("FIXOSTAGS"))
 						{
 							if (childNode.Attributes != null)
 							{
-								foreach (System.Xml.XmlAttribute attribute45 in childNode.Attributes)
+								foreach (System.Xml.XmlAttribute attribute in childNode.Attributes)
 								{
-									if (attribute45.Name.ToUpper().Equals("REMOVE"))
+									if (attribute.Name.ToUpper().Equals("REMOVE"))
 									{
-										Tests.RemoveOSTags = ProtectToFalseReadValue(childNode, attribute45);
+										Tests.RemoveOSTags = ProtectToFalseReadValue(childNode, attribute);
 									}
 								}
 							}
@@ -99,11 +98,11 @@ namespace AutoUpdatePackage
 						{
 							if (childNode.Attributes != null)
 							{
-								foreach (System.Xml.XmlAttribute attribute44 in childNode.Attributes)
+								foreach (System.Xml.XmlAttribute attribute in childNode.Attributes)
 								{
-									if (attribute44.Name.ToUpper().Equals("REMOVE"))
+									if (attribute.Name.ToUpper().Equals("REMOVE"))
 									{
-										Tests.RemoveShortcuts = ProtectToFalseReadValue(childNode, attribute44);
+										Tests.RemoveShortcuts = ProtectToFalseReadValue(childNode, attribute);
 									}
 								}
 							}
@@ -112,11 +111,11 @@ namespace AutoUpdatePackage
 						{
 							if (childNode.Attributes != null)
 							{
-								foreach (System.Xml.XmlAttribute attribute43 in childNode.Attributes)
+								foreach (System.Xml.XmlAttribute attribute in childNode.Attributes)
 								{
-									if (attribute43.Name.ToUpper().Equals("REMOVE"))
+									if (attribute.Name.ToUpper().Equals("REMOVE"))
 									{
-										Tests.RemoveFTAs = ProtectToFalseReadValue(childNode, attribute43);
+										Tests.RemoveFTAs = ProtectToFalseReadValue(childNode, attribute);
 									}
 								}
 							}
@@ -125,11 +124,11 @@ namespace AutoUpdatePackage
 						{
 							if (childNode.Attributes != null)
 							{
-								foreach (System.Xml.XmlAttribute attribute42 in childNode.Attributes)
+								foreach (System.Xml.XmlAttribute attribute in childNode.Attributes)
 								{
-									if (attribute42.Name.ToUpper().Equals("REMOVE"))
+									if (attribute.Name.ToUpper().Equals("REMOVE"))
 									{
-										Tests.RemoveURLs = ProtectToFalseReadValue(childNode, attribute42);
+										Tests.RemoveURLs = ProtectToFalseReadValue(childNode, attribute);
 									}
 								}
 							}
@@ -138,11 +137,11 @@ namespace AutoUpdatePackage
 						{
 							if (childNode.Attributes != null)
 							{
-								foreach (System.Xml.XmlAttribute attribute41 in childNode.Attributes)
+								foreach (System.Xml.XmlAttribute attribute in childNode.Attributes)
 								{
-									if (attribute41.Name.ToUpper().Equals("REMOVE"))
+									if (attribute.Name.ToUpper().Equals("REMOVE"))
 									{
-										Tests.RemoveShellExtensions = ProtectToFalseReadValue(childNode, attribute41);
+										Tests.RemoveShellExtensions = ProtectToFalseReadValue(childNode, attribute);
 									}
 								}
 							}
@@ -151,11 +150,11 @@ namespace AutoUpdatePackage
 						{
 							if (childNode.Attributes != null)
 							{
-								foreach (System.Xml.XmlAttribute attribute40 in childNode.Attributes)
+								foreach (System.Xml.XmlAttribute attribute in childNode.Attributes)
 								{
-									if (attribute40.Name.ToUpper().Equals("REMOVE"))
+									if (attribute.Name.ToUpper().Equals("REMOVE"))
 									{
-										Tests.RemovePolicies = ProtectToFalseReadValue(childNode, attribute40);
+										Tests.RemovePolicies = ProtectToFalseReadValue(childNode, attribute);
 									}
 								}
 							}
@@ -164,11 +163,11 @@ namespace AutoUpdatePackage
 						{
 							if (childNode.Attributes != null)
 							{
-								foreach (System.Xml.XmlAttribute attribute39 in childNode.Attributes)
+								foreach (System.Xml.XmlAttribute attribute in childNode.Attributes)
 								{
-									if (attribute39.Name.ToUpper().Equals("REMOVE"))
+									if (attribute.Name.ToUpper().Equals("REMOVE"))
 									{
-										Tests.RemoveBHOs = ProtectToFalseReadValue(childNode, attribute39);
+										Tests.RemoveBHOs = ProtectToFalseReadValue(childNode, attribute);
 									}
 								}
 							}
@@ -177,11 +176,11 @@ namespace AutoUpdatePackage
 						{
 							if (childNode.Attributes != null)
 							{
-								foreach (System.Xml.XmlAttribute attribute38 in childNode.Attributes)
+								foreach (System.Xml.XmlAttribute attribute in childNode.Attributes)
 								{
-									if (attribute38.Name.ToUpper().Equals("REMOVE"))
+									if (attribute.Name.ToUpper().Equals("REMOVE"))
 									{
-										Tests.RemoveSXSs = ProtectToFalseReadValue(childNode, attribute38);
+										Tests.RemoveSXSs = ProtectToFalseReadValue(childNode, attribute);
 									}
 								}
 							}
@@ -190,26 +189,25 @@ namespace AutoUpdatePackage
 						{
 							if (childNode.Attributes != null)
 							{
-								foreach (System.Xml.XmlAttribute attribute36 in childNode.Attributes)
+								foreach (System.Xml.XmlAttribute attribute in childNode.Attributes)
 								{
-									if (attribute36.Name.ToUpper().Equals("DOFIX"))
+									if (attribute.Name.ToUpper().Equals("DOFIX"))
 									{
-										Tests.ObjectsDoFix = ProtectToFalseReadValue(childNode, attribute36);
+										Tests.ObjectsDoFix = ProtectToFalseReadValue(childNode, attribute);
 									}
 								}
 							}
 							if (childNode.HasChildNodes)
 							{
-								System.Xml.XmlNodeList childNodes2 = childNode.ChildNodes;
-								foreach (System.Xml.XmlNode item2 in childNodes2)
+								foreach (System.Xml.XmlNode objectNode in childNode.ChildNodes)
 								{
-									if (item2.NodeType == System.Xml.XmlNodeType.Element && item2.Attributes != null)
+									if (objectNode.NodeType == System.Xml.XmlNodeType.Element && objectNode.Attributes != null)
 									{
-										foreach (System.Xml.XmlAttribute attribute37 in item2.Attributes)
+										foreach (System.Xml.XmlAttribute attribute in objectNode.Attributes)
 										{
-											if (attribute37.Name.ToUpper().Equals("VALUE"))
+											if (attribute.Name.ToUpper().Equals("VALUE"))
 											{
-												Tests.ObjectsList.Add(attribute37.Value);
+												Tests.ObjectsList.Add(attribute.Value);
 											}
 										}
 									}
@@ -220,15 +218,15 @@ namespace AutoUpdatePackage
 						{
 							if (childNode.Attributes != null)
 							{
-								foreach (System.Xml.XmlAttribute attribute34 in childNode.Attributes)
+								foreach (System.Xml.XmlAttribute attribute in childNode.Attributes)
 								{
-									if (attribute34.Name.ToUpper().Equals("DOFIX"))
+									if (attribute.Name.ToUpper().Equals("DOFIX"))
 									{
-										Tests.ComDoFix = ProtectToFalseReadValue(childNode, attribute34);
+										Tests.ComDoFix = ProtectToFalseReadValue(childNode, attribute);
 									}
-									else if (attribute34.Name.ToUpper().Equals("MODE"))
+									else if (attribute.Name.ToUpper().Equals("MODE"))
 									{
-										switch (attribute34.Value.ToUpper())
+										switch (attribute.Value.ToUpper())
 										{
 										case "NONE":
 											Tests.ComState = AppVManifestClasses.ST_ComIntegrationState.Off;
@@ -241,13 +239,13 @@ namespace AutoUpdatePackage
 											break;
 										}
 									}
-									else if (attribute34.Name.ToUpper().Equals("INPROCESS"))
+									else if (attribute.Name.ToUpper().Equals("INPROCESS"))
 									{
-										Tests.ComInProcess = ProtectToFalseReadValue(childNode, attribute34);
+										Tests.ComInProcess = ProtectToFalseReadValue(childNode, attribute);
 									}
-									else if (attribute34.Name.ToUpper().Equals("OUTOFPROCESS"))
+									else if (attribute.Name.ToUpper().Equals("OUTOFPROCESS"))
 									{
-										Tests.ComOutOfProcess = ProtectToFalseReadValue(childNode, attribute34);
+										Tests.ComOutOfProcess = ProtectToFalseReadValue(childNode, attribute);
 									}
 								}
 							}
@@ -256,15 +254,15 @@ namespace AutoUpdatePackage
 						{
 							if (childNode.Attributes != null)
 							{
-								foreach (System.Xml.XmlAttribute attribute32 in childNode.Attributes)
+								foreach (System.Xml.XmlAttribute attribute in childNode.Attributes)
 								{
-									if (attribute32.Name.ToUpper().Equals("DOFIX"))
+									if (attribute.Name.ToUpper().Equals("DOFIX"))
 									{
-										Tests.VFSDoFix = ProtectToFalseReadValue(childNode, attribute32);
+										Tests.VFSDoFix = ProtectToFalseReadValue(childNode, attribute);
 									}
-									else if (attribute32.Name.ToUpper().Equals("ALLOW"))
+									else if (attribute.Name.ToUpper().Equals("ALLOW"))
 									{
-										Tests.VFSAllow = ProtectToFalseReadValue(childNode, attribute32);
+										Tests.VFSAllow = ProtectToFalseReadValue(childNode, attribute);
 									}
 								}
 							}
@@ -273,15 +271,15 @@ namespace AutoUpdatePackage
 						{
 							if (childNode.Attributes != null)
 							{
-								foreach (System.Xml.XmlAttribute attribute31 in childNode.Attributes)
+								foreach (System.Xml.XmlAttribute attribute in childNode.Attributes)
 								{
-									if (attribute31.Name.ToUpper().Equals("DOFIX"))
+									if (attribute.Name.ToUpper().Equals("DOFIX"))
 									{
-										Tests.SHORTNAMESDoFix = ProtectToFalseReadValue(childNode, attribute31);
+										Tests.SHORTNAMESDoFix = ProtectToFalseReadValue(childNode, attribute);
 									}
-									else if (attribute31.Name.ToUpper().Equals("ALLOW"))
+									else if (attribute.Name.ToUpper().Equals("ALLOW"))
 									{
-										Tests.SHORTNAMESAllow = ProtectToFalseReadValue(childNode, attribute31);
+										Tests.SHORTNAMESAllow = ProtectToFalseReadValue(childNode, attribute);
 									}
 								}
 							}
@@ -290,11 +288,11 @@ namespace AutoUpdatePackage
 						{
 							if (childNode.Attributes != null)
 							{
-								foreach (System.Xml.XmlAttribute attribute30 in childNode.Attributes)
+								foreach (System.Xml.XmlAttribute attribute in childNode.Attributes)
 								{
-									if (attribute30.Name.ToUpper().Equals("DOFIX"))
+									if (attribute.Name.ToUpper().Equals("DOFIX"))
 									{
-										Tests.CleanupInstallerCache = ProtectToFalseReadValue(childNode, attribute30);
+										Tests.CleanupInstallerCache = ProtectToFalseReadValue(childNode, attribute);
 									}
 								}
 							}
@@ -303,11 +301,11 @@ namespace AutoUpdatePackage
 						{
 							if (childNode.Attributes != null)
 							{
-								foreach (System.Xml.XmlAttribute attribute29 in childNode.Attributes)
+								foreach (System.Xml.XmlAttribute attribute in childNode.Attributes)
 								{
-									if (attribute29.Name.ToUpper().Equals("DOFIX"))
+									if (attribute.Name.ToUpper().Equals("DOFIX"))
 									{
-										Tests.CleanupLogs = ProtectToFalseReadValue(childNode, attribute29);
+										Tests.CleanupLogs = ProtectToFalseReadValue(childNode, attribute);
 									}
 								}
 							}
@@ -316,11 +314,11 @@ namespace AutoUpdatePackage
 						{
 							if (childNode.Attributes != null)
 							{
-								foreach (System.Xml.XmlAttribute attribute28 in childNode.Attributes)
+								foreach (System.Xml.XmlAttribute attribute in childNode.Attributes)
 								{
-									if (attribute28.Name.ToUpper().Equals("DOFIX"))
+									if (attribute.Name.ToUpper().Equals("DOFIX"))
 									{
-										Tests.CleanupWMI = ProtectToFalseReadValue(childNode, attribute28);
+										Tests.CleanupWMI = ProtectToFalseReadValue(childNode, attribute);
 									}
 								}
 							}
@@ -329,11 +327,11 @@ namespace AutoUpdatePackage
 						{
 							if (childNode.Attributes != null)
 							{
-								foreach (System.Xml.XmlAttribute attribute27 in childNode.Attributes)
+								foreach (System.Xml.XmlAttribute attribute in childNode.Attributes)
 								{
-									if (attribute27.Name.ToUpper().Equals("DOFIX"))
+									if (attribute.Name.ToUpper().Equals("DOFIX"))
 									{
-										Tests.CleanupFiles = ProtectToFalseReadValue(childNode, attribute27);
+										Tests.CleanupFiles = ProtectToFalseReadValue(childNode, attribute);
 									}
 								}
 							}
@@ -342,11 +340,11 @@ namespace AutoUpdatePackage
 						{
 							if (childNode.Attributes != null)
 							{
-								foreach (System.Xml.XmlAttribute attribute26 in childNode.Attributes)
+								foreach (System.Xml.XmlAttribute attribute in childNode.Attributes)
 								{
-									if (attribute26.Name.ToUpper().Equals("DOFIX"))
+									if (attribute.Name.ToUpper().Equals("DOFIX"))
 									{
-										Tests.CleanupRegistry = ProtectToFalseReadValue(childNode, attribute26);
+										Tests.CleanupRegistry = ProtectToFalseReadValue(childNode, attribute);
 									}
 								}
 							}
@@ -355,11 +353,11 @@ namespace AutoUpdatePackage
 						{
 							if (childNode.Attributes != null)
 							{
-								foreach (System.Xml.XmlAttribute attribute25 in childNode.Attributes)
+								foreach (System.Xml.XmlAttribute attribute in childNode.Attributes)
 								{
-									if (attribute25.Name.ToUpper().Equals("DOFIX"))
+									if (attribute.Name.ToUpper().Equals("DOFIX"))
 									{
-										Tests.FixMissingShellExtensions = ProtectToFalseReadValue(childNode, attribute25);
+										Tests.FixMissingShellExtensions = ProtectToFalseReadValue(childNode, attribute);
 									}
 								}
 							}
