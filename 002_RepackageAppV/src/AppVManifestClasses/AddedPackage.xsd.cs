@@ -230,7 +230,7 @@ namespace AppVManifestClasses
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
 	[System.Diagnostics.DebuggerStepThroughAttribute()]
 	[System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://schemas.microsoft.com/appv/2014/manifest")]
-	public class CT_CT_BrowserPluginBrowserHelperObjectLocationItem
+	public class CT_BrowserPluginBrowserHelperObjectLocationItem
 	{
 		private string nameField;
 
@@ -243,7 +243,7 @@ namespace AppVManifestClasses
 		private bool registerField;
 
 		public string UnknownStuff;
-		public CT_CT_BrowserPluginBrowserHelperObjectLocationItem() {
+		public CT_BrowserPluginBrowserHelperObjectLocationItem() {
 			this.registerField = true;
 		}
 
@@ -369,7 +369,7 @@ namespace AppVManifestClasses
 								this.UnknownStuff = xR.ReadOuterXml( );
 								rc = false;
 								RepackageAppV.RepackageAppv.DumpToEventlog( 2, "AppVManifest Parsing: Unknown sub-element of BrowserPlugin/Registration/BHO/Location/XItem extension: " + xRname, 1003 );
-								Added_Package.ManifestDebugToLog( 1, "CT_CT_BrowserPluginBrowserHelperObjectLocationItem:ReadXml: Unknown element=" + xRname );
+								Added_Package.ManifestDebugToLog( 1, "CT_BrowserPluginBrowserHelperObjectLocationItem:ReadXml: Unknown element=" + xRname );
 								break;
 						}
 					} else if( System.Xml.XmlNodeType.Attribute == xR.NodeType ) {
@@ -415,14 +415,14 @@ namespace AppVManifestClasses
 	[System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://schemas.microsoft.com/appv/2014/manifest")]
 	public class CT_BrowserPluginBrowserHelperObjectLocation
 	{
-		private CT_CT_BrowserPluginBrowserHelperObjectLocationItem x86Field;
+		private CT_BrowserPluginBrowserHelperObjectLocationItem x86Field;
 
-		private CT_CT_BrowserPluginBrowserHelperObjectLocationItem x64Field;
+		private CT_BrowserPluginBrowserHelperObjectLocationItem x64Field;
 
 		public string UnknownStuff;
 
 		/// <remarks/>
-		public CT_CT_BrowserPluginBrowserHelperObjectLocationItem x86
+		public CT_BrowserPluginBrowserHelperObjectLocationItem x86
 		{
 			get {
 				return this.x86Field;
@@ -433,7 +433,7 @@ namespace AppVManifestClasses
 		}
 
 		/// <remarks/>
-		public CT_CT_BrowserPluginBrowserHelperObjectLocationItem x64
+		public CT_BrowserPluginBrowserHelperObjectLocationItem x64
 		{
 			get {
 				return this.x64Field;
@@ -456,7 +456,7 @@ namespace AppVManifestClasses
 							case "X86":
 								try {
 									// dig into <x86>
-									this.x86 = new AppVManifestClasses.CT_CT_BrowserPluginBrowserHelperObjectLocationItem( );
+									this.x86 = new AppVManifestClasses.CT_BrowserPluginBrowserHelperObjectLocationItem( );
 									if( this.x86.ReadXml( xR.ReadSubtree( ) ) == false ) {
 										rc = false;
 									}
@@ -468,7 +468,7 @@ namespace AppVManifestClasses
 							case "X64":
 								try {
 									// dig into <x64>
-									this.x64 = new AppVManifestClasses.CT_CT_BrowserPluginBrowserHelperObjectLocationItem( );
+									this.x64 = new AppVManifestClasses.CT_BrowserPluginBrowserHelperObjectLocationItem( );
 									if( this.x64.ReadXml( xR.ReadSubtree( ) ) == false ) {
 										rc = false;
 									}

@@ -4,7 +4,7 @@ namespace AppVManifestClasses
 {
     //For a combo box, individual items must be of same class, but with an internal array of possible values.
     // This sets up the combo records (used with service start types)
-    public class ComboBoxItem_ForServices_ServiceType
+    public class ComboBoxItem_ForServices_StartType
     {
         private List<ST_ServiceStartType> availableOptions = new List<ST_ServiceStartType>();
 
@@ -16,7 +16,7 @@ namespace AppVManifestClasses
         }
 
 
-        public ComboBoxItem_ForServices_ServiceType(ST_ServiceStartType starttype)
+        public ComboBoxItem_ForServices_StartType(ST_ServiceStartType starttype)
         {
             this.SelectedOption = starttype;
             this.availableOptions.Add(ST_ServiceStartType.Automatic);

@@ -469,7 +469,7 @@ namespace AppVManifestClasses
         }
 
         // Items for startup-type combo-boxes in UI
-       public ComboBoxItem_ForServices_ServiceType cb_StartType 
+       public ComboBoxItem_ForServices_StartType cb_StartType 
        { 
            get; 
            set; 
@@ -612,17 +612,17 @@ namespace AppVManifestClasses
                                 {
                                     case "Automatic":
                                         StartType = ST_ServiceStartType.Automatic;
-                                        cb_StartType = new ComboBoxItem_ForServices_ServiceType(StartType);
+                                        cb_StartType = new ComboBoxItem_ForServices_StartType(StartType);
                                         break;
 
                                     case "Manual":
                                         StartType = ST_ServiceStartType.Manual;
-                                        cb_StartType = new ComboBoxItem_ForServices_ServiceType(StartType);
+                                        cb_StartType = new ComboBoxItem_ForServices_StartType(StartType);
                                         break;
 
                                     case "Disabled":
                                         StartType = ST_ServiceStartType.Disabled;
-                                        cb_StartType = new ComboBoxItem_ForServices_ServiceType(StartType);
+                                        cb_StartType = new ComboBoxItem_ForServices_StartType(StartType);
                                         break;
 
                                     default:

@@ -187,8 +187,8 @@ namespace AppVManifestClasses {
         {
             get
             {
-                string userSID = Id.Substring(Id.LastIndexOf("\\") + 1);
-                if ((userSID != null) && (userSID.Length > 0)) return "(" + userSID + ")  " + Id;
+                string fileName = Id.Substring(Id.LastIndexOf("\\") + 1);
+                if ((fileName != null) && (fileName.Length > 0)) return "(" + fileName + ")  " + Id;
                 return Id;
             }
         }

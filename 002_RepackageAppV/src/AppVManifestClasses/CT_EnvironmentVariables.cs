@@ -87,14 +87,14 @@ namespace AppVManifestClasses
                                     #endregion ReadDeleteVar
                                     break;
                                 default:
-                                    string outerXmlUnknown = xR.Name;
+                                    string unknownName = xR.Name;
                                     this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     rc = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog((int)RepackageAppV.DumpEventIds.Error,
-                                        "AppVManifest Parsing: Unknown sub-element of EnvironmentVariables extension: " + outerXmlUnknown,
+                                        "AppVManifest Parsing: Unknown sub-element of EnvironmentVariables extension: " + unknownName,
                                         (int)RepackageAppV.DumpEventIds.UnknownManifestElement);
                                     Added_Package.ManifestDebugToLog((int)RepackageAppV.DumpEventIds.ManifestDebug,
-                                        "CT_EnvironmentVariables:ReadXml: Unknown element=" + outerXmlUnknown);
+                                        "CT_EnvironmentVariables:ReadXml: Unknown element=" + unknownName);
                                     break;
                             }//switch element name
                             break;
@@ -184,14 +184,14 @@ namespace AppVManifestClasses
                                     #endregion ReadIncludeVar
                                     break;
                                 default:
-                                    string outerXmlUnknown = xR.Name;
+                                    string unknownName = xR.Name;
                                     this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     rc = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog((int)RepackageAppV.DumpEventIds.Error,
-                                        "AppVManifest Parsing: Unknown sub-element of EnvironmentVariables/Include extension: " + outerXmlUnknown,
+                                        "AppVManifest Parsing: Unknown sub-element of EnvironmentVariables/Include extension: " + unknownName,
                                         (int)RepackageAppV.DumpEventIds.UnknownManifestElement);
                                     Added_Package.ManifestDebugToLog((int)RepackageAppV.DumpEventIds.ManifestDebug,
-                                        "CT_EnvVarIncludese:EnvVarIncludes: Unknown element=" + outerXmlUnknown);
+                                        "CT_EnvVarIncludese:EnvVarIncludes: Unknown element=" + unknownName);
                                     break;
                             }//switch element name
                             break;
@@ -281,14 +281,14 @@ namespace AppVManifestClasses
                                     #endregion ReadDeleteVar
                                     break;
                                 default:
-                                    string outerXmlUnknown = xR.Name;
+                                    string unknownName = xR.Name;
                                     this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     rc = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog((int)RepackageAppV.DumpEventIds.Error,
-                                        "AppVManifest Parsing: Unknown sub-element of EnvironmentVariables/Delete extension: " + outerXmlUnknown,
+                                        "AppVManifest Parsing: Unknown sub-element of EnvironmentVariables/Delete extension: " + unknownName,
                                         (int)RepackageAppV.DumpEventIds.UnknownManifestElement);
                                     Added_Package.ManifestDebugToLog((int)RepackageAppV.DumpEventIds.ManifestDebug,
-                                        "CT_EnvVarDeleteVariable:ReadXml: Unknown element=" + outerXmlUnknown);
+                                        "CT_EnvVarDeleteVariable:ReadXml: Unknown element=" + unknownName);
                                     break;
                             }//switch element name
                             break;

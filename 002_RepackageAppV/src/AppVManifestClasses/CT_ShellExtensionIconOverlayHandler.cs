@@ -138,14 +138,14 @@ namespace AppVManifestClasses
                                     }//catch
                                     break;
                                 default:
-                                    string outerXmlUnknown = xR.Name;
+                                    string unknownName = xR.Name;
                                     this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     rc = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog((int)RepackageAppV.DumpEventIds.Error,
-                                        "AppVManifest Parsing: Unknown sub-element of ShellExension/IconOverlay extension: " + outerXmlUnknown,
+                                        "AppVManifest Parsing: Unknown sub-element of ShellExension/IconOverlay extension: " + unknownName,
                                         (int)RepackageAppV.DumpEventIds.UnknownManifestElement);
                                     Added_Package.ManifestDebugToLog((int)RepackageAppV.DumpEventIds.ManifestDebug,
-                                        "CT_ShellExtensionIconOverlayHandler:ReadXml: Unknown element=" + outerXmlUnknown);
+                                        "CT_ShellExtensionIconOverlayHandler:ReadXml: Unknown element=" + unknownName);
                                     break;
                             }//switch element name
                             break;

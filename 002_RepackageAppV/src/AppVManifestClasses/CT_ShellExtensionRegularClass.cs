@@ -135,14 +135,14 @@ namespace AppVManifestClasses {
                             }//if element is Class
                             else
                             {
-                                string outerXmlUnknown = xR.Name;
+                                string unknownName = xR.Name;
                                 this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                 rc = false;
                                 RepackageAppV.RepackageAppv.DumpToEventlog((int)RepackageAppV.DumpEventIds.Error,
-                                    "AppVManifest Parsing: Unknown sub-element of ShellExension/ShellExClasses/Class extension: " + outerXmlUnknown,
+                                    "AppVManifest Parsing: Unknown sub-element of ShellExension/ShellExClasses/Class extension: " + unknownName,
                                     (int)RepackageAppV.DumpEventIds.UnknownManifestElement);
                                 Added_Package.ManifestDebugToLog((int)RepackageAppV.DumpEventIds.ManifestDebug,
-                                    "CT_ShellExtensionRegularClass:ReadXml: Unknown element=" + outerXmlUnknown);
+                                    "CT_ShellExtensionRegularClass:ReadXml: Unknown element=" + unknownName);
                             }//else unknown element
                             break;
                         case System.Xml.XmlNodeType.Attribute:

@@ -55,17 +55,17 @@ namespace AppVManifestClasses
                                             {
                                                 iLen = Version.Length + 1;
                                             }
-                                            CT_TypeLibraryVersion[] valueless2 = new CT_TypeLibraryVersion[iLen];
+                                            CT_TypeLibraryVersion[] grownVersions = new CT_TypeLibraryVersion[iLen];
                                             int j = 0;
                                             if (Version != null)
                                             {
                                                 for (int i = 0; i < Version.Length; i++)
                                                 {
-                                                    valueless2[j++] = Version[i];//copy existing
+                                                    grownVersions[j++] = Version[i];//copy existing
                                                 }
                                             }
-                                            valueless2[j] = t; //add new last element, whatever it was                                                                 
-                                            Version = valueless2;//Do last - success!
+                                            grownVersions[j] = t; //add new last element, whatever it was                                                                 
+                                            Version = grownVersions;//Do last - success!
                                         }
                                     }
                                     catch (Exception ex)

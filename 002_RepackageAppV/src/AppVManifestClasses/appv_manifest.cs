@@ -85,9 +85,9 @@ namespace AppVManifestClasses {
                                             }
                                             // TargetInPackage (xs:boolean)
                                             try {
-                                                String AttRunIn = xR.GetAttribute("TargetInPackage");
-                                                if (null != AttRunIn) {
-                                                    CTAppTemp.TargetInPackage = System.Convert.ToBoolean(AttRunIn);
+                                                String AttTargetInPackage = xR.GetAttribute("TargetInPackage");
+                                                if (null != AttTargetInPackage) {
+                                                    CTAppTemp.TargetInPackage = System.Convert.ToBoolean(AttTargetInPackage);
                                                     CTAppTemp.TargetInPackage_HasValue = true;
                                                 }
                                             } catch (Exception exc) {
@@ -191,8 +191,8 @@ namespace AppVManifestClasses {
                 xW.WriteAttributeString(this.ExtraAttributeName, this.ExtraAttributeValue);
             }
             if (null != this.Application) {
-                foreach (CT_Application Moo in this.Application) {
-                    if (!Moo.WriteXml(xW))
+                foreach (CT_Application application in this.Application) {
+                    if (!application.WriteXml(xW))
                         ReturnValue = false;
                 }
             }
@@ -351,8 +351,8 @@ namespace AppVManifestClasses {
             xW.WriteStartElement("appv", "Extensions", null);
             // Write all sub-children In this file in order as defined in xsd, not by required-ness or optionality
             //    Exension
-            foreach (CT_Extension Moo in this.ExtensionList) {
-                Moo.WriteXml(xW);
+            foreach (CT_Extension extension in this.ExtensionList) {
+                extension.WriteXml(xW);
             }
             // end my element
             xW.WriteEndElement();

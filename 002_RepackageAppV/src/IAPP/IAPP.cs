@@ -278,7 +278,7 @@ namespace RepackageAppV.IAPP
           {
           IAPP_Shortcut cItem;
           IAPP_FTA FtaItem;
-          CT_SoftwareClients SoftCIaItem;
+          CT_SoftwareClients softwareClients;
 
           CT_ApplicationCapabilities ApplicationCapability;
 
@@ -329,17 +329,17 @@ namespace RepackageAppV.IAPP
 
             #region AppVSoftwareClient
             case ST_ExtensionCategory.AppVSoftwareClient:
-              SoftCIaItem = extension.Item as CT_SoftwareClients;
-              if (SoftCIaItem.EMail != null)
-                _SoftwareClients.AddEmail(new IAPP_SoftwareClient_Email(SoftCIaItem.EMail));
-              if (SoftCIaItem.Browser != null)
-                _SoftwareClients.AddBrowser(new IAPP_SoftwareClient_Browser(SoftCIaItem.Browser));
-              if (SoftCIaItem.MediaPlayer != null)
-                _SoftwareClients.AddMediaPlayer(new IAPP_SoftwareClient_MediaPlayer(SoftCIaItem.MediaPlayer));
-              if (SoftCIaItem.InstantMessaging != null)
-                _SoftwareClients.AddInstantMessaging(new IAPP_SoftwareClient_InstantMessaging(SoftCIaItem.InstantMessaging));
-              if (SoftCIaItem.JavaVirtualMachine != null)
-                _SoftwareClients.AddJavaVirtualMachine(new IAPP_SoftwareClient_JavaVirtualMachine(SoftCIaItem.JavaVirtualMachine));
+              softwareClients = extension.Item as CT_SoftwareClients;
+              if (softwareClients.EMail != null)
+                _SoftwareClients.AddEmail(new IAPP_SoftwareClient_Email(softwareClients.EMail));
+              if (softwareClients.Browser != null)
+                _SoftwareClients.AddBrowser(new IAPP_SoftwareClient_Browser(softwareClients.Browser));
+              if (softwareClients.MediaPlayer != null)
+                _SoftwareClients.AddMediaPlayer(new IAPP_SoftwareClient_MediaPlayer(softwareClients.MediaPlayer));
+              if (softwareClients.InstantMessaging != null)
+                _SoftwareClients.AddInstantMessaging(new IAPP_SoftwareClient_InstantMessaging(softwareClients.InstantMessaging));
+              if (softwareClients.JavaVirtualMachine != null)
+                _SoftwareClients.AddJavaVirtualMachine(new IAPP_SoftwareClient_JavaVirtualMachine(softwareClients.JavaVirtualMachine));
               break;
             #endregion
 
@@ -557,8 +557,8 @@ namespace RepackageAppV.IAPP
                 }
               if (isNew)
                 {
-                VService vreg = ReadVRegService(svcK);
-                _VServices.Add(vreg);
+                VService service = ReadVRegService(svcK);
+                _VServices.Add(service);
                 }
               }
 
@@ -570,15 +570,15 @@ namespace RepackageAppV.IAPP
 
     public VService ReadVRegService(VRegKey svcK)
       {
-      VService vreg = null;
+      VService service = null;
       try
         {
-        vreg = new VService(new CT_Service());
-        vreg.CtItem.UIEditing_IsEnabled = false;
-        vreg.CtItem.Name = svcK.KeyName;
+        service = new VService(new CT_Service());
+        service.CtItem.UIEditing_IsEnabled = false;
+        service.CtItem.Name = svcK.KeyName;
         VRegItem DispName = svcK.FindSubItem("DisplayName");
         if (DispName != null)
-          vreg.CtItem.DisplayName = StaticClass.Reg_DataArrayToString(DispName.Data);
+          service.CtItem.DisplayName = StaticClass.Reg_DataArrayToString(DispName.Data);
 
         VRegItem DependantGroups = svcK.FindSubItem("DependOnGroup");
         if (DependantGroups != null)
@@ -587,13 +587,13 @@ namespace RepackageAppV.IAPP
           if (depg != null)
             {
             string[] depgs = depg.Split('\n');
-            vreg.CtItem.DependentGroups = new CT_ServiceDependentGroup[depgs.Length];
+            service.CtItem.DependentGroups = new CT_ServiceDependentGroup[depgs.Length];
             int count = 0;
             foreach (string dep in depgs)
               {
               CT_ServiceDependentGroup cdep = new CT_ServiceDependentGroup();
               cdep.Name = dep;
-              vreg.CtItem.DependentGroups[count++] = cdep;
+              service.CtItem.DependentGroups[count++] = cdep;
               }
             }
           }
@@ -605,13 +605,13 @@ namespace RepackageAppV.IAPP
           if (deps != null)
             {
             string[] depss = deps.Split('\n');
-            vreg.CtItem.DependentServices = new CT_ServiceDependentService[depss.Length];
+            service.CtItem.DependentServices = new CT_ServiceDependentService[depss.Length];
             int count = 0;
             foreach (string dep in depss)
               {
               CT_ServiceDependentService cdep = new CT_ServiceDependentService();
               cdep.Name = dep;
-              vreg.CtItem.DependentServices[count++] = cdep;
+              service.CtItem.DependentServices[count++] = cdep;
               }
             }
           }
@@ -619,54 +619,54 @@ namespace RepackageAppV.IAPP
 
         VRegItem Description = svcK.FindSubItem("Description");
         if (Description != null)
-          vreg.CtItem.Description = StaticClass.Reg_DataArrayToString(Description.Data);
+          service.CtItem.Description = StaticClass.Reg_DataArrayToString(Description.Data);
 
         VRegItem Group = svcK.FindSubItem("Group");
         if (Group != null)
-          vreg.CtItem.Group = StaticClass.Reg_DataArrayToString(Group.Data);
+          service.CtItem.Group = StaticClass.Reg_DataArrayToString(Group.Data);
 
         VRegItem ImagePath = svcK.FindSubItem("ImagePath");
         if (ImagePath != null)
-          vreg.CtItem.ImagePath = StaticClass.Reg_DataArrayToString(ImagePath.Data);
+          service.CtItem.ImagePath = StaticClass.Reg_DataArrayToString(ImagePath.Data);
 
         VRegItem ObjectName = svcK.FindSubItem("ObjectName");
         if (ObjectName != null)
-          vreg.CtItem.ObjectName = StaticClass.Reg_DataArrayToString(ObjectName.Data);
+          service.CtItem.ObjectName = StaticClass.Reg_DataArrayToString(ObjectName.Data);
 
         VRegKey Security = svcK.FindSubkey("Security");
         if (Security != null)
           {
           VRegItem SecuIt = Security.FindSubItem("Security");
           if (SecuIt != null)
-            vreg.CtItem.Security = StaticClass.Reg_DataArrayToString(SecuIt.Data);
+            service.CtItem.Security = StaticClass.Reg_DataArrayToString(SecuIt.Data);
           }
 
         VRegItem Start = svcK.FindSubItem("Start");
         if (Start != null)
           {
-          vreg.CtItem.StartType = ST_ServiceStartType.Boot;
+          service.CtItem.StartType = ST_ServiceStartType.Boot;
           switch ((int)StaticClass.Reg_DataArrayToDword(Start.Data))
             {
             case 0:
-              vreg.CtItem.StartType = ST_ServiceStartType.Boot;
+              service.CtItem.StartType = ST_ServiceStartType.Boot;
               break;
             case 1:
-              vreg.CtItem.StartType = ST_ServiceStartType.System;
+              service.CtItem.StartType = ST_ServiceStartType.System;
               break;
             case 2:
-              vreg.CtItem.StartType = ST_ServiceStartType.Automatic;
+              service.CtItem.StartType = ST_ServiceStartType.Automatic;
               break;
             case 3:
-              vreg.CtItem.StartType = ST_ServiceStartType.Manual;
+              service.CtItem.StartType = ST_ServiceStartType.Manual;
               break;
             case 4:
-              vreg.CtItem.StartType = ST_ServiceStartType.Disabled;
+              service.CtItem.StartType = ST_ServiceStartType.Disabled;
               break;
             case 5:
-              vreg.CtItem.StartType = ST_ServiceStartType.DelayedStart;
+              service.CtItem.StartType = ST_ServiceStartType.DelayedStart;
               break;
             default:
-              vreg.CtItem.StartType = ST_ServiceStartType.Disabled;
+              service.CtItem.StartType = ST_ServiceStartType.Disabled;
               break;
             }
           }
@@ -674,7 +674,7 @@ namespace RepackageAppV.IAPP
         VRegItem Type = svcK.FindSubItem("Type");
         if (Type != null)
           {
-          vreg.CtItem.ServiceType = StaticClass.Reg_DataArrayToDword(Type.Data);
+          service.CtItem.ServiceType = StaticClass.Reg_DataArrayToDword(Type.Data);
           }
 
         }
@@ -682,7 +682,7 @@ namespace RepackageAppV.IAPP
         {
         RepackageAppv.DumpToEventlog(1, "IAPP read vreg exception: " + ex.Message, 1);
         }
-      return vreg;
+      return service;
       }
 
     private void Test4AppIdReferencesAndAdd(IAPP_FTA IaItem)
