@@ -54,7 +54,7 @@ namespace SellaLor
         ImageSource ImageSourceItemServiceManual;
         ImageSource ImageSourceItemServiceUnvalidated;
         ImageSource ImageSourceItemExecutableFile;
-        ImageSource ImageSourceOverlayxX2;
+        ImageSource ImageSourceOverlayX12;
 
         ImageSource ImageSourceItemService48;
         ImageSource ImageSourceItemServiceAuto48;
@@ -94,12 +94,12 @@ namespace SellaLor
             ImageSourceItemServiceDisabled48 = ImageSourceFromEmbeddedIcon(a, "SellaLor.Icons.ServiceDisabled48.ico");
             ImageSourceItemServiceManual48 = ImageSourceFromEmbeddedIcon(a, "SellaLor.Icons.ServiceManual48.ico");
             ImageSourceItemServiceUnvalidated48 = ImageSourceFromEmbeddedIcon(a, "SellaLor.Icons.ServiceUnValidated48.ico");
-            ImageSourceOverlayxX2 = ImageSourceFromEmbeddedIcon(a, "SellaLor.Icons.OverlayX12.ico");
+            ImageSourceOverlayX12 = ImageSourceFromEmbeddedIcon(a, "SellaLor.Icons.OverlayX12.ico");
             ServiceImageSources12.Add(ImageSourceItemServiceUnvalidated);
             ServiceImageSources12.Add(ImageSourceItemServiceAuto);
             ServiceImageSources12.Add(ImageSourceItemServiceManual);
             ServiceImageSources12.Add(ImageSourceItemServiceDisabled);
-            ServiceImageSources12.Add(ImageSourceOverlayxX2);
+            ServiceImageSources12.Add(ImageSourceOverlayX12);
             ServiceImageSources48.Add(ImageSourceItemServiceUnvalidated48);
             ServiceImageSources48.Add(ImageSourceItemServiceAuto48);
             ServiceImageSources48.Add(ImageSourceItemServiceManual48);
@@ -113,7 +113,7 @@ namespace SellaLor
             IAPP_VisualItem IApp_Item = new IAPP_VisualItem(IAPP_ItemTypes.ContainerPackage, "Package", this.IApp, Tvi_IApp, null, lv);
             Tvi_IApp.DataContext = IApp_Item;
             UpdateTviGraphicsForContainer(Tvi_IApp);
-            this.TV_ViewIAPPRegistry.Items.Add(Tvi_IApp);
+            this.TV_ViewIAPP.Items.Add(Tvi_IApp);
 // =============================================>
 
             // TVI Containers        
@@ -225,10 +225,10 @@ namespace SellaLor
         private void Display_Internals(int level)
         {
             // Main window app were executable lands
-            foreach (ForegroundApp ismapara  in IApp.ForegroundApps.ReferencedInternals.Items)
+            foreach (ForegroundApp fgApp  in IApp.ForegroundApps.ReferencedInternals.Items)
             {
                 TreeViewItem tvi = new TreeViewItem();
-                IAPP_VisualItem appi = new IAPP_VisualItem(IAPP_ItemTypes.Internal, ismapara.DisplayName, ismapara, tvi, Tvi_RefInternalApps, level);
+                IAPP_VisualItem appi = new IAPP_VisualItem(IAPP_ItemTypes.Internal, fgApp.DisplayName, fgApp, tvi, Tvi_RefInternalApps, level);
                 tvi.DataContext = appi;
                 UpdateTviGraphicsForContainer(tvi);
                 this.Tvi_RefInternalApps.Items.Add(tvi);
@@ -238,10 +238,10 @@ namespace SellaLor
         private void Display_Externals(int level)
         {
             // Main window app were executable lands
-            foreach (ForegroundApp ismapara in IApp.ForegroundApps.ReferencedExternals.Items)
+            foreach (ForegroundApp fgApp in IApp.ForegroundApps.ReferencedExternals.Items)
             {
                 TreeViewItem tvi = new TreeViewItem();
-                IAPP_VisualItem appi = new IAPP_VisualItem(IAPP_ItemTypes.External, ismapara.DisplayName, ismapara, tvi, Tvi_RefExternalApps, level);
+                IAPP_VisualItem appi = new IAPP_VisualItem(IAPP_ItemTypes.External, fgApp.DisplayName, fgApp, tvi, Tvi_RefExternalApps, level);
                 tvi.DataContext = appi;
                 UpdateTviGraphicsForContainer(tvi);
                 this.Tvi_RefExternalApps.Items.Add(tvi);
@@ -251,10 +251,10 @@ namespace SellaLor
         private void Display_Unreferenceds(int level)
         {
             // Main window app were executable lands
-            foreach (ForegroundApp ismapara in IApp.ForegroundApps.UnReferenceds.Items)
+            foreach (ForegroundApp fgApp in IApp.ForegroundApps.UnReferenceds.Items)
             {
                 TreeViewItem tvi = new TreeViewItem();
-                IAPP_VisualItem appi = new IAPP_VisualItem(IAPP_ItemTypes.Unreferenced, ismapara.DisplayName, ismapara, tvi, Tvi_UnrefApps, level);
+                IAPP_VisualItem appi = new IAPP_VisualItem(IAPP_ItemTypes.Unreferenced, fgApp.DisplayName, fgApp, tvi, Tvi_UnrefApps, level);
                 tvi.DataContext = appi;
                 UpdateTviGraphicsForContainer(tvi);
                 this.Tvi_UnrefApps.Items.Add(tvi);
@@ -391,7 +391,7 @@ namespace SellaLor
 
 
         // ----------------------------------------------------------------------------- <
-        private void TV_ViewIAPPRegistry_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+        private void TV_ViewIAPP_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
             TreeViewItem? newtvi = e.NewValue as TreeViewItem;
             this.Grid_RightSide.Children.Clear();
@@ -737,12 +737,12 @@ namespace SellaLor
                     exefview.Children.Add(CreateAppIdLabel("AppId References:", grv, 1, true, false));
                     ++grv;
 
-                    foreach (IAPP_AppId sapi in iexef.References2AppIds)
+                    foreach (IAPP_AppId appId in iexef.References2AppIds)
                     {
                         RowDefinition rowapi = new RowDefinition();
                         rowapi.Height = new GridLength(30);
                         exefview.RowDefinitions.Add(rowapi);
-                        exefview.Children.Add(CreateAppIdLabel("        " + sapi.DisplayName, grv, 1, false, false));
+                        exefview.Children.Add(CreateAppIdLabel("        " + appId.DisplayName, grv, 1, false, false));
                         ++grv;
                     }
                 }

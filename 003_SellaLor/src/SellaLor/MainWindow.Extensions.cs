@@ -479,43 +479,43 @@ namespace SellaLor {
 
         private void ExtShortcuts_Info_Click(object sender, System.Windows.RoutedEventArgs e) {
             System.Windows.Documents.FlowDocument icontent = FD_FromEmbedded(assname, "rtf/About_ExtShortcuts.xaml");
-            Ext_Infosk(icontent, "Regarding virtual shortcuts.");
+            Ext_Info(icontent, "Regarding virtual shortcuts.");
         }
         private void ExtFileTypeAssociations_Info_Click(object sender, System.Windows.RoutedEventArgs e) {
             System.Windows.Documents.FlowDocument icontent = FD_FromEmbedded(assname, "rtf/About_ExtFileTypeAssociations.xaml");
-            Ext_Infosk(icontent, "Regarding virtual FTAs.");
+            Ext_Info(icontent, "Regarding virtual FTAs.");
         }
         private void ExtURLProtocols_Info_Click(object sender, System.Windows.RoutedEventArgs e) {
             System.Windows.Documents.FlowDocument icontent = FD_FromEmbedded(assname, "rtf/About_ExtURLProtocols.xaml");
-            Ext_Infosk(icontent, "Regarding virtual URL Protocol Handlers.");
+            Ext_Info(icontent, "Regarding virtual URL Protocol Handlers.");
         }
         private void ExtSoftwareClients_Info_Click(object sender, System.Windows.RoutedEventArgs e) {
             System.Windows.Documents.FlowDocument icontent = FD_FromEmbedded(assname, "rtf/About_ExtSoftwareClients.xaml");
-            Ext_Infosk(icontent, "Regarding virtual Software Clients.");
+            Ext_Info(icontent, "Regarding virtual Software Clients.");
         }
         private void ExtApplicationCapabilities_Info_Click(object sender, System.Windows.RoutedEventArgs e) {
             System.Windows.Documents.FlowDocument icontent = FD_FromEmbedded(assname, "rtf/About_ExtApplicationCapabilities.xaml");
-            Ext_Infosk(icontent, "Regarding virtual application capabilities registration.");
+            Ext_Info(icontent, "Regarding virtual application capabilities registration.");
         }
         private void ExtAppPaths_Info_Click(object sender, System.Windows.RoutedEventArgs e) {
             System.Windows.Documents.FlowDocument icontent = FD_FromEmbedded(assname, "rtf/About_ExtAppPaths.xaml");
-            Ext_Infosk(icontent, "Regarding virtual AppPaths.");
+            Ext_Info(icontent, "Regarding virtual AppPaths.");
         }
         private void ExtCOM_Info_Click(object sender, System.Windows.RoutedEventArgs e) {
             System.Windows.Documents.FlowDocument icontent = FD_FromEmbedded(assname, "rtf/About_ExtCOMs.xaml");
-            Ext_Infosk(icontent, "Regarding virtual COM.");
+            Ext_Info(icontent, "Regarding virtual COM.");
         }
         private void ExtFonts_Info_Click(object sender, System.Windows.RoutedEventArgs e) {
             System.Windows.Documents.FlowDocument icontent = FD_FromEmbedded(assname, "rtf/About_ExtFonts.xaml");
-            Ext_Infosk(icontent, "Regarding virtual fonts.");
+            Ext_Info(icontent, "Regarding virtual fonts.");
         }
         private void ExtServices_Info_Click(object sender, System.Windows.RoutedEventArgs e) {
             System.Windows.Documents.FlowDocument icontent = FD_FromEmbedded(assname, "rtf/About_ExtServices.xaml");
-            Ext_Infosk(icontent, "Regarding virtual services.");
+            Ext_Info(icontent, "Regarding virtual services.");
         }
         private void ExtEnvironmentVariables_Info_Click(object sender, System.Windows.RoutedEventArgs e) {
             System.Windows.Documents.FlowDocument icontent = FD_FromEmbedded(assname, "rtf/About_ExtEnvironmentVariables.xaml");
-            Ext_Infosk(icontent, "Regarding virtual environment variables.");
+            Ext_Info(icontent, "Regarding virtual environment variables.");
         }
         #endregion
 

@@ -43,23 +43,23 @@ namespace SellaLor {
 
             Current_RepackageAppV.appxmanifest.MemoryManifest.Properties.AppV_InProcExt = CB_InProcExt.IsChecked == true;
 
-            CT_Objects OOI = FindObjectsInManifest();
+            CT_Objects objectsExt = FindObjectsInManifest();
 
             if (CB_ObjIntegration.IsChecked == true) {
-                if (OOI==null) {
-                    OOI = AddNewObjectsToManifest();
+                if (objectsExt==null) {
+                    objectsExt = AddNewObjectsToManifest();
                 }
-                OOI.UIEditing_IsEnabled = true;
-                if (OOI.NotIsolate == null) {
-                    OOI.NotIsolate = new CT_NotIsolate();
+                objectsExt.UIEditing_IsEnabled = true;
+                if (objectsExt.NotIsolate == null) {
+                    objectsExt.NotIsolate = new CT_NotIsolate();
                 }
-                OOI.NotIsolate.Object = new CT_ObjectsObject[LBX_NotExcluded.Items.Count];
+                objectsExt.NotIsolate.Object = new CT_ObjectsObject[LBX_NotExcluded.Items.Count];
                 int count = 0;
                 foreach (var obj in LBX_NotExcluded.Items) {
                     var text = (((System.Windows.Controls.ListBoxItem)obj).Content as System.Windows.Controls.TextBox).Text;
                     var newObj = new CT_ObjectsObject();
                     newObj.Name = text;
-                    OOI.NotIsolate.Object[count++] = newObj;
+                    objectsExt.NotIsolate.Object[count++] = newObj;
                 }
             }
             else {

@@ -677,7 +677,7 @@ namespace SellaLor
                 }
             }
         }
-        private void VFiles_Apps_Click(object sender, RoutedEventArgs e)
+        private void VApps_Info_Click(object sender, RoutedEventArgs e)
         {
             System.Windows.Controls.RichTextBox rtb = new System.Windows.Controls.RichTextBox();
             rtb.FontFamily = ImprovementsFontFamily;

@@ -64,52 +64,52 @@ namespace SellaLor
             }
             if(_PackageAnalysis.AnalyzedDotNetLogs.DotNetLogs.Count > 0)
             {
-                StackPanel IssueLineSleel = null;
+                StackPanel IssueLine = null;
                 if(NoFixesRemain == false)
                 {
-                    IssueLineSleel = Create_SP_Hor_IssueContentLine("Remove All"
+                    IssueLine = Create_SP_Hor_IssueContentLine("Remove All"
                         , 100, null, true, But_DotNetFileRemoveAllLogsIssueFix
                         , "Remove all .Net ngen logs."
                         , false, But_DotNetLogsAbout_Click);
                 }
                 else
                 {
-                    IssueLineSleel = Create_SP_Hor_IssueContentLine("All Removed"
+                    IssueLine = Create_SP_Hor_IssueContentLine("All Removed"
                         , 100, null, false, But_DotNetFileRemoveAllLogsIssueFix
                         , "Remove all .Net ngen logs."
                         , false, But_DotNetLogsAbout_Click);
                     ImageForCaption.Source = ImageSourceIssueOK;
                 }
-                AllIssuesPanel.Children.Add(IssueLineSleel);
+                AllIssuesPanel.Children.Add(IssueLine);
             }
 
            
             foreach (Analyzed_DotNet_Log AnalyzedDotNetLog in _PackageAnalysis.AnalyzedDotNetLogs.DotNetLogs)
             {
-                StackPanel IssueLineSleel = null;
+                StackPanel IssueLine = null;
                 if(AnalyzedDotNetLog.FixApplied == false)
                 {
-                  IssueLineSleel = Create_SP_Hor_IssueContentLine("Remove"
+                  IssueLine = Create_SP_Hor_IssueContentLine("Remove"
                      , 80, AnalyzedDotNetLog, true, But_DotNetLogDeleteIssuesFix
                      , "Unnecessary .Net ngen log: " + AnalyzedDotNetLog.ing.PackageName
                      , false, But_DotNetLogsAbout_Click);
                 }
                 else
                 {
-                    IssueLineSleel = Create_SP_Hor_IssueContentLine("Removed"
+                    IssueLine = Create_SP_Hor_IssueContentLine("Removed"
                      , 80, AnalyzedDotNetLog, false, But_DotNetLogDeleteIssuesFix
                      , "Unnecessary .Net ngen log: " + AnalyzedDotNetLog.ing.PackageName
                      , false, But_DotNetLogsAbout_Click);
                 }
-                AllIssuesPanel.Children.Add(IssueLineSleel);
+                AllIssuesPanel.Children.Add(IssueLine);
             }
             if (AllIssuesPanel.Children.Count == 0)
             {
-                StackPanel IssueLineSleel = Create_SP_Hor_IssueContentLine(null
+                StackPanel IssueLine = Create_SP_Hor_IssueContentLine(null
                     , 0, null, true, null
                     , "No ngen logs were found."
                     , false, But_DotNetLogsAbout_Click);
-                AllIssuesPanel.Children.Add(IssueLineSleel);
+                AllIssuesPanel.Children.Add(IssueLine);
                 _PossibleImprovements.Fix_DotNetLogs = false;
             }
             else
@@ -163,23 +163,23 @@ namespace SellaLor
 
             if (_PackageAnalysis.AnalyzedDotNetFiles.DotNetFiles.Count != 0)
             {
-                StackPanel IssueLineSleel = null;
+                StackPanel IssueLine = null;
                 if(_PackageAnalysis.AnalyzedDotNetFiles.CountMissingNotFixedNI > 0)
                 {
-                    IssueLineSleel = Create_SP_Hor_IssueContentLine("Compile All"
+                    IssueLine = Create_SP_Hor_IssueContentLine("Compile All"
                         , 100, null, true, But_DotNetFileCompileAllIssueFix
                         , "Compile all MSIL with missing NI companions."
                         , false, But_DotNetCompileAbout_Click);
                 }
                 else
                 {
-                    IssueLineSleel = Create_SP_Hor_IssueContentLine("All Compiled"
+                    IssueLine = Create_SP_Hor_IssueContentLine("All Compiled"
                         , 100, null, false, But_DotNetFileCompileAllIssueFix
                         , "Compile all MSIL with missing NI companions."
                         , false, But_DotNetCompileAbout_Click);
                     ImageForCaption.Source = ImageSourceIssueOK;
                 }
-                AllIssuesPanel.Children.Add(IssueLineSleel);
+                AllIssuesPanel.Children.Add(IssueLine);
             }
 
 
@@ -187,10 +187,10 @@ namespace SellaLor
             {
                 if (DotNetFile.AssociatedNI == null)
                 {
-                    StackPanel IssueLineSleel = null;
+                    StackPanel IssueLine = null;
                     if(DotNetFile.FixApplied== false)
                     {
-                        IssueLineSleel = Create_SP_Hor_IssueContentLine("Compile"
+                        IssueLine = Create_SP_Hor_IssueContentLine("Compile"
                             , 80, DotNetFile, true, But_DotNetFileCompileIssueFix
                             , DotNetFile.ingredient.PackageName + " missing NI companion." + DotNetFile.ImageRuntimeVersion
                             , false, But_DotNetCompileAbout_Click);
@@ -198,22 +198,22 @@ namespace SellaLor
                     }
                     else
                     {
-                        IssueLineSleel = Create_SP_Hor_IssueContentLine("Compiled"
+                        IssueLine = Create_SP_Hor_IssueContentLine("Compiled"
                                             , 80, DotNetFile, false, But_DotNetFileCompileIssueFix
                                             , DotNetFile.ingredient.PackageName + " missing NI companion." + DotNetFile.ImageRuntimeVersion
                                             , false, But_DotNetCompileAbout_Click);
                     }
-                    IssueLineSleel.Margin = new Thickness(15, 0, 0, 0);
-                    AllIssuesPanel.Children.Add(IssueLineSleel);
+                    IssueLine.Margin = new Thickness(15, 0, 0, 0);
+                    AllIssuesPanel.Children.Add(IssueLine);
                 }
             }
             if (AllIssuesPanel.Children.Count == 0)
             {
-                StackPanel IssueLineSleel = Create_SP_Hor_IssueContentLine(null
+                StackPanel IssueLine = Create_SP_Hor_IssueContentLine(null
                     , 0, null, true, null
                     , "No .Net MSIL files were found."
                     , false, But_DotNetCompileAbout_Click);
-                AllIssuesPanel.Children.Add(IssueLineSleel);
+                AllIssuesPanel.Children.Add(IssueLine);
                 _PossibleImprovements.Fix_DotNetFiles4Compile = false;
             }
             else
@@ -291,7 +291,7 @@ namespace SellaLor
 
             if (_PackageAnalysis.AnalyzedDotNetFiles.CountExtraNIAux!= 0)
             {
-                StackPanel IssueLineSleel = null;
+                StackPanel IssueLine = null;
                 int CountExtraNIAux = 0;
                 int CountExtraNIAuxNotFixed = 0;
                 foreach (Analyze_DotNetNI DotNetNI in _PackageAnalysis.AnalyzedDotNetFiles.DotNetNIs)
@@ -321,20 +321,20 @@ namespace SellaLor
                 {
                     if(CountExtraNIAuxNotFixed > 0)
                     {
-                        IssueLineSleel = Create_SP_Hor_IssueContentLine("Remove All"
+                        IssueLine = Create_SP_Hor_IssueContentLine("Remove All"
                         , 100, null, true, But_DotNetFileRemoveAllNiIssueFix
                         , "Remove all NI companions with missing MSIL."
                         , false, But_DotNetCompileAbout_Click);
                     }
                     else
                     {
-                        IssueLineSleel = Create_SP_Hor_IssueContentLine("All Removed"
+                        IssueLine = Create_SP_Hor_IssueContentLine("All Removed"
                         , 100, null, false, But_DotNetFileRemoveAllNiIssueFix
                         , "Remove all NI companions with missing MSILs."
                         , false, But_DotNetCompileAbout_Click);
                         ImageForCaption.Source = ImageSourceIssueOK;
                     }
-                    AllIssuesPanel.Children.Add(IssueLineSleel);
+                    AllIssuesPanel.Children.Add(IssueLine);
                 }
             }
 
@@ -342,56 +342,56 @@ namespace SellaLor
             {
                 if (DotNetNI.AssociatedFile== null)
                 {
-                    StackPanel IssueLineSleel = null;
+                    StackPanel IssueLine = null;
                     if(DotNetNI.FixApplied == false)
                     {
-                        IssueLineSleel = Create_SP_Hor_IssueContentLine("Remove"
+                        IssueLine = Create_SP_Hor_IssueContentLine("Remove"
                             , 80, DotNetNI, true, But_DotNetFileNIRemoveIssueFix
                             , DotNetNI.ingredient.PackageName
                             , false, false, But_DotNetRemoveAbout_Click);
                     }
                     else
                     {
-                        IssueLineSleel = Create_SP_Hor_IssueContentLine("Removed"
+                        IssueLine = Create_SP_Hor_IssueContentLine("Removed"
                            , 80, DotNetNI, false, But_DotNetFileNIRemoveIssueFix
                            , DotNetNI.ingredient.PackageName
                            , false, false, But_DotNetRemoveAbout_Click);
                     }
-                    IssueLineSleel.Margin = new Thickness(15, 0, 0, 0);
-                    AllIssuesPanel.Children.Add(IssueLineSleel);
+                    IssueLine.Margin = new Thickness(15, 0, 0, 0);
+                    AllIssuesPanel.Children.Add(IssueLine);
                 }
             }
             foreach (Analyze_DotNetAUX DotNetAUX in _PackageAnalysis.AnalyzedDotNetFiles.DotNetAUXs)
             {
                 if (DotNetAUX.AssociatedFile == null)
                 {
-                    StackPanel IssueLineSleel = null;
+                    StackPanel IssueLine = null;
                     if (DotNetAUX.FixApplied == false)
                     {
-                        IssueLineSleel = Create_SP_Hor_IssueContentLine("Remove"
+                        IssueLine = Create_SP_Hor_IssueContentLine("Remove"
                             , 80, DotNetAUX, true, But_DotNetFileAUXRemoveIssueFix
                             , DotNetAUX.ingredient.PackageName
                             , false, false, But_DotNetRemoveAbout_Click);
                     }
                     else
                     {
-                        IssueLineSleel = Create_SP_Hor_IssueContentLine("Removed"
+                        IssueLine = Create_SP_Hor_IssueContentLine("Removed"
                            , 80, DotNetAUX, false, But_DotNetFileAUXRemoveIssueFix
                            , DotNetAUX.ingredient.PackageName
                            , false, false, But_DotNetRemoveAbout_Click);
                     }
-                    IssueLineSleel.Margin = new Thickness(15, 0, 0, 0);
-                    AllIssuesPanel.Children.Add(IssueLineSleel);
+                    IssueLine.Margin = new Thickness(15, 0, 0, 0);
+                    AllIssuesPanel.Children.Add(IssueLine);
                 }
             }
 
             if (AllIssuesPanel.Children.Count == 0)
             {
-                StackPanel IssueLineSleel = Create_SP_Hor_IssueContentLine(null
+                StackPanel IssueLine = Create_SP_Hor_IssueContentLine(null
                     , 0, null, true, null
                     , "No .Net NI/Aux files were found that should be removed."
                     , false, But_DotNetRemoveAbout_Click);
-                AllIssuesPanel.Children.Add(IssueLineSleel);
+                AllIssuesPanel.Children.Add(IssueLine);
                 _PossibleImprovements.Fix_DotNetFiles4Remove = false;
             }
             else
@@ -445,17 +445,17 @@ namespace SellaLor
 
             if (_PackageAnalysis.AnalyzedWmiFlotsam.CountTotalItems!= 0)
             {
-                StackPanel IssueLineSleel = null;
+                StackPanel IssueLine = null;
                 if(_PackageAnalysis.AnalyzedWmiFlotsam.FixApplied == false)
                 {
-                    IssueLineSleel = Create_SP_Hor_IssueContentLine("Cleanup All"
+                    IssueLine = Create_SP_Hor_IssueContentLine("Cleanup All"
                         , 100, null, true, But_WmiFlotsamCleanupAll
                         , "Cleanup All WMI Flotsam."
                         , false, But_WmiFlotsamAbout_Click);
                 }
                 else
                 {
-                    IssueLineSleel = Create_SP_Hor_IssueContentLine("All Cleaned"
+                    IssueLine = Create_SP_Hor_IssueContentLine("All Cleaned"
                         , 100, null, false, But_WmiFlotsamCleanupAll
                         , "Cleanup All WMI Flotsam."
                         , false, But_WmiFlotsamAbout_Click);
@@ -463,22 +463,22 @@ namespace SellaLor
                 }
 
                 
-                AllIssuesPanel.Children.Add(IssueLineSleel);
+                AllIssuesPanel.Children.Add(IssueLine);
             }
 
 
             foreach (Ingredient FlotsamIngredient in _PackageAnalysis.AnalyzedWmiFlotsam.FlotsamIngredients)
             {
-                StackPanel IssueLineSleel = null;
-                IssueLineSleel = Create_SP_Hor_IssueContentLine(null
+                StackPanel IssueLine = null;
+                IssueLine = Create_SP_Hor_IssueContentLine(null
                     , 80, FlotsamIngredient, false, null
                     , FlotsamIngredient.PackageName
                     , false, null);
-                AllIssuesPanel.Children.Add(IssueLineSleel);
+                AllIssuesPanel.Children.Add(IssueLine);
             }
             foreach (Analyzed_WmiPerfFlotsamMarkedFolder FlotsamFolder in _PackageAnalysis.AnalyzedWmiFlotsam.FlotsamMarkedFolders)
             {
-                StackPanel IssueLineSleel = null;
+                StackPanel IssueLine = null;
                 string ThisCaption;
                 if(FlotsamFolder.IsMarkedEmpty == true)
                 {
@@ -497,20 +497,20 @@ namespace SellaLor
                 }
                 ThisCaption = ThisCaption + "folder: " + FlotsamFolder.FolderName;
 
-                IssueLineSleel = Create_SP_Hor_IssueContentLine(null
+                IssueLine = Create_SP_Hor_IssueContentLine(null
                     , 80, FlotsamFolder, false, null
                     , ThisCaption
                     , false, null);
-                AllIssuesPanel.Children.Add(IssueLineSleel);
+                AllIssuesPanel.Children.Add(IssueLine);
             }
 
             if (AllIssuesPanel.Children.Count == 0)
             {
-                StackPanel IssueLineSleel = Create_SP_Hor_IssueContentLine(null
+                StackPanel IssueLine = Create_SP_Hor_IssueContentLine(null
                     , 0, null, true, null
                     , "No Wmi Flotsam was found."
                     , false, But_WmiFlotsamAbout_Click);
-                AllIssuesPanel.Children.Add(IssueLineSleel);
+                AllIssuesPanel.Children.Add(IssueLine);
                 _PossibleImprovements.Fix_WmiFlotsam = false;
             }
             else
@@ -564,63 +564,63 @@ namespace SellaLor
 
             if (_PackageAnalysis.AnalyzedRegistryFlotsam.CountTotalItems != 0)
             {
-                StackPanel IssueLineSleel = null;
+                StackPanel IssueLine = null;
                 if(_PackageAnalysis.AnalyzedRegistryFlotsam.FixesApplied == false)
                 {
-                    IssueLineSleel = Create_SP_Hor_IssueContentLine("Remove All"
+                    IssueLine = Create_SP_Hor_IssueContentLine("Remove All"
                         , 100, null, true, But_RegistryFlotsamCleanupAll
                         , "Remove all unnecessary Registry"
                         , false, But_RegistryFlotsamAbout_Click);
                 }
                 else
                 {
-                    IssueLineSleel = Create_SP_Hor_IssueContentLine("All Removed"
+                    IssueLine = Create_SP_Hor_IssueContentLine("All Removed"
                         , 100, null, false, But_RegistryFlotsamCleanupAll
                         , "Remove all unnecessary Registry."
                         , false, But_RegistryFlotsamAbout_Click);
                 }
                 
-                AllIssuesPanel.Children.Add(IssueLineSleel);
+                AllIssuesPanel.Children.Add(IssueLine);
             }
 
 
             foreach (Analyzed_RegistryFlotsamItem RegItem in _PackageAnalysis.AnalyzedRegistryFlotsam.ItemsForRemoval)
             {
-                StackPanel IssueLineSleel = null;
+                StackPanel IssueLine = null;
                 bool IsButtonEnabled = RegItem.FixApplied == false && _PackageAnalysis.AnalyzedRegistryFlotsam.FixesApplied == false;
-                IssueLineSleel = Create_SP_Hor_IssueContentLine("Remove RegItem"
+                IssueLine = Create_SP_Hor_IssueContentLine("Remove RegItem"
                     , 130, RegItem, IsButtonEnabled, But_ItemIsRegistryFlotsamIssuesFix
                     , "Registry Item not needed in package. " + RegItem.item.FullValueName
                     , false, But_RegistryFlotsamAbout_Click);
-                if (IssueLineSleel != null)
+                if (IssueLine != null)
                 {
-                    IssueLineSleel.Margin = new Thickness(15, 0, 0, 0);
-                    AllIssuesPanel.Children.Add(IssueLineSleel);
+                    IssueLine.Margin = new Thickness(15, 0, 0, 0);
+                    AllIssuesPanel.Children.Add(IssueLine);
                 }
             }
             foreach (Analyzed_RegistryFlotsamKey RegKey in _PackageAnalysis.AnalyzedRegistryFlotsam.KeysForRemoval)
             {
-                StackPanel IssueLineSleel = null;
+                StackPanel IssueLine = null;
                 bool IsButtonEnabled = RegKey.FixApplied == false && _PackageAnalysis.AnalyzedRegistryFlotsam.FixesApplied == false;
                 int SubChildrenCountTotal = RegKey.key.TotalSubKeysAndItems();
-                IssueLineSleel = Create_SP_Hor_IssueContentLine("Remove RegKey"
+                IssueLine = Create_SP_Hor_IssueContentLine("Remove RegKey"
                     , 130, RegKey, IsButtonEnabled, But_KeyIsRegistryFlotsamIssuesFix
                     , "Registry Key not needed in package. " + RegKey.key.FullKeyPath + " (plus " + SubChildrenCountTotal.ToString() + " total children)."
                     , false, But_RegistryFlotsamAbout_Click);
-                if (IssueLineSleel != null)                
+                if (IssueLine != null)                
                 {
-                    IssueLineSleel.Margin = new Thickness(15, 0, 0, 0);
-                    AllIssuesPanel.Children.Add(IssueLineSleel);
+                    IssueLine.Margin = new Thickness(15, 0, 0, 0);
+                    AllIssuesPanel.Children.Add(IssueLine);
                 }
             }
 
             if (AllIssuesPanel.Children.Count == 0)
             {
-                StackPanel IssueLineSleel = Create_SP_Hor_IssueContentLine(null
+                StackPanel IssueLine = Create_SP_Hor_IssueContentLine(null
                     , 0, null, true, null
                     , "No Issues were detected on commonly captured registry flotsam."
                     , false, But_RegistryFlotsamAbout_Click);
-                AllIssuesPanel.Children.Add(IssueLineSleel);
+                AllIssuesPanel.Children.Add(IssueLine);
                 _PossibleImprovements.Fix_RegistryFlotsam = false;
             }
             else

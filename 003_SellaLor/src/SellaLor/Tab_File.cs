@@ -14,27 +14,27 @@ namespace SellaLor
         private void ExtSxSAssemblies_Info_Click(object sender, RoutedEventArgs e)
         {
             System.Windows.Documents.FlowDocument about_docs = FD_FromEmbedded(assname, "rtf/About_ExtSxSAssemblies.xaml");
-            Ext_Infosk(about_docs, "Regarding virtual sis-by-side assemblies.");
+            Ext_Info(about_docs, "Regarding virtual sis-by-side assemblies.");
         }
 
         private void ExtShellExtensions_Info_Click(object sender, RoutedEventArgs e)
         {
             System.Windows.Documents.FlowDocument about_docs = FD_FromEmbedded(assname, "rtf/About_ExtShellExtensions.xaml");
-            Ext_Infosk(about_docs, "Regarding virtual shell extensions.");
+            Ext_Info(about_docs, "Regarding virtual shell extensions.");
         }
 
         private void ExtBrowserPlugins_Info_Click(object sender, RoutedEventArgs e)
         {
             System.Windows.Documents.FlowDocument about_docs = FD_FromEmbedded(assname, "rtf/About_ExtBrowserPlugins.xaml");
-            Ext_Infosk(about_docs, "Regarding virtual browser plugins.");
+            Ext_Info(about_docs, "Regarding virtual browser plugins.");
         }
         private void ExtActiveXs_Info_Click(object sender, RoutedEventArgs e)
         {
             System.Windows.Documents.FlowDocument about_docs = FD_FromEmbedded(assname, "rtf/About_ExtActiveXs.xaml");
-            Ext_Infosk(about_docs, "Regarding virtual ActiveX.");
+            Ext_Info(about_docs, "Regarding virtual ActiveX.");
         }
 
-        internal void Ext_Infosk(System.Windows.Documents.FlowDocument about_docs, string line1)
+        internal void Ext_Info(System.Windows.Documents.FlowDocument about_docs, string line1)
         {
             System.Windows.Controls.RichTextBox UCReadMeTextBox = new System.Windows.Controls.RichTextBox();
             UCReadMeTextBox.FontFamily = ImprovementsFontFamily;
