@@ -178,8 +178,7 @@ namespace AppVManifestClasses {
             {
                 while (xR.Read())
                 {
-                    System.Xml.XmlNodeType nType = xR.NodeType;
-                    switch (nType)
+                    switch (xR.NodeType)
                     {
                         case System.Xml.XmlNodeType.Element:
                             string s = Added_Package.ElementStripAndUpper(xR.Name);

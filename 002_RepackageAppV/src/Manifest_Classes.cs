@@ -58,7 +58,7 @@ namespace AppVManifestClasses
                     }
                     catch (System.Exception ex)
                     {
-                        RepackageAppv.DumpToEventlog((int)1, "Analyzer (Stats-1) exception: " + ex.Message, (int)1);
+                        RepackageAppv.DumpToEventlog(1, "Analyzer (Stats-1) exception: " + ex.Message, 1);
                     }
                     try
                     {
@@ -78,9 +78,9 @@ namespace AppVManifestClasses
             }
             catch (System.Exception ex)
             {
-                RepackageAppv.DumpToEventlog((int)1, "Analyzer (Stats-2) exception: " + ex.Message, (int)1);
+                RepackageAppv.DumpToEventlog(1, "Analyzer (Stats-2) exception: " + ex.Message, 1);
             }
-            return (null as ImageSource);
+            return null;
         }
     }
 
@@ -134,8 +134,7 @@ namespace AppVManifestClasses
             {
                 while (xR.Read())
                 {
-                    XmlNodeType nType = xR.NodeType;
-                    switch (nType)
+                    switch (xR.NodeType)
                     {
                         case XmlNodeType.Element:
                             string tempStr;
@@ -178,7 +177,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/TypeLibraries extension: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/TypeLibraries extension: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -186,7 +185,7 @@ namespace AppVManifestClasses
                                     tempStr = xR.Name;
                                     UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     retval = false;  //  With Problems
-                                    RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Unknown sub-element of COM/TypeLibraries extension: " + tempStr, (int)1003);
+                                    RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/TypeLibraries extension: " + tempStr, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_TypeLibraries:ReadXml: Unknown element=" + tempStr);
                                     break;
                             }
@@ -205,7 +204,7 @@ namespace AppVManifestClasses
             }
             catch (System.Exception ex)
             {
-                RepackageAppv.DumpToEventlog((int)1, "AppVManifest Parsing: Exception readingCOM/TypeLibraries extension: " + ex.Message, (int)1001);
+                RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception readingCOM/TypeLibraries extension: " + ex.Message, 1001);
                 retval = false;  //  With Problems
             }
 
@@ -280,8 +279,7 @@ namespace AppVManifestClasses
             {
                 while (xR.Read())
                 {
-                    XmlNodeType nType = xR.NodeType;
-                    switch (nType)
+                    switch (xR.NodeType)
                     {
                         case XmlNodeType.Element:
                             string tempStr;
@@ -324,7 +322,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/AppIDs extension: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of COM/AppIDs extension: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -332,7 +330,7 @@ namespace AppVManifestClasses
                                     tempStr = xR.Name;
                                     UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     retval = false;  //  With Problems
-                                    RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Unknown sub-element of COM/AppIDs extension: " + tempStr, (int)1003);
+                                    RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/AppIDs extension: " + tempStr, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_AppIds:ReadXml: Unknown element=" + tempStr);
                                     break;
                             }
@@ -351,7 +349,7 @@ namespace AppVManifestClasses
             }
             catch (System.Exception ex)
             {
-                RepackageAppv.DumpToEventlog((int)1, "AppVManifest Parsing: Exception reading COM/AppIDs extension: " + ex.Message, (int)1001);
+                RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading COM/AppIDs extension: " + ex.Message, 1001);
                 retval = false;  //  With Problems
             }
 
@@ -412,8 +410,7 @@ namespace AppVManifestClasses
             {
                 while (xR.Read())
                 {
-                    XmlNodeType nType = xR.NodeType;
-                    switch (nType)
+                    switch (xR.NodeType)
                     {
                         case XmlNodeType.Attribute:
                             if (xR.HasAttributes)
@@ -424,7 +421,7 @@ namespace AppVManifestClasses
                                 }
                                 catch (System.Exception ex)
                                 {
-                                    RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading Path Attribute of TerminateChildProcesses/Application element: " + ex.Message, (int)1002);
+                                    RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading Path Attribute of TerminateChildProcesses/Application element: " + ex.Message, 1002);
                                     retval = false;  //  With Problems
                                 }
                             }
@@ -443,7 +440,7 @@ namespace AppVManifestClasses
                                         }
                                         catch (System.Exception ex)
                                         {
-                                            RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of TerminateChildProcesses/Application element: " + ex.Message, (int)1001);
+                                            RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of TerminateChildProcesses/Application element: " + ex.Message, 1001);
                                             retval = false;  //  With Problems
                                         }
                                     }
@@ -452,7 +449,7 @@ namespace AppVManifestClasses
                                     tempStr = xR.Name;
                                     UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     retval = false;  //  With Problems
-                                    RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Unknown sub-element of TerminateChildProcesses/Application element: " + tempStr, (int)1003);
+                                    RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of TerminateChildProcesses/Application element: " + tempStr, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_ApplicationPath:ReadXml: Unknown element=" + tempStr);
                                     break;
                             }
@@ -469,7 +466,7 @@ namespace AppVManifestClasses
             }
             catch (System.Exception ex)
             {
-                RepackageAppv.DumpToEventlog((int)1, "AppVManifest Parsing: Exception reading TerminateChildProcesses/Application element: " + ex.Message, (int)1001);
+                RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading TerminateChildProcesses/Application element: " + ex.Message, 1001);
                 retval = false;  //  With Problems
             }
 
@@ -743,8 +740,7 @@ namespace AppVManifestClasses
             {
                 while (xR.Read())
                 {
-                    XmlNodeType nType = xR.NodeType;
-                    switch (nType)
+                    switch (xR.NodeType)
                     {
                         case XmlNodeType.Element:
                             switch (Added_Package.ElementStripAndUpper(xR.Name))
@@ -759,7 +755,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -771,7 +767,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -783,7 +779,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -795,7 +791,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -807,7 +803,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -819,7 +815,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -831,7 +827,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -843,7 +839,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -855,7 +851,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -867,7 +863,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -879,7 +875,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -891,7 +887,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -903,7 +899,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -915,7 +911,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -927,7 +923,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -939,7 +935,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of AssetIntelligence/AIProperties element: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -947,7 +943,7 @@ namespace AppVManifestClasses
                                     string tempStr = xR.Name;
                                     UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     retval = false;  //  With Problems
-                                    RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Unknown sub-element of AssetIntelligence/AIProperties element: " + tempStr, (int)1003);
+                                    RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of AssetIntelligence/AIProperties element: " + tempStr, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_AssetIntelligencePropertiesType:ReadXml: Unknown element=" + tempStr);
                                     break;
                             }
@@ -966,7 +962,7 @@ namespace AppVManifestClasses
             }
             catch (System.Exception ex)
             {
-                RepackageAppv.DumpToEventlog((int)1, "AppVManifest Parsing: Exception reading the AssetIntelligence/AIProperties element: " + ex.Message, (int)1001);
+                RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading the AssetIntelligence/AIProperties element: " + ex.Message, 1001);
                 retval = false;  //  With Problems
             }
 

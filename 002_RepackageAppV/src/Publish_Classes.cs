@@ -78,8 +78,7 @@ namespace AppVManifestClasses
             {
                 while (xR.Read())
                 {
-                    XmlNodeType nType = xR.NodeType;
-                    switch (nType)
+                    switch (xR.NodeType)
                     {
                         case XmlNodeType.Element:
                             switch (Added_Package.ElementStripAndUpper(xR.Name))
@@ -101,7 +100,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of XScripts element: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of XScripts element: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -112,7 +111,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of XScripts element: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of XScripts element: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -125,7 +124,7 @@ namespace AppVManifestClasses
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of XScripts element: " + ex.Message, (int)1001);
+                                        RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Exception reading " + xR.Name + " sub-element of XScripts element: " + ex.Message, 1001);
                                         retval = false;  //  With Problems
                                     }
                                     break;
@@ -137,7 +136,7 @@ namespace AppVManifestClasses
                                         UnknownStuff += subR.ReadOuterXml();
                                     }
                                     retval = false;  //  With Problems
-                                    RepackageAppv.DumpToEventlog((int)2, "AppVManifest Parsing: Unknown sub-element of XScripts element: " + tempStr, (int)1003);
+                                    RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of XScripts element: " + tempStr, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_CommandBaseType:ReadXml: Unknown element=" + tempStr);
                                     break;
                             }
@@ -156,7 +155,7 @@ namespace AppVManifestClasses
             }
             catch (System.Exception ex)
             {
-                RepackageAppv.DumpToEventlog((int)1, "AppVManifest Parsing: Exception reading XScripts element: " + ex.Message, (int)1001);
+                RepackageAppv.DumpToEventlog(1, "AppVManifest Parsing: Exception reading XScripts element: " + ex.Message, 1001);
                 retval = false;  //  With Problems
             }
 

@@ -37,9 +37,7 @@ namespace SellaLor
         {
             if (File.Exists(Directory + "\\ngen.log"))
             {
-                FileInfo f = null;
-                f = new FileInfo(Directory + "\\ngen.log");
-                origloglen = f.Length;
+                origloglen = new FileInfo(Directory + "\\ngen.log").Length;
             }
         }
         public string GetCompileScript()

@@ -22,8 +22,7 @@ namespace AppVManifestClasses
             {
                 while (xR.Read())
                 {
-                    XmlNodeType nType = xR.NodeType;
-                    switch (nType)
+                    switch (xR.NodeType)
                     {
                         case XmlNodeType.Element:
                             switch (Added_Package.ElementStripAndUpper(xR.Name))

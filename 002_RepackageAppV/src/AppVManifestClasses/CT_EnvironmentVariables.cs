@@ -129,9 +129,8 @@ namespace AppVManifestClasses
             {
                 while (xR.Read())
                 {
-                    System.Xml.XmlNodeType nType = xR.NodeType;
 
-                    switch (nType)
+                    switch (xR.NodeType)
                     {
                         case System.Xml.XmlNodeType.Element:
                             switch (Added_Package.ElementStripAndUpper(xR.Name))
@@ -226,9 +225,8 @@ namespace AppVManifestClasses
             {
                 while (xR.Read())
                 {
-                    System.Xml.XmlNodeType nType = xR.NodeType;
 
-                    switch (nType)
+                    switch (xR.NodeType)
                     {
                         case System.Xml.XmlNodeType.Element:
                             switch (Added_Package.ElementStripAndUpper(xR.Name))

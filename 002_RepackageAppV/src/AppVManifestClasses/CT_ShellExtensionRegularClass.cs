@@ -72,9 +72,8 @@ namespace AppVManifestClasses {
             {
                 while (xR.Read())
                 {
-                    System.Xml.XmlNodeType nType = xR.NodeType;
 
-                    switch (nType)
+                    switch (xR.NodeType)
                     {
                         case System.Xml.XmlNodeType.Element:
                             //All Class elements ...

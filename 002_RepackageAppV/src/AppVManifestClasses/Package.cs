@@ -744,9 +744,8 @@ namespace AppVManifestClasses
             {
                 while (xR.Read())
                 {
-                    XmlNodeType nType = xR.NodeType;
 
-                    switch (nType)
+                    switch (xR.NodeType)
                     {
                         case (XmlNodeType.Element):
                             string strElem = Added_Package.ElementStripAndUpper(xR.Name); // may have namespace prefix

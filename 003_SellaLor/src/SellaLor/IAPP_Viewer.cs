@@ -329,7 +329,7 @@ namespace SellaLor
                     break;
 
                 default:
-                    image.Source = image.Source = this.ImageSourceContainerApp;  // fall thru the above cases
+                    image.Source = this.ImageSourceContainerApp;  // fall thru the above cases
                     break;
             }
 

@@ -31,7 +31,7 @@ namespace SellaLor
                 {
                     CT_Wait ctWait = new CT_Wait();
                     ctWait.RollbackOnErrorSpecified = true;
-                    ctWait.RollbackOnError = (bool)(T_User_Publish_Rollback.IsChecked == true);
+                    ctWait.RollbackOnError = T_User_Publish_Rollback.IsChecked == true;
 
                     if (T_User_Publish_TimeoutUpDown.Value != null)
                     {
@@ -70,7 +70,7 @@ namespace SellaLor
                 {
                     CT_Wait ctWait = new CT_Wait();
                     ctWait.RollbackOnErrorSpecified = true;
-                    ctWait.RollbackOnError = (bool)(T_User_Unpublish_Rollback.IsChecked == true);
+                    ctWait.RollbackOnError = T_User_Unpublish_Rollback.IsChecked == true;
 
                     if (T_User_Unpublish_TimeoutUpDown.Value != null)
                     {
@@ -105,13 +105,13 @@ namespace SellaLor
                 Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_UserScripts.StartVirtualEnvironment.Path = T_User_StartVE_Path.Text;
                 Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_UserScripts.StartVirtualEnvironment.Arguments = T_User_StartVE_Arguments.Text;
                 Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_UserScripts.StartVirtualEnvironment.RunInVirtualEnvironmentSpecified = true;
-                Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_UserScripts.StartVirtualEnvironment.RunInVirtualEnvironment = (bool)(T_User_StartVE_RunInVe.IsChecked == true);
+                Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_UserScripts.StartVirtualEnvironment.RunInVirtualEnvironment = T_User_StartVE_RunInVe.IsChecked == true;
 
                 if (T_User_StartVE_Wait.IsChecked == true)
                 {
                     CT_Wait ctWait = new CT_Wait();
                     ctWait.RollbackOnErrorSpecified = true;
-                    ctWait.RollbackOnError = (bool)(T_User_StartVE_Rollback.IsChecked == true);
+                    ctWait.RollbackOnError = T_User_StartVE_Rollback.IsChecked == true;
 
                     if (T_User_StartVE_TimeoutUpDown.Value != null)
                     {
@@ -150,7 +150,7 @@ namespace SellaLor
                 {
                     CT_Wait ctWait = new CT_Wait();
                     ctWait.RollbackOnErrorSpecified = true;
-                    ctWait.RollbackOnError = (bool)(T_User_TermVE_Rollback.IsChecked == true);
+                    ctWait.RollbackOnError = T_User_TermVE_Rollback.IsChecked == true;
 
                     if (T_User_TermVE_TimeoutUpDown.Value != null)
                     {
@@ -185,14 +185,14 @@ namespace SellaLor
                 Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_UserScripts.StartProcess.Path = T_User_StartApp_Path.Text;
                 Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_UserScripts.StartProcess.Arguments = T_User_StartApp_Arguments.Text;
                 Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_UserScripts.StartProcess.RunInVirtualEnvironmentSpecified = true;
-                Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_UserScripts.StartProcess.RunInVirtualEnvironment = (bool)(T_User_StartApp_RunInVe.IsChecked == true);
+                Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_UserScripts.StartProcess.RunInVirtualEnvironment = T_User_StartApp_RunInVe.IsChecked == true;
                 Current_RepackageAppV.appxmanifest.MemoryManifest.AppV_UserScripts.StartProcess.ApplicationId = T_User_StartApp_ApplicationId.SelectedValue as string;
 
                 if (T_User_StartApp_Wait.IsChecked == true)
                 {
                     CT_Wait ctWait = new CT_Wait();
                     ctWait.RollbackOnErrorSpecified = true;
-                    ctWait.RollbackOnError = (bool)(T_User_StartApp_Rollback.IsChecked == true);
+                    ctWait.RollbackOnError = T_User_StartApp_Rollback.IsChecked == true;
 
                     if (T_User_StartApp_TimeoutUpDown.Value != null)
                     {
@@ -232,7 +232,7 @@ namespace SellaLor
                 {
                     CT_Wait ctWait = new CT_Wait();
                     ctWait.RollbackOnErrorSpecified = true;
-                    ctWait.RollbackOnError = (bool)(T_User_TermApp_Rollback.IsChecked == true);
+                    ctWait.RollbackOnError = T_User_TermApp_Rollback.IsChecked == true;
 
                     if (T_User_TermApp_TimeoutUpDown.Value != null)
                     {
@@ -280,7 +280,7 @@ namespace SellaLor
                 {
                     CT_Wait ctWait = new CT_Wait();
                     ctWait.RollbackOnErrorSpecified = true;
-                    ctWait.RollbackOnError = (bool)(T_Machine_Add_Rollback.IsChecked == true);
+                    ctWait.RollbackOnError = T_Machine_Add_Rollback.IsChecked == true;
 
                     if (T_Machine_Add_TimeoutUpDown.Value != null)
                     {
@@ -320,7 +320,7 @@ namespace SellaLor
                 {
                     CT_Wait ctWait = new CT_Wait();
                     ctWait.RollbackOnErrorSpecified = true;
-                    ctWait.RollbackOnError = (bool)(T_Machine_Remove_Rollback.IsChecked == true);
+                    ctWait.RollbackOnError = T_Machine_Remove_Rollback.IsChecked == true;
 
                     if (T_Machine_Remove_TimeoutUpDown.Value != null)
                     {
@@ -361,7 +361,7 @@ namespace SellaLor
                 {
                     CT_Wait ctWait = new CT_Wait();
                     ctWait.RollbackOnErrorSpecified = true;
-                    ctWait.RollbackOnError = (bool)(T_Machine_Publish_Rollback.IsChecked == true);
+                    ctWait.RollbackOnError = T_Machine_Publish_Rollback.IsChecked == true;
 
                     if (T_Machine_Publish_TimeoutUpDown.Value != null)
                     {
@@ -402,7 +402,7 @@ namespace SellaLor
                 {
                     CT_Wait ctWait = new CT_Wait();
                     ctWait.RollbackOnErrorSpecified = true;
-                    ctWait.RollbackOnError = (bool)(T_Machine_Unpublish_Rollback.IsChecked == true);
+                    ctWait.RollbackOnError = T_Machine_Unpublish_Rollback.IsChecked == true;
 
                     if (T_Machine_Unpublish_TimeoutUpDown.Value != null)
                     {

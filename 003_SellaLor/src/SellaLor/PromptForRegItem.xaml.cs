@@ -110,7 +110,7 @@ namespace SellaLor
             Type_Combobox.SelectedIndex = (int)(DefaultType) & 255;
             switch (DefaultType)
             {
-                case (uint)4:   // native dword
+                case 4:   // native dword
                     Value_TextBox.Text = StaticClass.Reg_DataArrayToDword(DefaultData).ToString();
                     _ValueIsEditable = true;
                     break;
@@ -120,14 +120,14 @@ namespace SellaLor
                     _ValueIsEditable = true;
                     break;
 
-                case (uint)0:   // none
-                case (uint)1:   // string
-                case (uint)2:   // expand string
+                case StaticClass.REG_NONE:   // none
+                case StaticClass.REG_SZ:   // string
+                case StaticClass.REG_EXPAND_SZ:   // expand string
                     Value_TextBox.Text = StaticClass.Reg_DataArrayToString(DefaultData);
                     _ValueIsEditable = true;
                     break;
 
-                case (uint)7:   // multi string
+                case 7:   // multi string
                     Value_TextBox.Text = StaticClass.Reg_DataArrayToMultiString(DefaultData);
                     _ValueIsEditable = true;
                     this.Height = 260;
@@ -137,7 +137,7 @@ namespace SellaLor
                     TopNotice.Text += "Use Multiple lines in value data.";
                     break;
 
-                case (uint)3:   // binary as a string
+                case 3:   // binary as a string
                     Value_TextBox.Text = StaticClass.Reg_DataArrayToBinaryAsString(DefaultData);
                     _ValueIsEditable = true;
                     break;

@@ -27,7 +27,6 @@ namespace SellaLor
             ImageSourceIssueCleanup = ImageSourceFromEmbeddedIcon(assembly, "SellaLor.Icons.IconCleanup.ico");
             ImageSourceInfo12 = ImageSourceFromEmbeddedIcon(assembly, "SellaLor.Icons.Info.ico");
             ImageSourcePluginInfo = ImageSourceFromEmbeddedIcon(assembly, "SellaLor.Icons.Info.ico");
-            string assname = assembly.GetName().Name;
 
             System.Windows.Controls.Image img = new System.Windows.Controls.Image();
             img.Source = ImageSourceInfo24;
