@@ -110,7 +110,7 @@ namespace SellaLor
             }
             catch (Exception ex)
             {
-                MainWindow.DumpToEventlog(3, "T_ExecutableFileList_SizeChanged: " + ex.Message, 3);
+                MainWindow.DumpToEventlog(3, "T_ExecutableFileList_SizeChanged: " + ex.Message, (int)MainWindow.TMEventIDs.UI_Resizing);
             }
         }
 

@@ -1034,7 +1034,7 @@ namespace AppVManifestClasses
                             }
                             catch (System.Exception ex)
                             {
-                                RepackageAppv.DumpToEventlog(RepackageAppv.errLevel.error, "AppVManifest Parsing: Exception reading Encoding attribute of KeyName: " + xR.Name + ": " + ex.Message, 1002);
+                                RepackageAppv.DumpToEventlog(RepackageAppv.errLevel.error, "AppVManifest Parsing: Exception reading Encoding attribute of KeyName: " + xR.Name + ": " + ex.Message, RepackageAppv.EVENTID_APPVMANIFEST_PARSING_ATTRIBUTE_ERROR);
                             }
 
                             break;

@@ -674,7 +674,7 @@ namespace SellaLor
             foreach (AnalyzedPolicy analyzedPolicy in _PackageAnalysis.AnalyzedPolicies.analyzedpolicies)
             {
                 string policyString = analyzedPolicy.vRegItem.FullValueName;
-                if (analyzedPolicy.vRegItem.DataType == 1U || analyzedPolicy.vRegItem.DataType == 7U || analyzedPolicy.vRegItem.DataType == 2U)
+                if (analyzedPolicy.vRegItem.DataType == StaticClass.REG_SZ || analyzedPolicy.vRegItem.DataType == 7U || analyzedPolicy.vRegItem.DataType == StaticClass.REG_EXPAND_SZ)
                 {
                     policyString = policyString + " = " + StaticClass.Reg_DataArrayToString(analyzedPolicy.vRegItem.Data);
                 }

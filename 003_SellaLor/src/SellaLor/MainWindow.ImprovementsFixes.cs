@@ -647,7 +647,7 @@ namespace SellaLor
                         {
                             if (currentvreg.Name.ToUpper().Equals("PATH"))
                             {
-                                if (currentvreg.DataType == 0x1 || currentvreg.DataType == 0x2)
+                                if (currentvreg.DataType == RepackageAppV.StaticClass.REG_SZ || currentvreg.DataType == RepackageAppV.StaticClass.REG_EXPAND_SZ)
                                 {
                                     string datavalue = RepackageAppV.StaticClass.Reg_DataArrayToString(currentvreg.Data);
                                     if (datavalue == null)

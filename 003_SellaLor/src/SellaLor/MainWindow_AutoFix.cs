@@ -595,7 +595,7 @@ namespace SellaLor
                     // No default value, otherwise MERGE
                     byte[] defvalue = new byte[4];
                     uint defvaluelen = 4;
-                    uint defvaluetype = 0;
+                    uint defvaluetype = RepackageAppV.StaticClass.REG_NONE;
                     // Copy from detected key
                     RepackageAppV.VRegItem defValue = curRK.Found4Key.DetectedKey.FindSubItem("@");
                     if (defValue != null)
@@ -698,7 +698,7 @@ namespace SellaLor
                     // No default value, otherwise MERGE
                     byte[] defvalue = new byte[4];
                     uint defvaluelen = 4;
-                    uint defvaluetype = 0;
+                    uint defvaluetype = RepackageAppV.StaticClass.REG_NONE;
                     // Copy from detected key
                     RepackageAppV.VRegItem defValue = curRK.Found4Key.DetectedKey.FindSubItem("@");
                     if (defValue != null)

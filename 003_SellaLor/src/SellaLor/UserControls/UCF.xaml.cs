@@ -151,7 +151,7 @@ namespace SellaLor
                 }
                 catch (Exception ex)
                 {
-                    MainWindow.DumpToEventlog(1, "UCF Add File: " + ex.Message, (int)MainWindow.TMEventIDs.GeneralError);
+                    MainWindow.DumpToEventlog(MainWindow.AppEventLog_Errors, "UCF Add File: " + ex.Message, (int)MainWindow.TMEventIDs.GeneralError);
                 }
                 Redisplay(folder);
             }
@@ -187,7 +187,7 @@ namespace SellaLor
             }
             catch (Exception ex)
             {
-                MainWindow.DumpToEventlog(1, "UCF Remove: " + ex.Message, (int)MainWindow.TMEventIDs.GeneralError);
+                MainWindow.DumpToEventlog(MainWindow.AppEventLog_Errors, "UCF Remove: " + ex.Message, (int)MainWindow.TMEventIDs.GeneralError);
             }
             Redisplay(path.Substring(0, path.LastIndexOf('\\')));
         }
@@ -228,7 +228,7 @@ namespace SellaLor
             }
             catch (Exception ex)
             {
-                MainWindow.DumpToEventlog(1, "UCF Rename: " + ex.Message, (int)MainWindow.TMEventIDs.GeneralError);
+                MainWindow.DumpToEventlog(MainWindow.AppEventLog_Errors, "UCF Rename: " + ex.Message, (int)MainWindow.TMEventIDs.GeneralError);
             }
         }
     }

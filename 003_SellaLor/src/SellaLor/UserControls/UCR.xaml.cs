@@ -61,9 +61,9 @@ namespace SellaLor
             {
                 switch (item.DataType & REG_VALUETYPE_MASK)
                 {
-                    case 0:
-                    case 1:
-                    case 2:
+                    case StaticClass.REG_NONE:
+                    case StaticClass.REG_SZ:
+                    case StaticClass.REG_EXPAND_SZ:
                         return StaticClass.Reg_DataArrayToString(item.Data);
                     case 7:
                         return StaticClass.Reg_DataArrayToMultiString(item.Data);
@@ -214,7 +214,7 @@ namespace SellaLor
             }
             catch (Exception ex)
             {
-                MainWindow.DumpToEventlog(1, "UCR New Key: " + ex.Message, (int)MainWindow.TMEventIDs.RegistryEditing);
+                MainWindow.DumpToEventlog(MainWindow.AppEventLog_Errors, "UCR New Key: " + ex.Message, (int)MainWindow.TMEventIDs.RegistryEditing);
             }
         }
 
@@ -238,7 +238,7 @@ namespace SellaLor
             }
             catch (Exception ex)
             {
-                MainWindow.DumpToEventlog(1, "UCR Rename Key: " + ex.Message, (int)MainWindow.TMEventIDs.RegistryEditing);
+                MainWindow.DumpToEventlog(MainWindow.AppEventLog_Errors, "UCR Rename Key: " + ex.Message, (int)MainWindow.TMEventIDs.RegistryEditing);
             }
         }
 
@@ -255,7 +255,7 @@ namespace SellaLor
             }
             catch (Exception ex)
             {
-                MainWindow.DumpToEventlog(1, "UCR Delete Key: " + ex.Message, (int)MainWindow.TMEventIDs.RegistryEditing);
+                MainWindow.DumpToEventlog(MainWindow.AppEventLog_Errors, "UCR Delete Key: " + ex.Message, (int)MainWindow.TMEventIDs.RegistryEditing);
             }
         }
 
@@ -268,7 +268,7 @@ namespace SellaLor
             try
             {
                 List<string> siblings = key.SubItems.Select(i => i.Name).ToList();
-                RegItem dialog = new RegItem("New Value", true, (uint)1, StaticClass.Reg_StringToDataArray(""), siblings, key.KeyName);
+                RegItem dialog = new RegItem("New Value", true, StaticClass.REG_SZ, StaticClass.Reg_StringToDataArray(""), siblings, key.KeyName);
                 dialog.Owner = Window.GetWindow(this);
                 dialog.ShowDialog();
                 if (dialog.IsFinalActionIsOK && dialog.GetName.Length > 0)
@@ -279,7 +279,7 @@ namespace SellaLor
             }
             catch (Exception ex)
             {
-                MainWindow.DumpToEventlog(1, "UCR New Value: " + ex.Message, (int)MainWindow.TMEventIDs.RegistryEditing);
+                MainWindow.DumpToEventlog(MainWindow.AppEventLog_Errors, "UCR New Value: " + ex.Message, (int)MainWindow.TMEventIDs.RegistryEditing);
             }
         }
 
@@ -307,7 +307,7 @@ namespace SellaLor
             }
             catch (Exception ex)
             {
-                MainWindow.DumpToEventlog(1, "UCR Edit Value: " + ex.Message, (int)MainWindow.TMEventIDs.RegistryEditing);
+                MainWindow.DumpToEventlog(MainWindow.AppEventLog_Errors, "UCR Edit Value: " + ex.Message, (int)MainWindow.TMEventIDs.RegistryEditing);
             }
         }
 
@@ -331,7 +331,7 @@ namespace SellaLor
             }
             catch (Exception ex)
             {
-                MainWindow.DumpToEventlog(1, "UCR Rename Value: " + ex.Message, (int)MainWindow.TMEventIDs.RegistryEditing);
+                MainWindow.DumpToEventlog(MainWindow.AppEventLog_Errors, "UCR Rename Value: " + ex.Message, (int)MainWindow.TMEventIDs.RegistryEditing);
             }
         }
 
@@ -368,7 +368,7 @@ namespace SellaLor
             }
             catch (Exception ex)
             {
-                MainWindow.DumpToEventlog(1, "UCR Replace Text: " + ex.Message, (int)MainWindow.TMEventIDs.RegistryEditing);
+                MainWindow.DumpToEventlog(MainWindow.AppEventLog_Errors, "UCR Replace Text: " + ex.Message, (int)MainWindow.TMEventIDs.RegistryEditing);
             }
         }
 
@@ -385,7 +385,7 @@ namespace SellaLor
             }
             catch (Exception ex)
             {
-                MainWindow.DumpToEventlog(1, "UCR Delete Value: " + ex.Message, (int)MainWindow.TMEventIDs.RegistryEditing);
+                MainWindow.DumpToEventlog(MainWindow.AppEventLog_Errors, "UCR Delete Value: " + ex.Message, (int)MainWindow.TMEventIDs.RegistryEditing);
             }
         }
     }

@@ -188,7 +188,7 @@ namespace SellaLor.UserControls
             }
             catch (Exception ex)
             {
-                MainWindow.DumpToEventlog(3, "T_AppPaths_SizeChanged: " + ex.Message, 3);
+                MainWindow.DumpToEventlog(3, "T_AppPaths_SizeChanged: " + ex.Message, (int)MainWindow.TMEventIDs.UI_Resizing);
                 return;
             }
         }

@@ -222,7 +222,7 @@ namespace SellaLor.UserControls
             }
             catch (Exception ex)
             {
-                MainWindow.DumpToEventlog(3, "T_ApplicationCapabilitiesList_SizeChanged: " + ex.Message, 3);
+                MainWindow.DumpToEventlog(3, "T_ApplicationCapabilitiesList_SizeChanged: " + ex.Message, (int)MainWindow.TMEventIDs.UI_Resizing);
                 return;
             }
         }
@@ -235,7 +235,7 @@ namespace SellaLor.UserControls
             }
             catch (Exception ex)
             {
-                MainWindow.DumpToEventlog(3, "T_ApplicationCapabilitiesList_SizeChanged: " + ex.Message, 3);
+                MainWindow.DumpToEventlog(3, "T_ApplicationCapabilitiesList_SizeChanged: " + ex.Message, (int)MainWindow.TMEventIDs.UI_Resizing);
                 return;
             }
         }

@@ -50,7 +50,7 @@ namespace SellaLor.UserControls
             }
             catch (Exception exception)
             {
-                MainWindow.DumpToEventlog(3, "T_BrowserPlugin_BHOsList_SizeChanged: " + exception.Message, 3);
+                MainWindow.DumpToEventlog(3, "T_BrowserPlugin_BHOsList_SizeChanged: " + exception.Message, (int)MainWindow.TMEventIDs.UI_Resizing);
             }
         }
     }

@@ -59,7 +59,7 @@ namespace SellaLor.UserControls
             }
             catch (Exception ex)
             {
-                MainWindow.DumpToEventlog(3, "T_BrowserPlugin_ContextMenusList_SizeChanged: " + ex.Message, 3);
+                MainWindow.DumpToEventlog(3, "T_BrowserPlugin_ContextMenusList_SizeChanged: " + ex.Message, (int)MainWindow.TMEventIDs.UI_Resizing);
                 return;
             }
         }

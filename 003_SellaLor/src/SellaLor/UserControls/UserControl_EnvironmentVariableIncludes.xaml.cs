@@ -50,7 +50,7 @@ namespace SellaLor.UserControls
             }
             catch (System.Exception ex)
             {
-                MainWindow.DumpToEventlog(3, "T_Envs_SizeChanged: " + ex.Message, 3);
+                MainWindow.DumpToEventlog(3, "T_Envs_SizeChanged: " + ex.Message, (int)MainWindow.TMEventIDs.UI_Resizing);
             }
         }
 

@@ -382,7 +382,7 @@ namespace SellaLor.UserControls
             }
             catch (System.Exception ex)
             {
-                MainWindow.DumpToEventlog(3, "T_MSIX_Anal_List_SizeChanged: " + ex.Message, 3);
+                MainWindow.DumpToEventlog(3, "T_MSIX_Anal_List_SizeChanged: " + ex.Message, (int)MainWindow.TMEventIDs.UI_Resizing);
             }
         }
 

@@ -72,7 +72,7 @@ namespace SellaLor.UserControls
             }
             catch (System.Exception ex)
             {
-                MainWindow.DumpToEventlog(3, "T_ShellExtensions_SizeChanged: " + ex.Message, 3);
+                MainWindow.DumpToEventlog(3, "T_ShellExtensions_SizeChanged: " + ex.Message, (int)MainWindow.TMEventIDs.UI_Resizing);
             }
         }
     }

@@ -51,7 +51,7 @@ namespace SellaLor.UserControls
             }
             catch (Exception ex)
             {
-                MainWindow.DumpToEventlog(3, "T_TerminateChildProcessesList_SizeChanged: " + ex.Message, 3);
+                MainWindow.DumpToEventlog(3, "T_TerminateChildProcessesList_SizeChanged: " + ex.Message, (int)MainWindow.TMEventIDs.UI_Resizing);
             }
         }
     }
