@@ -7,7 +7,7 @@ using Xunit;
 
 namespace SellaLor.Tests
 {
-    // Config-file job: WriteDummyConfigFiles writes <package>_DeploymentConfig.xml and <package>_UserConfig.xml beside a saved package.
+    // WriteDummyConfigFiles writes <package>_DeploymentConfig.xml and <package>_UserConfig.xml beside a saved package.
     public class ConfigFileTests : IDisposable
     {
         const string App = @"[{AppVPackageRoot}]\tiny.exe";

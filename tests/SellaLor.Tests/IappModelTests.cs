@@ -8,7 +8,7 @@ using Xunit;
 
 namespace SellaLor.Tests
 {
-    // Open-a-package job, last step: IAPP.Populate builds the item model from the manifest, the package's files and its registry.
+    // IAPP.Populate builds the item model from the manifest, the package's files and its registry.
     public class IappModelTests : IDisposable
     {
         const string App = @"[{ProgramFilesX86}]\Tiny\tiny.exe";

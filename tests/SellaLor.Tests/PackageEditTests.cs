@@ -7,16 +7,16 @@ using Xunit;
 
 namespace SellaLor.Tests
 {
-    // Edit job: fixes and editor calls on an opened package that gave a wrong result before their mend.
-    public class SlipTests : IDisposable
+    // Fixes and editor calls on an opened package.
+    public class PackageEditTests : IDisposable
     {
         const string WidgetKey = @"REGISTRY\MACHINE\SOFTWARE\Contoso\Widget";
 
         readonly PackageRoundTripTests maker = new PackageRoundTripTests();
-        readonly string dir = Path.Combine(Path.GetTempPath(), "SlipTests_" + Guid.NewGuid().ToString("N"));
+        readonly string dir = Path.Combine(Path.GetTempPath(), "PackageEditTests_" + Guid.NewGuid().ToString("N"));
         RepackageAppv package;
 
-        public SlipTests() { Directory.CreateDirectory(dir); }
+        public PackageEditTests() { Directory.CreateDirectory(dir); }
 
         public void Dispose()
         {
