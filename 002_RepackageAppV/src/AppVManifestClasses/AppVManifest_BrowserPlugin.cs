@@ -265,8 +265,7 @@ namespace AppVManifestClasses
                                         try
                                         {
                                             Registration = new CT_BrowserPluginRegistration();
-                                            bool ok = Registration.ReadXml(xR.ReadSubtree());
-                                            if (ok == false)
+                                            if (Registration.ReadXml(xR.ReadSubtree()) == false)
                                                 parsedok = false;
                                         }
                                         catch (Exception eee)
@@ -280,8 +279,7 @@ namespace AppVManifestClasses
                                         try
                                         {
                                             COM = new CT_Com();
-                                            bool ok = COM.ReadXml(xR.ReadSubtree());
-                                            if (ok == false)
+                                            if (COM.ReadXml(xR.ReadSubtree()) == false)
                                                 parsedok = false;
                                         }
                                         catch (Exception eee)

@@ -143,8 +143,7 @@ namespace AppVManifestClasses
                                     {
                                         AppVManifestClasses.CT_EnvVarIncludeVariable tempClass;
                                         tempClass = new CT_EnvVarIncludeVariable();
-                                        bool stupidFlagMySelf = tempClass.ReadXml(xR.ReadSubtree());
-                                        if (stupidFlagMySelf == false)
+                                        if (tempClass.ReadXml(xR.ReadSubtree()) == false)
                                         {
                                             rc = false;
                                         }//if
@@ -239,8 +238,7 @@ namespace AppVManifestClasses
                                     {
                                         AppVManifestClasses.CT_EnvVarDeleteVariable tempClass;
                                         tempClass = new CT_EnvVarDeleteVariable();
-                                        bool stupidFlagMySelf = tempClass.ReadXml(xR.ReadSubtree());
-                                        if (stupidFlagMySelf == false)
+                                        if (tempClass.ReadXml(xR.ReadSubtree()) == false)
                                         {
                                             rc = false;
                                         }//if

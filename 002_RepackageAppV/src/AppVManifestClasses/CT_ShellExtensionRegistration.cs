@@ -131,8 +131,7 @@ namespace AppVManifestClasses
                                     try
                                     {
                                         this.ShellExtensionHandler = new CT_ShellExtensionRegularHandler();
-                                        bool blep = this.ShellExtensionHandler.ReadXml(xR.ReadSubtree());
-                                        if (blep == false)
+                                        if (this.ShellExtensionHandler.ReadXml(xR.ReadSubtree()) == false)
                                         {
                                             rc = false;
                                         }//if
@@ -149,8 +148,7 @@ namespace AppVManifestClasses
                                     try
                                     {
                                         this.IconOverlayHandler = new CT_ShellExtensionIconOverlayHandler();
-                                        bool blep = this.IconOverlayHandler.ReadXml(xR.ReadSubtree());
-                                        if (blep == false)
+                                        if (this.IconOverlayHandler.ReadXml(xR.ReadSubtree()) == false)
                                         {
                                             rc = false;
                                         }//if
@@ -167,8 +165,7 @@ namespace AppVManifestClasses
                                     try
                                     {
                                         this.StaticSearchHandler = new CT_ShellExtensionStaticSearchHandler();
-                                        bool blep = this.StaticSearchHandler.ReadXml(xR.ReadSubtree());
-                                        if (blep == false)
+                                        if (this.StaticSearchHandler.ReadXml(xR.ReadSubtree()) == false)
                                         {
                                             rc = false;
                                         }//if
@@ -185,8 +182,7 @@ namespace AppVManifestClasses
                                     try
                                     {
                                         this.SearchHandler = new CT_ShellExtensiontSearchHandler();
-                                        bool blep = this.SearchHandler.ReadXml(xR.ReadSubtree());
-                                        if (blep == false)
+                                        if (this.SearchHandler.ReadXml(xR.ReadSubtree()) == false)
                                         {
                                             rc = false;
                                         }//if

@@ -46,8 +46,7 @@ namespace AppVManifestClasses {
                                     {
                                         AppVManifestClasses.CT_ShellExtensionRegularClass tempClass;
                                         tempClass = new CT_ShellExtensionRegularClass();
-                                        bool stupidFlagMySelf = tempClass.ReadXml(xR.ReadSubtree());
-                                        if (stupidFlagMySelf == false)
+                                        if (tempClass.ReadXml(xR.ReadSubtree()) == false)
                                         {
                                             rc = false;
                                         }

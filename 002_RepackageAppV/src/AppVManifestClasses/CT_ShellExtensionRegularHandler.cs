@@ -71,8 +71,7 @@ namespace AppVManifestClasses {
                                     try
                                     {
                                         this.Classes = new CT_ShellExtensionRegularClasses();
-                                        bool blep = this.Classes.ReadXml(xR.ReadSubtree());
-                                        if (blep == false)
+                                        if (this.Classes.ReadXml(xR.ReadSubtree()) == false)
                                         {
                                             rc = false;
                                         }//if
