@@ -1247,7 +1247,7 @@ namespace RepackageAppV
 
         public AnalyzedVCRuntimes _AnalyzedVCRuntimes = new AnalyzedVCRuntimes();
         public AnalyzedVCRuntimes AnalyzedVCRuntimes { get { return _AnalyzedVCRuntimes; } }
-        public void Analyze_fsd(BackgroundWorker worker, double current, double delta_toend, IAPP_SxSAssemblies iasxss, FileSystemMetaData fsd)
+        public void Analyze_VCRuntimes(BackgroundWorker worker, double current, double delta_toend, IAPP_SxSAssemblies iasxss, FileSystemMetaData fsd)
         {
             //VC80 -> 8.0.50727.762 + 8.0.50727.4053 + 8.0.50727.6195
             //VC90 -> 9.0.30729.4148 + 9.0.30729.6161 + 9.0.21022.8
@@ -1517,7 +1517,7 @@ namespace RepackageAppV
             try
             {
                 _repackageAppV.LastAnalyzeProcessedFile = "Files";
-                Analyze_fsd(worker, current, range, this._repackageAppV.iapp.SxSAssemblies, this._repackageAppV.filesystemmetadata);
+                Analyze_VCRuntimes(worker, current, range, this._repackageAppV.iapp.SxSAssemblies, this._repackageAppV.filesystemmetadata);
             }
             catch (Exception ex) { DumpToEventlog(1, "Analyzer Drivers exception: " + ex.Message, 1); }
             current += range; if (worker != null) { worker.ReportProgress((int)current); }

@@ -91,17 +91,17 @@ namespace AppVManifestClasses
                     if (fileType != null)
                     {
                         //See if we already have the file type
-                        bool stupidFlag = false;
+                        bool alreadyListed = false;
                         foreach (string aFileType in returnFileTypes)
                         {//foreach already known file type
                             if (aFileType.Equals(fileType))
                             {
-                                stupidFlag = true;
+                                alreadyListed = true;
                                 break;
                             }//if already know file type
                         }//foreach already know file type
 
-                        if (!stupidFlag)
+                        if (!alreadyListed)
                         {
                             returnFileTypes.Add(fileType);
                         }//if not already in list
