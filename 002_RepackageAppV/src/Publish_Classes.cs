@@ -130,11 +130,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     string tempStr = xR.Name;
-                                    using (XmlReader subR = xR.ReadSubtree())
-                                    {
-                                        subR.Read();
-                                        UnknownStuff += subR.ReadOuterXml();
-                                    }
+                                    UnknownStuff += StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     retval = false;  //  With Problems
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of XScripts element: " + tempStr, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_CommandBaseType:ReadXml: Unknown element=" + tempStr);

@@ -362,8 +362,7 @@ namespace AppVManifestClasses
                                     {
                                         try
                                         {
-                                            xR.Read();
-                                            EditFlags = (uint)xR.ReadContentAsInt();
+                                            EditFlags = (uint)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                             EditFlagsSpecified = true;
                                         }
                                         catch (Exception myE)

@@ -91,10 +91,8 @@ namespace AppVManifestClasses
 
 			try
 			{
-                bool advanced = false;
-                while ((advanced && !xR.EOF) || xR.Read())
+                while (xR.Read())
 				{
-					advanced = false;
 					switch (xR.NodeType)
 					{
 						case XmlNodeType.Element:
@@ -190,8 +188,7 @@ namespace AppVManifestClasses
 								}
 								default:
 								{
-									this.UnknownStuff = xR.ReadOuterXml();
-									advanced = true;
+									this.UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
 									Local_ReturnValue = false;
 									RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of ActiveX/Registration/Location/XItem extension: " + xR.Name, 1003);
 									Added_Package.ManifestDebugToLog(1, "CT_ActiveXArchitecture:ReadXml: Unknown element=" + xR.Name);

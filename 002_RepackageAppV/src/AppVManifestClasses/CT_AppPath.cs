@@ -143,10 +143,8 @@ namespace AppVManifestClasses
             {
                 UIEditing_IsEnabled = true;
                 String e_name;
-                bool readerAdvanced = false;
-                while ((readerAdvanced && !xR.EOF) || xR.Read())
+                while (xR.Read())
                 {
-                    readerAdvanced = false;
                     switch (xR.NodeType)
                     {
                         case System.Xml.XmlNodeType.Element:
@@ -203,8 +201,7 @@ namespace AppVManifestClasses
                                 case "CANACCEPTURL":
                                     try
                                     {
-                                        CanAcceptUrl = xR.ReadElementContentAsBoolean();
-                                        readerAdvanced = true;
+                                        CanAcceptUrl = System.Xml.XmlConvert.ToBoolean(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         CanAcceptUrlSpecified = true;
                                     }
                                     catch (Exception e)
@@ -226,8 +223,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     e_name = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
-                                    readerAdvanced = true;
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     ret = false;
                                     RepackageAppv.DumpToEventlog(RepackageAppv.EVENT_NONFATAL_ERROR, "AppVManifest Parsing:Unknown sub-element of the AppPath element: " + e_name, RepackageAppv.EVENTID_APPVMANIFEST_PARSING_ERROR_UNKNOWN);
                                     Added_Package.ManifestDebugToLog (1, "CT_AppPath:ReadXml: Unknown element="+e_name);

@@ -122,11 +122,7 @@ namespace AppVManifestClasses {
                                     break;
                                 default:
                                     string unknownName = xR.Name;
-                                    using (XmlReader unknownReader = xR.ReadSubtree())
-                                    {
-                                        unknownReader.MoveToContent();
-                                        UnknownStuff = unknownReader.ReadOuterXml();
-                                    }
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     result = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of Applications/Application element: " + unknownName, 1001);
                                     Added_Package.ManifestDebugToLog(1, "CT_Application:ReadXml: Unknown element=" + unknownName);

@@ -183,10 +183,7 @@ namespace AppVManifestClasses {
                                     break;
                                 case "HIDDEN":
                                     try {
-                                        using (XmlReader hR = xR.ReadSubtree()) {
-                                            hR.Read();
-                                            this.Hidden = (uint)hR.ReadElementContentAsInt();
-                                        }
+                                        this.Hidden = (uint)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         this.HiddenSpecified = true;
                                     } catch (Exception ex3) {
                                         RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Exception in HIdden sub-element of the ApplicationCapabilities/CapabilityGroup/Capabilities element: " + ex3.Message, 1001);

@@ -35,10 +35,8 @@ using System.Xml;
             try
             {
                 string e_name = "";
-                bool haveNode = false;
-                while (haveNode || xR.Read())
+                while (xR.Read())
                 {
-                    haveNode = false;
                     switch (xR.NodeType)
                     {
                         case System.Xml.XmlNodeType.Element:
@@ -78,8 +76,7 @@ using System.Xml;
                                     break;
                                 default:
                                     e_name = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
-                                    haveNode = !xR.EOF;
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     ret = false;
                                     RepackageAppv.DumpToEventlog(RepackageAppv.EVENT_NONFATAL_ERROR, "AppVManifest Parsing: Unknown sub-element of FONTs extension: " + e_name, RepackageAppv.EVENTID_APPVMANIFEST_PARSING_ERROR_UNKNOWN);
                                     Added_Package.ManifestDebugToLog (1, "CT_Fonts:ReadXml: Unknown element=" + e_name);

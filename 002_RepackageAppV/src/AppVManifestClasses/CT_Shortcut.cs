@@ -456,10 +456,8 @@ namespace AppVManifestClasses
             bool success = true;
             try
             {
-                bool advanced = false;
-                while (advanced || xR.Read())
+                while (xR.Read())
                 {
-                    advanced = false;
                     switch (xR.NodeType)
                     {
                         case XmlNodeType.Element:
@@ -505,8 +503,7 @@ namespace AppVManifestClasses
                                 case "APPUSERMODELSTARTPINOPTION":
                                     try
                                     {
-                                        this.AppUserModelStartPinOption = (uint)xR.ReadElementContentAsInt();
-                                        advanced = true;
+                                        this.AppUserModelStartPinOption = (uint)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         this.AppUserModelStartPinOptionSpecified = true;
                                     }
                                     catch (Exception exS)
@@ -518,8 +515,7 @@ namespace AppVManifestClasses
                                 case "APPUSERMODELEXCLUDEFROMSHOWINNEWINSTALL":
                                     try
                                     {
-                                        this.AppUserModelExcludeFromShowInNewInstall = xR.ReadElementContentAsBoolean();
-                                        advanced = true;
+                                        this.AppUserModelExcludeFromShowInNewInstall = System.Xml.XmlConvert.ToBoolean(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         this.AppUserModelExcludeFromShowInNewInstallSpecified = true;
                                     }
                                     catch (Exception exS)
@@ -531,8 +527,7 @@ namespace AppVManifestClasses
                                 case "HOTKEY":
                                     try
                                     {
-                                        this.Hotkey = (ushort)xR.ReadElementContentAsInt();
-                                        advanced = true;
+                                        this.Hotkey = (ushort)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         this.HotkeySpecified = true;
                                     }
                                     catch (Exception exS)
@@ -589,8 +584,7 @@ namespace AppVManifestClasses
                                 case "SHOWCOMMAND":
                                     try
                                     {
-                                        this.ShowCommand = (uint)xR.ReadElementContentAsInt();
-                                        advanced = true;
+                                        this.ShowCommand = (uint)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         this.ShowCommandSpecified = true;
                                     }
                                     catch (Exception exS)
@@ -612,8 +606,7 @@ namespace AppVManifestClasses
                                     break;
                                 default:
                                     string uKS = xR.Name;
-                                    UnknownStuff = xR.ReadOuterXml();
-                                    advanced = true;
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     success = false;
                                     RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Unknown sub-element of Shortcut element: " + uKS, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_Shortcut:ReadXml: Unknown element=" + uKS);

@@ -179,12 +179,10 @@ namespace AppVManifestClasses
 		public bool ReadXml(System.Xml.XmlReader xR)
 		{
 			bool success = true;
-			bool advanced = false;
 			try
 			{
-				while (advanced || xR.Read())
+				while (xR.Read())
 				{
-					advanced = false;
 					switch (xR.NodeType)
 					{
 						case System.Xml.XmlNodeType.Element:
@@ -270,8 +268,7 @@ namespace AppVManifestClasses
 								default:
 									{
 										string name = xR.Name;
-										UnknownStuff = xR.ReadOuterXml();
-										advanced = !xR.EOF;
+										UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
 										success = false;
 										RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Unknown sub-element of SoftwareClients/xxx extension element: " + name, 1003);
 										Added_Package.ManifestDebugToLog(1, "CT_SoftwareClient:ReadXml: Unknown element=" + name);

@@ -437,7 +437,7 @@ namespace AppVManifestClasses {
                                 case "SHOWICONS":
                                     try
                                     {
-                                        this.ShowIcons = (System.UInt32)System.Xml.XmlConvert.ToInt32(xR.ReadString());
+                                        this.ShowIcons = (System.UInt32)System.Xml.XmlConvert.ToInt32(StaticXmlReadHelpers.ReadElementAsString_Fixed(xR, xR.Name));
                                         this.ShowIconsSpecified = true;
                                         continue;
                                     }

@@ -77,7 +77,7 @@ namespace AppVManifestClasses
                                 default:
                                     {
                                         string sTmpName = xR.Name;
-                                        System.Xml.XmlReader xSub = xR.ReadSubtree(); xSub.Read(); UnknownStuff = xSub.ReadOuterXml(); xSub.Close(); //this is a one-off unknown element for this class. 
+                                        UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR); //this is a one-off unknown element for this class. 
                                                                           //if I don't read it, the readsubtree() will fail
                                         bRet = false;
                                         global::RepackageAppV.RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of COM/TypeLibraries/TypeLIbrary/Versions extension: " + sTmpName, 1003);

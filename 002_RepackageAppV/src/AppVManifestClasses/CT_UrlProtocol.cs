@@ -275,11 +275,7 @@ namespace AppVManifestClasses
                                 default:
                                    
                                     string xmlName = xR.Name;
-                                    using (XmlReader subR = xR.ReadSubtree())
-                                    {
-                                        subR.Read();
-                                        UnknownStuff = subR.ReadOuterXml();
-                                    }
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     rc = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing:Unknown sub-element of UrlProtocol extension element: " + xmlName, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_UrlProtocol:ReadXml: Unknown element=" + xmlName);

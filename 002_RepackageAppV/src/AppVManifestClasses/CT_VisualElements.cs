@@ -120,11 +120,7 @@ namespace AppVManifestClasses {
                                     break;
 
                                 default:
-                                    using (XmlReader subReader = xR.ReadSubtree())
-                                    {
-                                        subReader.Read();
-                                        UnknownStuff = subReader.ReadOuterXml();
-                                    }
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     result = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of Applications/Application/VisualElements element: " + xR.Name, 1003);
                                     Added_Package.ManifestDebugToLog(1, "CT_VisualElements:ReadXml: Unknown element=" + xR.Name);

@@ -70,10 +70,7 @@ namespace AppVManifestClasses {
                                     break;
 
                                 default:
-                                    XmlReader sub = xR.ReadSubtree();
-                                    sub.MoveToContent();
-                                    UnknownStuff = sub.ReadOuterXml();
-                                    sub.Close();
+                                    UnknownStuff = StaticXmlReadHelpers.ReadOuterXml_Fixed(xR);
                                     result = false;
                                     RepackageAppv.DumpToEventlog(2, "AppVManifest Parsing: Unknown sub-element of TerminateChildProcesses element: " + xR.Name, 1003);
                                     Added_Package.ManifestDebugToLog(1, "TerminateChildProcesses:ReadXml: Unknown element=" + xR.Name);
