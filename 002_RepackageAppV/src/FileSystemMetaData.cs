@@ -567,7 +567,6 @@ namespace RepackageAppV
                                 currententry.ChildEntries.Add(newent);
 
                                 currententry = newent;
-                                created = true;
                                 this.HasChanged = true;
                             }
 
