@@ -88,5 +88,13 @@ namespace SellaLor.Tests
             cls.ReadXml(Reader("<Class><Unknown /><ClassId>{5E2E3F1A-7B6C-4D8E-9F0A-1B2C3D4E5F60}</ClassId></Class>"));
             Assert.Equal("{5E2E3F1A-7B6C-4D8E-9F0A-1B2C3D4E5F60}", cls.ClassId);
         }
+
+        [Fact]
+        public void FileExtensionWritesContentTypeBeforePerceivedType()
+        {
+            CT_FileExtension fe = new CT_FileExtension { Name = ".tny", ContentType = "text/plain", PerceivedType = "text" };
+
+            Assert.Contains("<appv:ContentType>text/plain</appv:ContentType><appv:PerceivedType>text</appv:PerceivedType>", Write(xW => fe.WriteXml(xW)));
+        }
     }
 }

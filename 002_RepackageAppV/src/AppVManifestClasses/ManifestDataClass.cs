@@ -366,8 +366,8 @@ public bool WriteXml(XmlWriter xW)
     }
   }
   // Strings
-  if (this.PerceivedType != null) { xW.WriteElementString("appv","PerceivedType",null, this.PerceivedType ); }
   if (this.ContentType != null) { xW.WriteElementString("appv","ContentType",null, this.ContentType ); }
+  if (this.PerceivedType != null) { xW.WriteElementString("appv","PerceivedType",null, this.PerceivedType ); }
   // String array
   if (this.OpenWithList != null)
   { if (this.OpenWithList.Length > 0)
