@@ -50,11 +50,11 @@ namespace SellaLor
                     if (currect_shortcut.File.Equals(shortcut))
                     {
                         currect_shortcut.Arguments = "/c \"" + currect_shortcut.Target + "\" " + currect_shortcut.Arguments;
-                        currect_shortcut.Target = "[{System}]\\cmd.exe";
                         if (currect_shortcut.WorkingDirectory == null || currect_shortcut.WorkingDirectory.Length == 0)
                         {
                             currect_shortcut.WorkingDirectory = currect_shortcut.Target.Substring(0, currect_shortcut.Target.LastIndexOf('\\'));
                         }
+                        currect_shortcut.Target = "[{System}]\\cmd.exe";
                         AppVManifestClasses.CT_Application current_user_AppId = null;
                         RepackageAppV.IAPP.IAPP_AppId current_system_AppId = null;
 
